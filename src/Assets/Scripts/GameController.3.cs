@@ -1,0 +1,916 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+using Sfs2X.Entities.Data;
+using System.Linq;
+
+namespace Aptitude {
+	public partial class GameController : MonoBehaviour
+	{
+
+		public void ValidateSingleBet(int bet, string seat, bool Group=false)
+		{
+			int totalBet = bet;
+			if (totalBet > balance)
+				throw new NotEnoughCoinsException();
+
+			if (seatBetDict.ContainsKey(seat))
+				totalBet += seatBetDict[seat];
+			switch (UIManager.Instance.gameType)
+			{
+				case UIManager.GameType.LC12:
+				case UIManager.GameType.GameJJ:
+					if (totalBet > 10000)
+						throw new MaxLimitReachedException();
+					return;
+
+				case UIManager.GameType.RT1:
+				case UIManager.GameType.RT2:
+				case UIManager.GameType.RT3:
+					if (totalBet > 50000)
+						throw new MaxLimitReachedException();
+					return;
+
+				default:
+					switch (seat.Length)
+					{
+						// Single Bet
+						case 1:
+							if (totalBet > singleBetLimit)
+								throw new MaxLimitReachedException();
+							break;
+
+						// Double Bet
+						case 2:
+							if (totalBet > doubleBetLimit)
+								throw new MaxLimitReachedException();
+							break;
+
+						// Triple bet
+						case 3:
+							if (totalBet > tripleBetLimit)
+								throw new MaxLimitReachedException();
+
+							break;
+					}
+					break;
+			}
+		}
+		void ValidateOEBet(int section, bool row, int tab, string name)
+        {
+			if (curChip * 5 > balance)
+            {
+				throw new NotEnoughCoinsException();
+            }
+
+			List<string> seatList = new List<string>();
+			seatList.Clear();
+			string seatKey = null;
+			switch (UIManager.Instance.gameType) {
+				case UIManager.GameType.LC12:
+					GameLC12 gameS2W2 = UIManager.Instance.game.GetComponent<GameLC12>();
+					switch (name)
+					{
+						case "E":
+							for (int i = 0; i < 12; i++)
+							{
+								if (i % 2 == 0) { 
+									seatKey = ((int)i).ToString();
+									seatList.Add(seatKey);
+								}
+							}
+							break;
+						case "O":
+							for (int i = 0; i < 12; i++)
+							{
+								if (i % 2 != 0)
+								{
+									seatKey = ((int)i).ToString();
+									seatList.Add(seatKey);
+								}
+							}
+							break;
+						case "R":
+							for (int i = 0; i < gameS2W2.redButtonKeys.Length; i++)
+                            {
+								seatKey = ((int)i).ToString();
+								seatList.Add(seatKey);
+							}
+							break;
+						case "B":
+							for (int i = 0; i < gameS2W2.blackButtonKeys.Length; i++)
+							{
+								seatKey = ((int)i).ToString();
+								seatList.Add(seatKey);
+							}
+							break;
+					}
+					break;
+
+				default:
+					switch (name)
+					{
+						case "E":
+						{
+							for (int i = 0; i < 10; i++)
+							{
+								seatKey = ((int)i).ToString();
+								seatList.Add(seatKey);
+							}
+
+						}
+						break;
+						case "O":
+						{
+							for (int i = 0; i < 10; i++)
+							{
+								seatKey = ((int)i).ToString();
+								seatList.Add(seatKey);
+							}
+						}
+						break;
+						case "L":
+						{
+							for (int i = 0; i < 10; i++)
+							{
+								if (i < 5 && i>=0)
+								{
+									seatKey = ((int)i).ToString();
+									seatList.Add(seatKey);
+								}
+							}
+						}
+						break;
+						case "H":
+						{
+							for (int i = 0; i < 10; i++)
+							{
+								if (i >= 5 && i <= 9)
+								{
+									seatKey = ((int)i).ToString();
+									seatList.Add(seatKey);
+								}
+							}
+						}
+						break;
+					}
+					break;
+			}
+
+			foreach (string seat in seatList){
+				int bet = curChip;
+				try
+				{
+					ValidateSingleBet(bet, seat);
+				}
+				catch (System.Exception exception)
+				{
+					Debug.Log(exception.ToString());
+					throw exception;
+				}
+			}
+		}
+
+		// 三中二二中三のvalidation
+		public void ValidateMultiBet(int section, bool row, int tab, string name)
+		{
+			//block when multipple 10 of chip is over balance
+			if (curChip * 10 > balance)
+			{
+				throw new NotEnoughCoinsException();
+			}
+
+			string seat;
+			switch (UIManager.Instance.gameType)
+            {
+				case UIManager.GameType.GameJJ:
+					if (row) { 
+						for (int i = 0; i < 3; i++) {
+							seat = null; 
+							if (curChip * 3 > balance)
+							{
+								throw new NotEnoughCoinsException();
+							}
+							seat = i + tab.ToString();
+							try
+							{
+								ValidateSingleBet(curChip, seat);
+							}
+							catch (System.Exception exception)
+							{
+								Debug.Log(exception.ToString());
+								throw exception;
+							}
+							
+							
+						} 
+					}
+					else { 
+						for (int i = 0; i < 4; i++) {
+							seat = null; 
+							if (curChip * 4 > balance)
+							{
+								throw new NotEnoughCoinsException();
+							}
+							seat = tab.ToString() + i;
+							try
+							{
+								ValidateSingleBet(curChip, seat);
+							}
+							catch (System.Exception exception)
+							{
+								Debug.Log(exception.ToString());
+								throw exception;
+							}
+							
+						} 
+					}
+					break;
+				case UIManager.GameType.LC12:
+                    if (row)
+					{
+						foreach (string seat2 in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
+						{
+							if (curChip * 3 > balance)
+							{
+								throw new NotEnoughCoinsException();
+							}
+							seat = seat2;
+							try
+							{
+								ValidateSingleBet(curChip, seat);
+							}
+							catch (System.Exception exception)
+							{
+								Debug.Log(exception.ToString());
+								throw exception;
+							}
+						}
+						break;
+					}
+					else
+                    {
+						foreach (string seat2 in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
+						{
+							if (curChip * 4 > balance)
+							{
+								throw new NotEnoughCoinsException();
+							}
+							seat = seat2;
+							try
+							{
+								ValidateSingleBet(curChip, seat);
+							}
+							catch (System.Exception exception)
+							{
+								Debug.Log(exception.ToString());
+								throw exception;
+							}
+						}
+						break;
+					}
+                default:
+					for (int i = 0; i < 10; i++)
+					{
+						int bet = curChip;
+						seat = null;
+						if (row)
+						{
+							if (section == 2)
+							{
+								int tipBetCalc = i + System.Convert.ToInt32(name) * 10;
+								seat = tipBetCalc.ToString("D2");
+							}
+							else if (section == 3)
+							{
+								int tipBetCalc = (tab == 0 ? 0 : tab * 100) + (i + System.Convert.ToInt32(name) * 10);
+								seat = tipBetCalc.ToString("D3");
+							}
+						}
+						else
+						{
+							if (section == 2)
+							{
+								int tipBetCalc = i * 10 + System.Convert.ToInt32(name);
+								seat = tipBetCalc.ToString("D2");
+							}
+							else if (section == 3)
+							{
+								int tipBetCalc = (tab == 0 ? 0 : tab * 100) + (i * 10 + System.Convert.ToInt32(name));
+								seat = tipBetCalc.ToString("D3");
+							}
+						}
+						try
+						{
+							ValidateSingleBet(bet, seat);
+						}
+						catch (System.Exception exception)
+						{
+							Debug.Log(exception.ToString());
+							throw exception;
+						}
+					}
+					break;
+			}
+		}
+
+
+		// Slot bet request for S2W3,DC,TC
+		public void ValidateRandBet(int section, int randBetChip)
+		{
+			List<string> slots = null;
+			List<string> betSeats = new List<string>();
+			int secLen = 0;
+
+			// Setup slots
+			if (section == 1)
+			{
+				secLen = section1Slots.Count;
+				slots = new List<string>(section1Slots);
+			}
+			else if (section == 2)
+			{
+				secLen = section2Slots.Count;
+				slots = new List<string>(section2Slots);
+			}
+			else if (section == 3)
+			{
+				int start = tripleBetTabIndex * 100;
+				int end = (tripleBetTabIndex + 1) * 100;
+				slots = new List<string>();
+				for (int i = start; i < end; i++)
+					slots.Add(section3Slots[i]);
+			}
+			else if (section == 4)
+			{
+				secLen = section4Slots.Count;
+				slots = new List<string>(section4Slots);
+			}
+
+			// previous bet
+			int preBet = 0;
+			foreach (var slot in slots)
+			{
+				if (seatBetDict.ContainsKey(slot))
+					preBet += seatBetDict[slot];
+			}
+
+			// Fill bet Seats
+			for (int i = 0; i < randBetChip; i++)
+			{
+				int rand = UnityEngine.Random.Range(0, slots.Count);
+				string slot = slots[rand];
+				betSeats.Add(slot);
+				slots.Remove(slot);
+			}
+
+			// Validate
+			int totalBet = 0;
+			int accptNo = 0;
+			SFSArray betData = new SFSArray();
+			foreach (var seat in betSeats)
+			{
+				totalBet += curChip;
+				if (totalBet <= balance + preBet)
+				{
+					accptNo += 1;					
+				}
+			}
+
+			if (accptNo <= 0)
+				throw new NotEnoughCoinsException();
+		}
+
+		public void ValidateDoubleBet()
+		{
+			int totalBet = 0;
+			List<string> betSeats = new List<string>();
+
+			// Validate Seat Bet
+			foreach (KeyValuePair<string, int> entry in seatBetDict)
+			{
+				totalBet += entry.Value;
+				if (totalBet <= balance)
+					betSeats.Add(entry.Key);				
+			}
+
+			// Validate Group Bet
+			foreach (KeyValuePair<string, int> entry in groupBetDict)
+			{
+				totalBet += entry.Value;
+				if (totalBet <= balance)	
+					betSeats.Add(entry.Key);				
+			}
+
+			if (betSeats.Count <= 0)
+				throw new NotEnoughCoinsException();
+		}
+
+		public void ValidateRebet()
+		{
+			int totalBet = 0;
+			foreach (KeyValuePair<string, int> entry in seatBetDict)
+			{
+				totalBet += entry.Value;
+			}
+
+			int totalPrevBet = 0;
+			foreach (KeyValuePair<string, int> entry in previousBet)
+			{
+				totalPrevBet += entry.Value;
+			}
+
+			foreach (KeyValuePair<string, int> entry in groupBetDict)
+			{
+				totalBet += entry.Value;
+			}
+
+			foreach (KeyValuePair<string, int> entry in previousGroupBet)
+			{
+				totalPrevBet += entry.Value;
+			}
+
+			if (totalPrevBet > balance)
+				throw new NotEnoughCoinsException();
+		}
+
+		public void SendBetRequest(string seat,Action<Exception> onError)
+		{
+			if (!playstatus) return;
+
+			try
+			{
+				int bet = curChip;
+				ValidateSingleBet(bet, seat);
+
+				inPlay += bet;
+				balance -= bet;
+				GameUI.Instance.UpdateBalance(balance);
+				GameUI.Instance.UpdateInPlayChips(inPlay);
+
+				int totalBet = 0;
+
+				if (seatBetDict.ContainsKey(seat))
+					totalBet = seatBetDict[seat];
+				totalBet += bet;
+				seatBetDict[seat] = totalBet;
+				// Seat Position Update
+				UpdateChipsOnSeat(seat, totalBet);
+
+				UIManager.Instance.UpdateButtonControl(seat.Length, bet, added: true);
+			}
+			catch (Exception err)
+			{
+				Debug.Log(err.ToString());
+				onError.Invoke(err);
+				return;
+			}
+		}
+
+		public void SendBetArrayRequest(int section,bool row,int tab,string name, Action<Exception> onError)
+		{
+			if (!playstatus) return;
+			try
+			{
+				int bet = 0;
+				SFSArray betData = new SFSArray();
+				string seat = null;
+				int d = 0;
+
+				switch (UIManager.Instance.gameType)
+				{
+					case UIManager.GameType.TRIPLE_CHANCE:
+						bool removalMode = UIManager.Instance.RemoveMode;
+						ValidateMultiBet(section, row, tab, name);
+						Debug.Log("** seat **");
+						for (var i = 0; i < 10; i++)
+						{
+							seat = null;
+							if (row)
+							{
+								if (section == 2)
+								{
+									int tipBetCalc = i + System.Convert.ToInt32(name) * 10;
+									seat = tipBetCalc.ToString("D2");
+								}
+								else if (section == 3)
+								{
+									int tipBetCalc = (tab == 0 ? 0 : tab * 100) + (i + System.Convert.ToInt32(name) * 10);
+									seat = tipBetCalc.ToString("D3");
+								}
+							}
+							else
+							{
+								if (section == 2)
+								{
+									int tipBetCalc = i * 10 + System.Convert.ToInt32(name);
+									seat = tipBetCalc.ToString("D2");
+								}
+								else if (section == 3)
+								{
+									int tipBetCalc = (tab == 0 ? 0 : tab * 100) + (i * 10 + System.Convert.ToInt32(name));
+									seat = tipBetCalc.ToString("D3");
+								}
+							}
+							d = 0;
+							if (removalMode)
+							{
+								continue;
+							}
+
+							d = curChip;
+
+							if (seatBetDict.ContainsKey(seat))
+							{
+								d += seatBetDict[seat];
+							}
+
+							UpdateChipsOnSeat(seat, d);
+
+							seatBetDict[seat] = d;
+							bet += curChip;
+							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, added: true);
+						}
+						balance -= bet;
+						inPlay += bet;
+						GameUI.Instance.UpdateBalance(balance);
+						GameUI.Instance.UpdateInPlayChips(inPlay);
+						GroupBtnScript.RefreshInfoUI();
+						break;
+
+					case UIManager.GameType.DOUBLE_CHANCE:
+						var removalMode_DC = UIManager.Instance.RemoveMode;
+						ValidateMultiBet(section, row, tab, name);
+						
+						for (var i = 0; i < 10; i++)
+						{
+							seat = null;
+							if (row)
+							{
+								if (section == 2)
+								{
+									int tipBetCalc = i + System.Convert.ToInt32(name) * 10;
+									seat = tipBetCalc.ToString("D2");
+								}
+								else if (section == 3)
+								{
+									int tipBetCalc = (tab == 0 ? 0 : tab * 100) + (i + System.Convert.ToInt32(name) * 10);
+									seat = tipBetCalc.ToString("D3");
+								}
+							}
+							else
+							{
+								if (section == 2)
+								{
+									int tipBetCalc = i * 10 + System.Convert.ToInt32(name);
+									seat = tipBetCalc.ToString("D2");
+								}
+								else if (section == 3)
+								{
+									int tipBetCalc = (tab == 0 ? 0 : tab * 100) + (i * 10 + System.Convert.ToInt32(name));
+									seat = tipBetCalc.ToString("D3");
+								}
+							}
+							d = 0;
+							if (removalMode_DC)
+							{
+								continue;
+							}
+
+							d = curChip;
+
+							if (seatBetDict.ContainsKey(seat))
+							{
+								d += seatBetDict[seat];
+							}
+
+							UpdateChipsOnSeat(seat, d);
+
+							seatBetDict[seat] = d;
+							bet += curChip;
+							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, added: true);
+						}
+						balance -= bet;
+						inPlay += bet;
+						GameUI.Instance.UpdateBalance(balance);
+						GameUI.Instance.UpdateInPlayChips(inPlay);
+						GroupBtnDC.RefreshInfoUI();
+						break;
+					case UIManager.GameType.GameS2W:
+						ValidateOEBet(section, row, tab, name);
+						for (var i = 0; i < 10; i++)
+						{
+							if (name == "E") { 
+								seat = null;
+								if (i % 2 == 0) { 
+									seat = i.ToString();
+									d = curChip;
+									
+									if (seatBetDict.ContainsKey(seat))
+									{
+										d += seatBetDict[seat];
+									}
+
+									UpdateChipsOnSeat(seat, d);
+									seatBetDict[seat] = d;
+									bet += curChip;
+								}
+							}
+							else {
+								seat = null;
+								if (i % 2 != 0) { 
+									seat = i.ToString();
+									d = curChip;
+									
+									if (seatBetDict.ContainsKey(seat))
+									{
+										d += seatBetDict[seat];
+									}
+
+									UpdateChipsOnSeat(seat, d);
+									seatBetDict[seat] = d;
+									bet += curChip;
+								}
+							}
+						}
+						balance -= bet;
+						inPlay += bet;
+						GameUI.Instance.UpdateBalance(balance);
+						GameUI.Instance.UpdateInPlayChips(inPlay);
+						GroupBtnScript.RefreshInfoUI();
+						break;
+					case UIManager.GameType.GameJJ:
+						ValidateMultiBet(section, row, tab, name);
+						seat = null;
+						GroupButtonJJ temp_group_class = GameObject.Find(name).GetComponent<GroupButtonJJ>();
+						temp_group_class.chipValueHistory.Add(gameController.curChip);
+						temp_group_class.GroupbetCount++;
+						string[] cnct = temp_group_class.ConnectButtons;
+						for (var i = 0; i < cnct.Length; i++)
+						{
+							string s = cnct[i];
+							ButtonJJ temp_class = GameObject.Find(s).GetComponent<ButtonJJ>();
+							temp_class.groupBetCount++;
+							temp_class.parentName.Add(name);
+							if (GameObject.Find(name).GetComponent<GroupButtonJJ>().row) { 
+								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(temp_class.name.Substring(0, 1))]++;
+							}
+							else { 
+								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(temp_class.name.Substring(1, 1))]++;
+							} 
+							d = curChip;
+							if (seatBetDict.ContainsKey(s))
+							{
+								d += seatBetDict[s];
+							}
+
+							UpdateChipsOnSeat(s, d);
+							seatBetDict[s] = d;
+							bet += curChip;
+						}
+						balance -= bet;
+						inPlay += bet;
+						GameUI.Instance.UpdateBalance(balance);
+						GameUI.Instance.UpdateInPlayChips(inPlay);
+						UIManager.Instance.game.GetComponent<GameJoker>().UpdateTotalBalanceGroup();	//change balance
+						break;
+					case UIManager.GameType.GameS2W2:
+						ValidateOEBet(section, row, tab, name);
+						for (var i = 0; i < 10; i++)
+						{
+							seat = null;
+							switch (name) {
+								case "L":
+									if (i >= 5 || i < 0) continue;
+									seat = i.ToString();
+									d = curChip;
+									
+									if (seatBetDict.ContainsKey(seat))
+									{
+										d += seatBetDict[seat];
+									}
+
+									UpdateChipsOnSeat(seat, d);
+									seatBetDict[seat] = d;
+									bet += curChip;
+									break;
+								case "H":
+									if (i < 5 || i > 9) continue;
+									seat = i.ToString();
+									d = curChip;
+									
+									if (seatBetDict.ContainsKey(seat))
+									{
+										d += seatBetDict[seat];
+									}
+
+									UpdateChipsOnSeat(seat, d);
+									seatBetDict[seat] = d;
+									bet += curChip;
+									break;
+								case "E":
+									if (i % 2 != 0) continue;
+									seat = i.ToString();
+									d = curChip;
+									
+									if (seatBetDict.ContainsKey(seat))
+									{
+										d += seatBetDict[seat];
+									}
+
+									UpdateChipsOnSeat(seat, d);
+									seatBetDict[seat] = d;
+									bet += curChip;
+									break;
+								case "O":
+									if (i % 2 != 0) { 
+										seat = i.ToString();
+										d = curChip;
+										
+										if (seatBetDict.ContainsKey(seat))
+										{
+											d += seatBetDict[seat];
+										}
+
+										UpdateChipsOnSeat(seat, d);
+										seatBetDict[seat] = d;
+										bet += curChip;
+									}
+									break;
+							}
+						}
+						GameController.Instance.balance -= bet;
+						inPlay += bet;
+						GameUI.Instance.UpdateBalance(GameController.Instance.balance);
+						GameUI.Instance.UpdateInPlayChips(inPlay);
+						GroupBtnScript.RefreshInfoUI();
+						break;
+					case UIManager.GameType.LC12:
+						seat = null;
+						GameLC12 gameS2W2 = UIManager.Instance.game.GetComponent<GameLC12>();
+						switch (name)
+						{
+							case "R":
+								ValidateOEBet(section, row, tab, name);
+								for (int i = 0; i < gameS2W2.redButtonKeys.Length; i++)
+								{
+									seat = gameS2W2.redButtonKeys[i];
+									d = curChip;
+
+									if (seatBetDict.ContainsKey(seat))
+									{
+										d += seatBetDict[seat];
+									}
+
+									UpdateChipsOnSeat(seat, d);
+									seatBetDict[seat] = d;
+									bet += curChip;
+								}
+								break;
+							case "B":
+								ValidateOEBet(section, row, tab, name);
+								for (int i = 0; i < gameS2W2.blackButtonKeys.Length; i++)
+								{
+									seat = gameS2W2.blackButtonKeys[i];
+									d = curChip;
+
+									if (seatBetDict.ContainsKey(seat))
+									{
+										d += seatBetDict[seat];
+									}
+
+									UpdateChipsOnSeat(seat, d);
+									seatBetDict[seat] = d;
+									bet += curChip;
+								}
+								break;
+							case "E":
+								ValidateOEBet(section, row, tab, name);
+								for (int i = 0; i < gameS2W2.betButtonKeys.Length; i++)
+								{
+									if (i % 2 != 0)
+									{
+										seat = gameS2W2.betButtonKeys[i];
+										d = curChip;
+
+										if (seatBetDict.ContainsKey(seat))
+										{
+											d += seatBetDict[seat];
+										}
+
+										UpdateChipsOnSeat(seat, d);
+										seatBetDict[seat] = d;
+										bet += curChip;
+									}
+								}
+								break;
+							case "O":
+								ValidateOEBet(section, row, tab, name);
+								for (int i = 0; i < gameS2W2.betButtonKeys.Length; i++)
+								{
+									if (i % 2 == 0)
+									{
+										seat = gameS2W2.betButtonKeys[i];
+										d = curChip;
+
+										if (seatBetDict.ContainsKey(seat))
+										{
+											d += seatBetDict[seat];
+										}
+
+										UpdateChipsOnSeat(seat, d);
+										seatBetDict[seat] = d;
+										bet += curChip;
+									}
+								}
+								break;
+							case "R1":
+							case "R2":
+							case "R3":
+								ValidateMultiBet(section, row, tab, name);
+								seat = null;
+								GroupBtnLC temp_group_class2 = GameObject.Find(name).GetComponent<GroupBtnLC>();
+								temp_group_class2.GroupbetCount++;
+								temp_group_class2.chipValueHistory.Add(curChip);
+								string[] cnct2 = temp_group_class2.ConnectButtons;
+								for (var i = 0; i < cnct2.Length; i++)
+								{
+									string s2 = cnct2[i];
+									ButtonLC12 temp_class = GameObject.Find(s2).GetComponent<ButtonLC12>();
+									temp_class.groupBetCount++;
+									temp_class.parentName.Add(name);
+									temp_class.lastbetGroup = row;
+
+									if (temp_class.lastbetGroup) { 
+										GameObject.Find(temp_class.parentName[temp_class.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(temp_class.name.Substring(0, 1))]++;
+									}
+									else { 
+										GameObject.Find(temp_class.parentName[temp_class.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(temp_class.name.Substring(1, 1))]++;
+									} 
+									d = curChip;
+									if (seatBetDict.ContainsKey(s2))
+									{
+										d += seatBetDict[s2];
+									}
+
+									UpdateChipsOnSeat(s2, d);
+									seatBetDict[s2] = d;
+									bet += curChip;
+								}
+								break;
+						}
+						
+						balance -= bet;
+						inPlay += bet;
+						GameUI.Instance.UpdateBalance(balance);
+						GameUI.Instance.UpdateInPlayChips(inPlay);
+						UIManager.Instance.game.GetComponent<GameLC12>().UpdateTotalBalanceGroup();	//change balance
+						break;
+				}
+			}
+			catch (Exception err)
+			{
+				Debug.Log(err.ToString());
+				onError.Invoke(err);
+				return;
+			}
+		}
+
+		public void SendGroupBetRequest(string seat, string GroupName, Action<Exception> onError)
+		{
+			if (!playstatus) return;
+
+			try
+			{
+				int bet = curChip;
+				ValidateSingleBet(curChip, seat, true);
+
+				inPlay += bet;
+				balance -= bet;
+				GameUI.Instance.UpdateBalance(balance);
+				GameUI.Instance.UpdateInPlayChips(inPlay);
+
+				int totalBet = 0;
+
+				if (groupBetDict.ContainsKey(seat))
+				{
+					totalBet = groupBetDict[seat];
+					Debug.Log(totalBet + " c");
+				}
+				totalBet += bet;
+				groupBetDict[seat] = totalBet;
+				UpdateChipsOnSeat(GroupName, totalBet);
+			}
+			catch (Exception err)
+			{
+				Debug.Log(err.ToString());
+				onError.Invoke(err);
+				return;
+			}
+			
+		}
+
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Aptitude;
+using Sfs2X;
+using Sfs2X.Requests;
+using Sfs2X.Entities;
+using Sfs2X.Entities.Data;
+using UnityEngine.SceneManagement;
+using Aptitude.SceneLoadManager;
+
+public class InfoPanelRT : MonoBehaviour
+{
+
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LastGameHistory : MonoBehaviour
+{
+    public Text timeTxt;
+    public Text betAmtTxt;
+    public Text winAmtTxt;
+    public Text spinTxt;
+
+    public void SetData(string time, int betAmt, int winAmt, string spin)
+    {
+        string format = "ddd MMM dd HH:mm:ss CEST yyyy";
+        timeTxt.text = DateTime.ParseExact(time, format, CultureInfo.InvariantCulture).ToString("MM/dd/yyyy HH:mm:ss");
+        betAmtTxt.text = betAmt.ToString();
+        winAmtTxt.text = winAmt.ToString();
+        spinTxt.text = spin;
+    }
+    public void OnClose()
+    {
+        Destroy(this.gameObject);
+    }
+}

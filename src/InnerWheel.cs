@@ -1,0 +1,26 @@
+using UnityEngine;
+public class InnerWheel : MonoBehaviour
+{
+    void OnXAnimComplete()
+    {
+        var obj = Aptitude.GameController.Instance;
+        switch (UIManager.Instance.gameType)
+        {
+            case (UIManager.GameType.TRIPLE_CHANCE):
+                transform.parent.GetComponent<Wheel>().ShowPowerModeOnSpin(obj.powerSpinValue, obj.powerSpinMode);
+                break;
+            case (UIManager.GameType.GameS2W2):
+                transform.parent.parent.GetComponent<Wheel>().ShowPowerModeOnSpin(obj.powerSpinValue, obj.powerSpinMode);
+                break;
+            case (UIManager.GameType.DOUBLE_CHANCE):
+                transform.parent.GetComponent<WheelDC>().ShowPowerModeOnSpin(obj.powerSpinValue, obj.powerSpinMode, (UIManager.GameType)UIManager.Instance.gameType);
+                break;
+            case (UIManager.GameType.GameS2W):
+                transform.parent.parent.GetComponent<WheelSTW>().ShowPowerModeOnSpin(obj.powerSpinValue, obj.powerSpinMode, (UIManager.GameType)UIManager.Instance.gameType);
+                break;
+            case (UIManager.GameType.GameJJ):
+                transform.parent.GetComponent<WheelJJ>().ShowPowerModeOnSpin(obj.powerSpinMode, obj.powerSpinValue);
+                break;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+
+public class MaxLimitReachedException : Exception
+{
+    public MaxLimitReachedException()
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TCParticleSystem : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+}

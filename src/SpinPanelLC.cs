@@ -1,0 +1,126 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Aptitude;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SpinPanelLC : MonoBehaviour
+{
+    private List<string> betButtonKeys = new List<string>
+    {
+        "00", "01", "02", "03",
+        "10", "11", "12", "13",
+        "20", "21", "22", "23"
+    };
+    public GameObject[] spinButtons;
+    public GameObject anim2X;
+    public Image powerSpinImage;
+
+    public void Awake()
+    {
+        anim2X.SetActive(false);
+    }
+
+    public void StartSpin(string lucky,int totalWin,int powerSpin)
+    {
+        foreach (GameObject suktiPanel in spinButtons)
+        {
+            suktiPanel.SetActive(true);
+        }
+        transform.GetChild(0).GetComponent<GridLayoutGroup>().enabled = false;
+        List<string> tempList = new List<string>();
+        foreach (string s in betButtonKeys)
+        {
+            tempList.Add(s);
+        }
+
+        tempList.Remove(lucky);
+        Debug.Log(tempList.Count+ " key list count");
+        StartCoroutine(StartSpinAnim(lucky, totalWin, tempList,powerSpin));
+    }
+
+    IEnumerator StartSpinAnim(string lucky,int totalWin, List<string> tempList, int psv)
+    {
+        foreach (GameObject suktiPanel in spinButtons)
+        {
+            suktiPanel.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().betSprite;
+            LeanTween.cancel(suktiPanel);
+            suktiPanel.transform.localScale = new Vector3(1f,1f,1f);
+        }
+       
+        GameController.Instance.wheelSpinSound.Play();
+        anim2X.SetActive(true);
+        powerSpinImage.gameObject.SetActive(false);
+        yield return new WaitForSeconds(1f);
+
+        while (tempList.Count > 0)
+        {
+            int num = UnityEngine.Random.Range(0, tempList.Count - 1);
+            Debug.Log(num + " A " + tempList.Count);
+            foreach (GameObject suktiPanel in spinButtons)
+            {
+                if(suktiPanel.name == "W" + tempList[num])
+                {
+                    suktiPanel.SetActive(false);
+                    tempList.Remove(tempList[num]);
+                    break;
+                }
+            }
+            yield return new WaitForSeconds(1f);
+        }
+        
+
+        foreach (GameObject suktiPanel in spinButtons)
+        {
+            if (suktiPanel.name == "W" + lucky)
+            {
+                suktiPanel.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().winSprite;
+                LeanTween.scale(suktiPanel, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(()=> {
+                    LeanTween.scale(suktiPanel, new Vector3(1f, 1f, 1f), 0.5f).setOnComplete(() => {
+                        LeanTween.scale(suktiPanel, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(() => {
+                            LeanTween.scale(suktiPanel, new Vector3(1f, 1f, 1f), 0.5f);
+                        });
+                    });
+                });
+                
+            }
+        }
+        yield return new WaitForSeconds(2f);
+
+        GameController.Instance.wheelSpinSound.Stop();
+        foreach (GameObject suktibtn in spinButtons)
+        {
+            if (suktibtn.name == "W" + lucky)
+            {
+                Debug.Log(suktibtn.name);
+                int order = 0;
+                switch (GameController.Instance.powerSpinValue)
+                {
+                    case 0:
+                    case 1:
+                        order = 4;
+                        break;
+                    case 2:
+                        order = 0;
+                        break;
+                    case 3:
+                        order = 1;
+                        break;
+                    case 4:
+                        order = 2;
+                        break;
+                    case 5:
+                        order = 3;
+                        break;
+                }
+                powerSpinImage.sprite = UIManager.Instance.game.GetComponent<GameLC12>().powerValSprite[order];
+
+                AudioManager.Instance.PlayEffects(AudioManager.Effects.FINAL_NUMBER_LC);
+
+                UIManager.Instance.game.GetComponent<GameLC12>().HighlightWonNumber(lucky, totalWin, suktibtn,psv);
+            }
+        }
+
+    }
+}

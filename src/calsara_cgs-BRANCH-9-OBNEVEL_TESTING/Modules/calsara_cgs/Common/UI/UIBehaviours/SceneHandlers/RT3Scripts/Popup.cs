@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Popup : MonoBehaviour {
+
+    public void OnClose()
+    {
+        gameObject.SetActive(false);
+    }   
+}
