@@ -7,6 +7,7 @@ public class AlertDialog : MonoBehaviour
     public Text dialogText;
     public Button closeButton;
     public System.Action onClose;
+    public bool quitB; // set when the dialog's button is to quit the game (server unreachable)
 
     public void Init()
     {
@@ -27,6 +28,11 @@ public class AlertDialog : MonoBehaviour
     public void OnErrorFromServer(string title, string content)
     {
 
+    }
+
+    public void ButtonEnable(bool enable)
+    {
+        closeButton.gameObject.SetActive(enable);
     }
 
     public void SetText(string msg)

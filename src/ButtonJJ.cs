@@ -12,7 +12,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
     public LinkedList<int> betHistory { get; set; }
     [HideInInspector]
     public int chipValue { get; set; }
-    private int lastBet;
+    protected int lastBet;
     public GameObject valueChipG { get; set; }
     private GameController gameController;
     public Transform wheelButton;
@@ -37,7 +37,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
             AudioManager.Instance.PlayMusic(AudioManager.Music.UNDO);
         }
     }
-    public void numberSelection()
+    public virtual void numberSelection()
     {
         if (UIManager.Instance.game.GetComponent<GameJoker>().RemoveMode == false)
         {
@@ -115,7 +115,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
             UIManager.Instance.Blink();
         }
     }
-    public void clear()
+    public virtual void clear()
     {
         GameJoker game = UIManager.Instance.game.GetComponent<GameJoker>();
         chipValue = 0;
@@ -174,7 +174,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
             clear();
         }
     }
-    public void valueUpdates(int chip, bool undo = false)
+    public virtual void valueUpdates(int chip, bool undo = false)
     {
         chipValue = chip;
         GameJoker game = UIManager.Instance.game.GetComponent<GameJoker>();

@@ -7,7 +7,6 @@ using Sfs2X.Core;
 using UnityEngine;
 using UnityEngine.UI;
 using Aptitude;
-using DG.Tweening;
 using UnityEngine.SceneManagement;
 
 public class Header : MonoBehaviour {

@@ -4,7 +4,6 @@ using Aptitude;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using SimpleJSON;
 using SFSLitJson;
 using System;
 using System.Globalization;

@@ -439,6 +439,24 @@ namespace Aptitude
             spinBonusHistoryDict.Clear();
         }
 
+        //clear the chips on the table (this round's and the last round's) and this round's bets;
+        //keepBets keeps this round's bets (read as the previous bets on reset) while the chips go
+        public void Clear(bool keepBets = false)
+        {
+            Dictionary<string, int> seats = new Dictionary<string, int>(seatBetDict);
+            Dictionary<string, int> groups = new Dictionary<string, int>(groupBetDict);
+            List<string> onTable = new List<string>(seats.Keys);
+            onTable.AddRange(groups.Keys);
+            onTable.AddRange(previousBet.Keys);
+            onTable.AddRange(previousGroupBet.Keys);
+            foreach (string seat in onTable)
+            {
+                UpdateChipsOnSeat(seat, 0, true, true);
+            }
+            seatBetDict = keepBets ? seats : new Dictionary<string, int>();
+            groupBetDict = keepBets ? groups : new Dictionary<string, int>();
+        }
+
         //stop the local instance of gamecontroller coz the game is about to close
         public void StopGame()
         {

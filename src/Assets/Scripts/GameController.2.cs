@@ -3,15 +3,12 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using SmartFoxClientAPI.Data;
 using Sfs2X.Requests;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 
 using UnityEngine.UI;
-using Coroutines;
 
-using MME.SimpleSGEngine;
 
 namespace Aptitude {
 	public partial class GameController : MonoBehaviour {

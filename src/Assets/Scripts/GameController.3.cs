@@ -318,7 +318,7 @@ namespace Aptitude {
 
 
 		// Slot bet request for S2W3,DC,TC
-		public void ValidateRandBet(int section, int randBetChip)
+		public List<string> ValidateRandBet(int section, int randBetChip, List<string> prevSeats)
 		{
 			List<string> slots = null;
 			List<string> betSeats = new List<string>();
@@ -354,7 +354,10 @@ namespace Aptitude {
 			foreach (var slot in slots)
 			{
 				if (seatBetDict.ContainsKey(slot))
+				{
 					preBet += seatBetDict[slot];
+					prevSeats.Add(slot);
+				}
 			}
 
 			// Fill bet Seats
@@ -381,6 +384,37 @@ namespace Aptitude {
 
 			if (accptNo <= 0)
 				throw new NotEnoughCoinsException();
+			return betSeats.GetRange(0, accptNo);
+		}
+
+		// Random bet: curChip on randBetChip random seats of the section, in place of the section's bets
+		public RandomBet GenRandomBet(int section, int randBetChip, Action<Exception> onError)
+		{
+			if (!playstatus) return RandomBet.NONE;
+
+			try
+			{
+				List<string> prevSeats = new List<string>();
+				List<string> seats = ValidateRandBet(section, randBetChip, prevSeats);
+				int prevBets = prevSeats.Sum(seat => seatBetDict[seat]);
+
+				SFSArray betArray = new SFSArray();
+				foreach (string seat in seats)
+				{
+					SFSObject bet = new SFSObject();
+					bet.PutText("seat", seat);
+					bet.PutInt("bet", curChip);
+					betArray.AddSFSObject(bet);
+				}
+				SendRandomBetRequest(section, betArray, tripleBetTabIndex, prevBets, prevSeats, seats.Count * curChip, prevBets);
+				return seats.Count < randBetChip ? RandomBet.PARTIAL : RandomBet.FULL;
+			}
+			catch (Exception err)
+			{
+				Debug.Log(err.ToString());
+				onError.Invoke(err);
+				return RandomBet.NONE;
+			}
 		}
 
 		public void ValidateDoubleBet()
@@ -459,7 +493,7 @@ namespace Aptitude {
 				// Seat Position Update
 				UpdateChipsOnSeat(seat, totalBet);
 
-				UIManager.Instance.UpdateButtonControl(seat.Length, bet, added: true);
+				UIManager.Instance.UpdateButtonControl(seat.Length, bet, enable: true);
 			}
 			catch (Exception err)
 			{
@@ -531,7 +565,7 @@ namespace Aptitude {
 
 							seatBetDict[seat] = d;
 							bet += curChip;
-							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, added: true);
+							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, enable: true);
 						}
 						balance -= bet;
 						inPlay += bet;
@@ -590,7 +624,7 @@ namespace Aptitude {
 
 							seatBetDict[seat] = d;
 							bet += curChip;
-							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, added: true);
+							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, enable: true);
 						}
 						balance -= bet;
 						inPlay += bet;

@@ -1,7 +1,6 @@
 using Aptitude;
 using Sfs2X.Entities.Data;
 using Sfs2X.Util;
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

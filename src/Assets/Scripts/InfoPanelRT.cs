@@ -6,7 +6,6 @@ using Sfs2X.Requests;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using UnityEngine.SceneManagement;
-using Aptitude.SceneLoadManager;
 
 public class InfoPanelRT : MonoBehaviour
 {

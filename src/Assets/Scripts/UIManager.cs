@@ -42,6 +42,15 @@ public class UIManager : MonoBehaviour
         ODDS,
         EVENS,
     }
+    public enum PowerSpinType
+    {
+        NONE,
+        N,
+        TWOX,
+        THREE_X,
+        FOUR_X,
+        FIVE_X,
+    }
     private delegate bool EnumWindowsProc(IntPtr hWnd, IntPtr lParam);
 
     [HideInInspector]

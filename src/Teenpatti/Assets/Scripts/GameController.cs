@@ -1,5 +1,4 @@
-using SmartFoxClientAPI.Examples.Teenpatti.Helpers;
-using SmartFoxClientAPI.Examples.Teenpatti.UI;
+using Sfs2X.Entities.Data;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,6 +10,16 @@ namespace Aptitude
 {
     public partial class GameController : MonoBehaviour
     {
+        //holds the "lucky" reply until the client's countdown has run out, then spins to its result
+        IEnumerator WaitForGameOver(ISFSObject dt)
+        {
+            while (gameTime > 0)
+            {
+                yield return null;
+            }
+            StartWheelRotation(dt.GetText("lucky_no"), dt.GetInt("win"), dt.GetInt("single_win"), dt.GetInt("double_win"), dt.GetInt("triple_win"));
+        }
+
         public void StartWheelRotation(string luckyNo, int totalWon, int single, int doubleW, int triple)
         {
             print("startWheelRotation");

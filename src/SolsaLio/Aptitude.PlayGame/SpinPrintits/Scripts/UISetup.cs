@@ -13,7 +13,7 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
     [HideInInspector]
     public string seat;
     public LinkedList<int> betHistory { get; set; }
-    private int lastBet;
+    protected int lastBet;
     [HideInInspector]
     public int chipValue { get; set; }
 
@@ -230,7 +230,7 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 	}
 		
 
-	public void clear()
+	public virtual void clear()
 	{
         int pSize = 25;
         var uIManager = UIManager.Instance;

@@ -9,8 +9,8 @@ public class Wheel : MonoBehaviour
     public Image powerSpinImg;
     public GameObject coinPSPrefab;
 
-    private bool prevSpinMode = false;
-    private int prevSpinValue = 0;
+    protected bool prevSpinMode = false;
+    protected int prevSpinValue = 0;
 
     private void Awake()
     {
@@ -58,7 +58,7 @@ public class Wheel : MonoBehaviour
         }
 	}
 
-	public void StopCenterWheelRotation(string clip)
+	public virtual void StopCenterWheelRotation(string clip)
 	{
         UIManager.GameType gametype = UIManager.Instance.gameType;
         switch (gametype) {

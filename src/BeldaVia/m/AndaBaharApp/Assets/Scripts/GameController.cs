@@ -64,6 +64,12 @@ namespace Aptitude
             }
         }
 
+        //the seat has no bet left: take its chips off and show it unselected again
+        private void revertUISelectionSystem(string seatNo)
+        {
+            UpdateChipsOnSeat(seatNo, 0, true);
+        }
+
         private void UpdateChipsOnSeat(string seatNo, int chip, bool undo = false, bool initBet = false)
         {
             var seatLen = seatNo.Length;

@@ -291,7 +291,7 @@ public class ButtonControl : MonoBehaviour
         return val;
     }
 
-    GameObject currentBC(int ID)
+    protected virtual GameObject currentBC(int ID)
     {
         GameObject obj = null;
 
