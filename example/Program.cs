@@ -1,9 +1,25 @@
+using System;
+using StubServer;
+using UnityEngine;
+
 namespace Example
 {
+    // The program's start, doing the host's (Unity's) part: registers the scenes, starts the game server
+    // stand-in, opens the "Loader" scene, runs the player loop and reads typed commands, one a line.
     public static class Program
     {
         public static void Main(string[] args)
         {
+            Host.Log += Console.WriteLine;
+            Scenes.Register();
+            //GameServer.Start(Scenes.ServerHost, Scenes.ServerPort);
+            Host.LoadScene("Loader");
+            Host.Step();
+            string line;
+            while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+            {
+                Commands.Execute(line, Console.Out);
+            }
         }
     }
 }

@@ -93,7 +93,8 @@ public static class LeanTween
             if (!tween.Advance(Time.deltaTime)) continue;
             tween.done = true;
             tweens.Remove(tween);
-            tween.onComplete?.Invoke();
+            try { tween.onComplete?.Invoke(); }
+            catch (Exception e) { Debug.LogException(e); }
         }
         tweens.RemoveAll(t => t.done);
     }

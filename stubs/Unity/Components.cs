@@ -23,9 +23,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public int PlayCount;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; PlayCount++; }
+        public int PlayCount;   // times Play was called
+        public void Play() => PlayCount++;
     }
 
     public class Canvas : Behaviour { }

@@ -65,11 +65,7 @@ namespace UnityEngine
 
             var snapshot = behaviours.ToArray();
             foreach (var m in snapshot)
-                if (m.live && !m.started)
-                {
-                    m.started = true;
-                    if (Call(m, "Start") is System.Collections.IEnumerator routine && m.live) m.StartCoroutine(routine);
-                }
+                if (m.live && !m.started) { m.started = true; Call(m, "Start"); }
             foreach (var m in snapshot) if (m.live && m.started) Call(m, "Update");
 
             foreach (var i in invokes.Where(i => i.due <= now + 1e-6 && i.frame < frame).ToList())
@@ -85,7 +81,6 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
 
             tweens?.Invoke();
-            foreach (var m in snapshot) if (m.live && m.started) Call(m, "LateUpdate");
 
             keysHeld.Clear();
             while (pendingDestroy.Count > 0)
@@ -100,8 +95,10 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in AllObjects().ToList())
+            {
+                g.destroyed = true;
                 foreach (var c in g.components) c.destroyed = true;
-            foreach (var g in AllObjects().ToList()) g.destroyed = true;
+            }
             roots.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingLoads.Clear();
             pendingAwake.Clear(); suspended = 0;
             scenes.Clear(); activeScene = "";
@@ -128,7 +125,7 @@ namespace UnityEngine
                     for (Type t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                         foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
-                            if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsNotSerialized) continue;
+                            if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                             Type ft = f.FieldType;
                             object value = f.GetValue(c);
                             if (value is Object o ? o : value != null) continue;
@@ -160,7 +157,11 @@ namespace UnityEngine
         internal static void WriteLog(string line) => Log?.Invoke(line);
 
         // Every live GameObject, roots in order, each followed by its descendants.
-        internal static IEnumerable<GameObject> AllObjects() => roots.ToArray().SelectMany(r => r.Subtree());
+        internal static IEnumerable<GameObject> AllObjects()
+        {
+            for (int i = 0; i < roots.Count; i++)
+                foreach (var g in roots[i].Subtree()) yield return g;
+        }
 
         // Runs code that creates objects (scene builder, Instantiate); their behaviours wake afterwards.
         internal static void Suspended(Action build)

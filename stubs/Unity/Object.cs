@@ -91,6 +91,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 
@@ -109,8 +110,8 @@ namespace UnityEngine
         internal IEnumerable<GameObject> Subtree()
         {
             yield return this;
-            foreach (var child in rect.children.ToArray())
-                foreach (var g in child.gameObject.Subtree()) yield return g;
+            for (int i = 0; i < rect.children.Count; i++)
+                foreach (var g in rect.children[i].gameObject.Subtree()) yield return g;
         }
 
         // "name" anywhere, "a/b" for b under a, "/a/b" with a a root; active objects only.
