@@ -12,7 +12,7 @@ namespace Example
         {
             Host.Log += Console.WriteLine;
             Scenes.Register();
-            //GameServer.Start(Scenes.ServerHost, Scenes.ServerPort);
+            GameServer.Start(Scenes.ServerHost, Scenes.ServerPort);
             Host.LoadScene("Loader");
             Host.Step();
             string line;

@@ -206,7 +206,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
         }
         UIManager.Instance.game.GetComponent<GameJoker>().UpdateTotalBalanceGroup();
     }
-    public void clearPlay(bool enable)
+    public virtual void clearPlay(bool enable)
     {
         if (gameObject.transform.GetChild(3).GetChild(0).GetComponent<Text>().text == "Play")
         {

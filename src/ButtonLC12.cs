@@ -41,6 +41,11 @@ public class ButtonLC12 : ButtonJJ
         UIManager.Instance.game.GetComponent<GameLC12>().UpdateTotalBalanceGroup();
     }
 
+    // GameManager.DisablePlay at betting time over: LC12 seats carry no "Play" caption to blank
+    public override void clearPlay(bool enable)
+    {
+    }
+
     public override void clear()
     {
         GameController gameController = GameController.Instance;

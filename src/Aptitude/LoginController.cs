@@ -28,8 +28,9 @@ namespace Aptitude
             gameController.assginedGames.Clear();
             gameController.assginedGames.AddRange(data.GetUtfString("games").Split(','));
             UIManager.Instance.SaveUser();
-            Header.ins.usernameTxt.text = gameController.userName;
-            Header.ins.balTxt.text = gameController.balance.ToString();
+            Header header = UIManager.Instance.header.GetComponent<Header>();
+            header.usernameTxt.text = gameController.userName;
+            header.balTxt.text = gameController.balance.ToString();
             UIManager.Instance.lobby.GetComponent<LobbyCS>().OnLobbyJoined();
         }
 
