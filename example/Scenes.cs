@@ -146,6 +146,11 @@ namespace Example
             ui.updateDialog = update.gameObject;
             ui.updateDialog.SetActive(false);
 
+            // the games' prefabs, kept under an inactive root as Unity keeps assets
+            Transform prefabs = Make(null, "Prefabs").transform;
+            prefabs.gameObject.SetActive(false);
+            BuildGames(ui, prefabs);
+
             Host.FillPlaceholders(camera);
             Host.FillPlaceholders(canvas);
         }

@@ -79,6 +79,9 @@ public class UIManager : MonoBehaviour
     public GameObject gameR3;
     public GameObject gameS2W2;
     public GameObject gameLC12;
+    public GameObject gameTC;
+    public GameObject gameDC;
+    public GameObject gameJJ;
 
     [HideInInspector]
     public GameObject section1WinPS;
@@ -1404,6 +1407,23 @@ public class UIManager : MonoBehaviour
                 gameLoader.SetActive(false);
 
                 game.GetComponent<GameR3>().Init();
+                frontPanel.SetActive(false);
+                SwitchTab(false);
+                gameController.AddListener();
+                gameController.SendSpawnRequest();
+                GameActive = true;
+                break;
+            case GameType.TRIPLE_CHANCE:
+            case GameType.DOUBLE_CHANCE:
+            case GameType.GameJJ:
+                this.gameType = gameType;
+                game = Instantiate(gameType == GameType.TRIPLE_CHANCE ? gameTC : gameType == GameType.DOUBLE_CHANCE ? gameDC : gameJJ, new Vector3(0, 0, 0), Quaternion.identity);
+                game.transform.SetParent(GameObject.Find("Canvas").transform);
+                game.SetActive(true);
+                game.transform.SetAsFirstSibling();
+                yield return new WaitForSeconds(0.15f);
+                gameLoader.SetActive(false);
+                InitGame();
                 frontPanel.SetActive(false);
                 SwitchTab(false);
                 gameController.AddListener();
