@@ -12,7 +12,10 @@ namespace Example
         {
             Host.Log += Console.WriteLine;
             Scenes.Register();
-            GameServer.Start(Scenes.ServerHost, Scenes.ServerPort);
+            if (Array.IndexOf(args, "--no-server") < 0)
+            {
+                GameServer.Start(Scenes.ServerHost, Scenes.ServerPort);
+            }
             Host.LoadScene("Loader");
             Host.Step();
             string line;

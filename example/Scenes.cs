@@ -117,7 +117,7 @@ namespace Example
 
             AlertDialog alert = Add<AlertDialog>(canvas.transform, "alertDialog");
             alert.dialogText = Add<Text>(alert.transform, "dialogText");
-            alert.closeButton = ButtonOn(alert.transform, "closeButton", () => alert.gameObject.SetActive(false));
+            alert.closeButton = ButtonOn(alert.transform, "closeButton", alert.OnClose);
             ui.alertDialog = alert.gameObject;
             alert.gameObject.SetActive(false);
 

@@ -30,6 +30,20 @@ public class AlertDialog : MonoBehaviour
 
     }
 
+    //the close button: hides the dialog and tells who listens; quits when the dialog is set to
+    public void OnClose()
+    {
+        gameObject.SetActive(false);
+        if (onClose != null)
+        {
+            onClose();
+        }
+        if (quitB)
+        {
+            Application.Quit();
+        }
+    }
+
     public void ButtonEnable(bool enable)
     {
         closeButton.gameObject.SetActive(enable);

@@ -22,6 +22,11 @@ namespace Aptitude
 
         void OnLogin(ISFSObject data)
         {
+            if (new System.Version(data.GetUtfString("version")) > new System.Version(Application.version))
+            {
+                UIManager.Instance.ShowUpdateDialog();
+                return;
+            }
             GameController gameController = GameController.Instance;
             gameController.userName = nameInput.text;
             gameController.balance = data.GetInt("balance");

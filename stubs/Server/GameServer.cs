@@ -61,6 +61,8 @@ namespace StubServer
         public float resetDelay = 15;
         /// <summary>Results sent in `init` and `lucky`, newest first.</summary>
         public int historyLength = 10;
+        /// <summary>The client version the server asks for; an older client is told to update.</summary>
+        public string clientVersion = "1.0";
 
         public List<Account> accounts = new List<Account>
         {
@@ -147,6 +149,7 @@ namespace StubServer
             SFSObject data = new SFSObject();
             data.PutInt("balance", (int)account.balance);
             data.PutUtfString("games", string.Join(",", account.games));
+            data.PutUtfString("version", clientVersion);
             session.SendLoginOk(account.id, account.name, data);
         }
 
