@@ -1,12 +1,144 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Example
 {
     public static partial class Scenes
     {
+        // Spin to Win: GameSpinPrint with its seats "0".."9" (made by Init from the seat prefab), chips, buttons, wheel and history strip.
         static GameObject BuildS2W(Transform prefabs)
         {
-            return Make(prefabs, "S2W");
+            GameObject root = Make(prefabs, "S2W");
+            GameSpinPrint game = root.AddComponent<GameSpinPrint>();
+            game.singleBetSlotPrefab = BuildS2WSeat(prefabs);
+            game.singleBetContainer = Make(root.transform, "BetContainer");
+            game.singleBetContainer.AddComponent<GridLayoutGroup>();
+            game.betSlotInfoLayer = Make(root.transform, "betSlotInfoLayer");
+
+            // Init wires the buttons (the others are placeholders named after their fields); those that blink
+            // carry their blink as child 0; the random bet buttons (2, 4, 6, 8 seats) show a sprite
+            game.betBtn = S2WBlinkButton(root.transform, "betBtn");
+            game.clearBtn = S2WBlinkButton(root.transform, "clearBtn");
+            game.rebetBtn = S2WBlinkButton(root.transform, "rebetBtn");
+            game.takeButton = S2WBlinkButton(root.transform, "takeButton");
+            game.secLeftRandom = new Button[4];
+            for (int i = 0; i < game.secLeftRandom.Length; i++)
+            {
+                game.secLeftRandom[i] = S2WButton(root.transform, "randomBtn" + (i + 1));
+            }
+
+            // the timer's frame blinks
+            GameObject timer = Make(root.transform, "timer");
+            timer.AddComponent<Animator>();
+            timer.AddComponent<Image>();
+            game.txtTimer = Add<Text>(timer.transform, "txtTimer");
+
+            // chips
+            int[] amounts = { 1, 5, 10, 50, 100, 500 };
+            GameObject chips = Make(root.transform, "chips");
+            game.selectedChip = new GameObject[amounts.Length];
+            for (int i = 0; i < amounts.Length; i++)
+            {
+                HoverButton chip = Add<HoverButton>(chips.transform, "chip" + amounts[i]);
+                chip.gameObject.AddComponent<Button>();
+                chip.gameObject.AddComponent<Image>().sprite = new Sprite { name = "chip" + amounts[i] };
+                chip.chips = amounts[i];
+                game.selectedChip[i] = chip.gameObject;
+            }
+            game.chipHighLight = Make(chips.transform, "chipHighLight");
+
+            // the wheel: WheelSTW, its spinning "innerWheel" (SpinWheelnew) and the centre
+            WheelSTW wheel = Add<WheelSTW>(root.transform, "wheel");
+            game.wheel = wheel.gameObject;
+            wheel.boxSprites = new[] { new Sprite { name = "box" } };
+            wheel.powerValSprite = new Sprite[5];
+            for (int i = 0; i < wheel.powerValSprite.Length; i++)
+            {
+                wheel.powerValSprite[i] = new Sprite { name = "power" + (i + 1) + "x" };
+            }
+            wheel.powerSpinImg = Add<Image>(wheel.transform, "powerSpinImg");
+            wheel.coinPSPrefab = Add<ParticleSystem>(wheel.transform, "coinPS").gameObject;
+            wheel.centerWheel = Add<Animator>(wheel.transform, "centerWheel").gameObject;
+            SpinWheelnew spin = Add<SpinWheelnew>(wheel.transform, "innerWheel");
+            spin.prize = new List<int> { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+            spin.gameItemNumber = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+            spin.animationCurves = new List<AnimationCurve> { new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) };
+            spin.randomTime = 5;
+            spin.swNum = 1;
+            Add<InnerWheelSTW>(spin.transform, "innerWheelAnim");
+
+            Highlight highlight = Add<Highlight>(root.transform, "highlight");
+            game.highlight = highlight.gameObject;
+            highlight.frame = Make(highlight.transform, "frame");
+            highlight.frame.AddComponent<Image>();
+            highlight.frame.AddComponent<Animator>();
+
+            WinDialog win = Add<WinDialog>(root.transform, "winDialog");
+            win.gameObject.AddComponent<Animator>();
+            game.winDialogPrefab = win.gameObject;
+
+            // history strip: newest first, each cell [number, power, time]
+            GameObject history = Make(root.transform, "history");
+            game.gamePlayHis = new GameObject[10];
+            game.scoreCardColors = new Color[10];
+            for (int i = 0; i < game.gamePlayHis.Length; i++)
+            {
+                GameObject cell = Make(history.transform, "cell" + i);
+                cell.AddComponent<Image>();
+                Add<Text>(cell.transform, "number");
+                Make(cell.transform, "power");
+                Add<Text>(cell.transform, "time");
+                game.gamePlayHis[i] = cell;
+                game.scoreCardColors[i] = i % 2 == 0 ? Color.white : Color.red;
+            }
+
+            // the info panel: only what opening it looks up (its tickets and reports come later)
+            InfoPanel info = Add<InfoPanel>(root.transform, "infoPanel");
+            game.infoPanel = info.gameObject;
+            info.rulesBtn = ButtonOn(info.transform, "rulesBtn", info.OnRulesPressed);
+            info.historyBtn = S2WButton(info.transform, "historyBtn");
+            info.resultBtn = S2WButton(info.transform, "resultBtn");
+            info.reportBtn = S2WButton(info.transform, "reportBtn");
+            info.gameHistoryCont = Make(info.transform, "gameHistoryCont");
+            Make(Make(info.gameHistoryCont.transform, "viewport").transform, "content");
+
+            Host.FillPlaceholders(root);
+            return root;
+        }
+
+        // a seat: [chips label [amount]], [number plate (Image, Animator) [number (Text, Outline)]]; a click bets on it
+        static GameObject BuildS2WSeat(Transform prefabs)
+        {
+            UISetup seat = Add<UISetup>(prefabs, "S2WSeat");
+            seat.gameObject.AddComponent<Image>();
+            Button button = seat.gameObject.AddComponent<Button>();
+            button.onClick.AddListener(seat.numberSelection);
+            GameObject label = Make(seat.transform, "chipsLabel");
+            Add<Text>(label.transform, "amount");
+            GameObject plate = Make(seat.transform, "plate");
+            plate.AddComponent<Image>();
+            plate.AddComponent<Animator>();
+            Text number = Add<Text>(plate.transform, "number");
+            number.gameObject.AddComponent<Outline>();
+            Host.FillPlaceholders(seat.gameObject);
+            return seat.gameObject;
+        }
+
+        static Button S2WButton(Transform parent, string name)
+        {
+            Button button = Add<Button>(parent, name);
+            button.gameObject.AddComponent<Image>();
+            return button;
+        }
+
+        static Button S2WBlinkButton(Transform parent, string name)
+        {
+            Button button = S2WButton(parent, name);
+            GameObject blink = Make(button.transform, "blink");
+            blink.AddComponent<Animator>();
+            blink.AddComponent<Image>();
+            return button;
         }
     }
 }

@@ -285,7 +285,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
     void betButtonChipUpdate()
     {
         int num = GetTotalWinAmt();
-        GameJoker gameJoker = UIManager.Instance.game.GetComponent<GameJoker>();
+        GameLC12 gameJoker = UIManager.Instance.game.GetComponent<GameLC12>();
         if (num == gameJoker.selectedChip[0].GetComponent<HoverButton>().chips)
         {
             valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[0];

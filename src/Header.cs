@@ -27,6 +27,10 @@ public class Header : MonoBehaviour {
 		ISFSObject c=new SFSObject();
 		c.PutUtfString("cmd", "close_game");
 		SFSConnect.Instance.SendExtensionRequest("close_game",c);
+		GameController.Instance.RemoveListener();
+		GameController.Instance.Clear(false);
+		UIManager.Instance.frontPanel.SetActive(true);
+		SwitchToLobby();
 	}
 //	Close Lobby
 	public void CloseLobby(){

@@ -26,6 +26,13 @@ namespace Program.Tests
         {
             current = this;
             Host.Reset();
+            // a new process: the scripts' static registries start empty
+            GameManager.clearbtn.Clear();
+            GameManager.clearBtn.Clear();
+            GameManager.clearBtnC.Clear();
+            GameManager.clearbtnJJ.Clear();
+            GameManager.clearbtnCJJ.Clear();
+            GameManager.clearbtnGLC.Clear();
             Application.persistentDataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString("N"));
             Scenes.Register();
             Server = GameServer.Start("127.0.0.1", 0);

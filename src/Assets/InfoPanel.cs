@@ -53,6 +53,7 @@ public class InfoPanel : MonoBehaviour
     public GameObject historyLoadingPanel;
     public GameObject resultLoadingPanel;
     public string selectedTicket;
+    public static string serverUrl = "http://203.0.113.10:8088"; // the ticket server that the URLs below are built on
 
     public bool showAllHistory;
     string data;
@@ -352,7 +353,7 @@ public class InfoPanel : MonoBehaviour
                 historyLoadingPanel.SetActive(true);
 
 
-                string url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=TC1&fromDate=" + t + "&toDate="+ u + "&time="+q;
+                string url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=TC1&fromDate=" + t + "&toDate="+ u + "&time="+q;
                 Debug.Log(url);
                 WWW www = new WWW(url);
 
@@ -373,7 +374,7 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.GameS2W:
                 historyLoadingPanel.SetActive(true);
 
-                string stw1 = "http://203.0.113.10:8088/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=STW1&fromDate="+t+"&toDate=" +u+"&time="+q;
+                string stw1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=STW1&fromDate="+t+"&toDate=" +u+"&time="+q;
                 Debug.Log(stw1);
                 WWW www2 = new WWW(stw1);
 
@@ -390,7 +391,7 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.DOUBLE_CHANCE:
                 historyLoadingPanel.SetActive(true);
 
-                string dc1 = "http://203.0.113.10:8088/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=DC1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string dc1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=DC1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
                 Debug.Log(dc1);
                 WWW www3 = new WWW(dc1);
 
@@ -412,7 +413,7 @@ public class InfoPanel : MonoBehaviour
                 reportBtn.GetComponent<Image>().sprite = NormalSprite;
                 AudioManager.Instance.PlayMusic(AudioManager.Music.CHIPS);
                 gameObject.SetActive(true);
-                string jj1 = "http://203.0.113.10:8088/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=JJ1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string jj1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=JJ1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
                 Debug.Log(jj1);
                 WWW www4 = new WWW(jj1);
 
@@ -430,7 +431,7 @@ public class InfoPanel : MonoBehaviour
                 rulesTab.SetActive(false);
                 historyTab.SetActive(true);
 
-                string rt1 = "http://203.0.113.10:8088/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=RT1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string rt1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=RT1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
                 Debug.Log(rt1);
                 WWW www5 = new WWW(rt1);
 
@@ -450,7 +451,7 @@ public class InfoPanel : MonoBehaviour
                 resultTab.SetActive(false);
                 reportTab.SetActive(false);
            
-                WWW www1 = new WWW("http://203.0.113.10:8088/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=STW2&fromDate="+ t + "&toDate=" + u + "&time=" + q);
+                WWW www1 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=STW2&fromDate="+ t + "&toDate=" + u + "&time=" + q);
                 
                 StartCoroutine(loadData(www1));
                 break;
@@ -468,7 +469,7 @@ public class InfoPanel : MonoBehaviour
                 resultTab.SetActive(false);
                 reportTab.SetActive(false);
 
-                WWW wwwLC12 = new WWW("http://203.0.113.10:8088/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate="+ t + "&toDate=" + u + "&time=" + q);
+                WWW wwwLC12 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate="+ t + "&toDate=" + u + "&time=" + q);
                 StartCoroutine(loadData(wwwLC12));
                 break;
             default:
@@ -493,11 +494,11 @@ public class InfoPanel : MonoBehaviour
 
             String x = s.TotalMilliseconds.ToString("####");
            
-            String w = "http://203.0.113.10:8088/gamedata/printerGameResultREST/";
+            String w = serverUrl + "/gamedata/printerGameResultREST/";
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.LC12:
-                    url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
                     break;
                 case UIManager.GameType.GameS2W2:
                     url = w + "index?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
@@ -543,22 +544,22 @@ public class InfoPanel : MonoBehaviour
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.TRIPLE_CHANCE:
-                    url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + date + "&toDate=" + date + "&time="+x;
                     break;
                 case UIManager.GameType.GameS2W:
-                    url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&fromDate=" + date + "&toDate=" + date + "&time="+x;
                     break;
                 case UIManager.GameType.GameS2W2:
-                    url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + date + "&toDate=" + date + "&time="+x;
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
-                    url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + date + "&toDate=" + date + "&time="+x;
                     break;
                 case UIManager.GameType.GameJJ:
-                    url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + date + "&toDate=" + date + "&time="+x;
                     break;
                 case UIManager.GameType.LC12:
-                    url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
                     break;
                 default:
                     break;
@@ -623,22 +624,22 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.TRIPLE_CHANCE:
             default:
                 buttonBG.transform.position = resultBtn.transform.position;
-                url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&time="+x;
                 break;
             case UIManager.GameType.GameS2W:
-                url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&time="+x;
                 break;
             case UIManager.GameType.DOUBLE_CHANCE:
-                url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&time="+x;
                 break;
             case UIManager.GameType.GameJJ:
-                url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&time="+x;
                 break;
             case UIManager.GameType.GameS2W2:
-                url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2";
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2";
                 break;
             case UIManager.GameType.LC12:
-                url = "http://203.0.113.10:8088/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&time="+x;
                 break;
         }
 
@@ -1445,6 +1446,7 @@ public class InfoPanel : MonoBehaviour
                 }
                 goHistory.transform.Find("TicketTimeTxt").GetComponent<Text>().text = (x.ticketTime);
                 goHistory.name = (x.ticketId.ToString());
+                goHistory.GetComponent<Button>().onClick.AddListener(() => selectedTicket = goHistory.name);
                 goHistory.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 goHistory.transform.localPosition = new Vector3(0f, -((index) * goHistory.GetComponent<RectTransform>().sizeDelta.y + index * 10), 0.0f);
                 index++;

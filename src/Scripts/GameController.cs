@@ -80,6 +80,7 @@ namespace Aptitude
                     break;
                 case UIManager.GameType.GameS2W:
                     UIManager.Instance.GetResultTxt().gameObject.SetActive(false);
+                    UIManager.Instance.GetResultTxt().text = number;
                     UIManager.Instance.wheel.GetComponent<WheelSTW>().powerSpinImg.gameObject.SetActive(false);
                     UIManager.Instance.EnableWinLabel(false);
                     StartCoroutine(res(number, totalWin));
@@ -210,6 +211,7 @@ namespace Aptitude
                     break;
                 case UIManager.GameType.GameS2W:
                     yield return new WaitForSecondsRealtime(5.5f);
+                    UIManager.Instance.GetResultTxt().gameObject.SetActive(true);
                     if (totalWon <= 0)
                     {
                         UIManager.Instance.game.GetComponent<GameSpinPrint>().ClearBtnPressed();
@@ -278,7 +280,7 @@ namespace Aptitude
                     yield return new WaitForSeconds(1f);
                    
 
-                    UIManager.Instance.GetResultTxt().text = number;
+                    UIManager.Instance.GetResultTxt().text = number == "37" ? "00" : number;
                     if (totalWon > 0)
                     {
                         

@@ -19,10 +19,15 @@ public class ButtonControlDC : ButtonControl
             currentBC(i).transform.position = defaultLeftPos.position;
             BetTrayArrows[i].sprite = (open);
         }
+    }
 
+    // the seats are cloned by GameDCPrint.Init after Start: take them when the stakes are summed
+    public new void Inplay(int seat, int curbet, bool enable)
+    {
         GameDCPrint game = UIManager.Instance.game.GetComponent<GameDCPrint>();
         singleButtons = game.singleBetContainer.GetComponentsInChildren<UISetup>();
         doublebuttons = game.doubleBetContainer.GetComponentsInChildren<UISetup>();
+        base.Inplay(seat, curbet, enable);
     }
 
     protected override GameObject currentBC(int ID)

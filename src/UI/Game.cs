@@ -490,7 +490,7 @@ public class Game : MonoBehaviour
                 //Remove Outline
                 newSlot.transform.GetChild(0).GetComponent<Outline>().enabled = false;
 
-                newSlot.name = x.ToString("D3");
+                newSlot.name = (k * 100 + x).ToString("D3");
             }
         }
 

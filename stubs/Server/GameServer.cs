@@ -89,6 +89,8 @@ namespace StubServer
         public List<Result> results = new List<Result>();
 
         public SfsServerTransport transport;
+        /// <summary>The HTTP side (tickets, results, report, downloads), on 127.0.0.1 at a free port.</summary>
+        public HttpServer http;
         /// <summary>Simulated seconds since the server started.</summary>
         public double clock;
         readonly DateTime startedAt = DateTime.Now;
@@ -98,10 +100,12 @@ namespace StubServer
         /// <summary>The server's time: its start plus the simulated time since.</summary>
         public DateTime Now => startedAt.AddSeconds(clock);
         public int Port => transport.Port;
+        public int HttpPort => http.Port;
 
         public static GameServer Start(string host, int port)
         {
             current?.transport.Stop();      // Host.Reset destroys objects without OnDestroy
+            current?.http.Stop();
             GameObject go = new GameObject("GameServer");
             DontDestroyOnLoad(go);
             current = go.AddComponent<GameServer>();
@@ -114,6 +118,8 @@ namespace StubServer
                 OnDisconnect = current.Leave,
             };
             current.transport.Start(host, port);
+            current.http = new HttpServer(current);
+            current.http.Start(0);
             return current;
         }
 
@@ -132,6 +138,7 @@ namespace StubServer
         void OnDestroy()
         {
             transport.Stop();
+            http.Stop();
         }
 
         internal long NextTicketId() => ++lastTicketId;
@@ -245,6 +252,6 @@ namespace StubServer
         }
 
         // midnight of t's day as epoch milliseconds, as CalendarController.date gives it
-        static long DayMs(DateTime t) => (long)(t.Date - new DateTime(1970, 1, 1)).TotalMilliseconds;
+        internal static long DayMs(DateTime t) => (long)(t.Date - new DateTime(1970, 1, 1)).TotalMilliseconds;
     }
 }

@@ -243,7 +243,7 @@ namespace StubServer
 
         bool Covers(Bet bet, string result) => bet.seats.Any(s => suffixSeats ? result.EndsWith(s, StringComparison.Ordinal) : result == s);
 
-        int Win(Bet bet, string result)
+        internal int Win(Bet bet, string result)
         {
             if (!Covers(bet, result)) return 0;
             return (int)((long)bet.stake * outcomes.Length / outcomes.Count(o => Covers(bet, o)));

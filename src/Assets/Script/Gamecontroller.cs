@@ -712,6 +712,7 @@ namespace Aptitude
             string allResults = dt.GetText("tc");
 
             GameHistory gameHistoryLocal = new GameHistory(gameNoDB, betDB, winDB, allResults);
+            gameHistoryLocal.DrawTime = nextSpinHis;    // this round's draw time, as the server gave it (next_spin)
 
             gameHistoryList.Add(gameHistoryLocal);
         }
@@ -757,7 +758,7 @@ namespace Aptitude
                         string val1 = allSpinRes.Substring(0, 1);
                         string val2 = allSpinRes.Substring(1, 1);
 
-                        UIManager.Instance.UpdateGamePlayHistory(spinHistItem.Key, val1, 1, "");
+                        UIManager.Instance.UpdateGamePlayHistory(spinHistItem.Key, val1, 1, spinHistItem.Value.GetText("time"));
                         UIManager.Instance.UpdateGamePlayHistory(spinHistItem.Key + 10, val2, 1, "");
                     }
                     break;

@@ -577,6 +577,7 @@ namespace Aptitude {
 
 						numSpin = ((int)dt.GetInt ("spin_no")).ToString();
 						GameUI.Instance.UpdateRoomID (numSpin);
+						UIManager.Instance.UpdateNextSpinTxt(nextSpinHis);
 
 						gameStarted = true;
 
@@ -586,7 +587,7 @@ namespace Aptitude {
 
 						UIManager.Instance.CloseWinDialog();
 
-						seatBetDict.Clear();
+						SendClearRequest(true);
 
 						if (unClaimedAmount > 0) {
 							UIManager.Instance.winTxt(unClaimedAmount.ToString());
@@ -599,8 +600,10 @@ namespace Aptitude {
 					case UIManager.GameType.RT3:
 
 					inPlay = 0;
+					if (UIManager.Instance.gameType != UIManager.GameType.RT3 || seatBetDict.Count > 0 || groupBetDict.Count > 0) {	// RT3: TAKE has cleared the table, keep the bets taken at the spin
 					previousBet.Clear ();
 					previousGroupBet.Clear ();
+					}
 
 
 						if (UIManager.Instance.gameType == UIManager.GameType.RT2) {
@@ -622,7 +625,7 @@ namespace Aptitude {
 							}
 						}
 
-						if (UIManager.Instance.gameType == UIManager.GameType.RT2) {
+						if (UIManager.Instance.gameType != UIManager.GameType.RT3) {
 							if (seatBetDict.Count > 0 || groupBetDict.Count>0) {
 								UIManager.Instance.EnablePlayButton (UIManager.ButtonType.REPEAT, true);
 							}
@@ -669,11 +672,9 @@ namespace Aptitude {
 						groupBetDict.Clear();
 						UIManager.Instance.CloseWinDialog();
 
-						if (UIManager.Instance.gameType == UIManager.GameType.RT2) {
 							GameUI.Instance.UpdateInPlayChips (inPlay);
 							SendClearRequest (false);
 							gameMan.clrAction (false);
-						}
 
 					UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, true);
 
@@ -700,6 +701,10 @@ namespace Aptitude {
 							previousBet.Add(item.Key, item.Value);
 						}
 					} 
+					if (previousBet.Count > 0) {
+						UIManager.Instance.EnablePlayButton (UIManager.ButtonType.REPEAT, true);
+						UIManager.Instance.SwitchDouble (false);
+					}
 
 					playstatus = true;
 					GameUI.Instance.UpdateMsg(playstatus);

@@ -201,6 +201,8 @@ namespace Aptitude {
                                 }
                                 break;
                             case UIManager.GameType.RT2: //oneclick bet rt 2 games
+                            case UIManager.GameType.DOUBLE_CHANCE:
+                            case UIManager.GameType.TRIPLE_CHANCE:
                                 SendAllBetRequest(false);
                                 break;
                         }

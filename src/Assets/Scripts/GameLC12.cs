@@ -260,6 +260,13 @@ public class GameLC12 : MonoBehaviour
             b.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = "";
         }
         wheelSpinpanel.SetActive(false);
+
+        for (int i = 0; i < rowButtonPanel.childCount; i++)
+        {
+            rowButtonPanel.GetChild(i).GetComponent<GroupBtnLC>().valueChipG = Instantiate(betChipPrefab, rowButtonPanel.GetChild(i));
+        }
+        winDialog = winDialogPrefab;
+        winDialog.GetComponent<WinDialog>().EnableDialog(false);
     }
 
     //<summary>Displays the winning number and the power spin value</summary>
@@ -317,7 +324,7 @@ public class GameLC12 : MonoBehaviour
     //<summary>Clear the value on each num pad of the column or row current or future bet</summary>
     public void ClearGroupButtonValue()
     {
-        var groupButtons = FindObjectsOfType<GroupButtonJJ>();
+        var groupButtons = FindObjectsOfType<GroupBtnLC>();
         foreach (var g in groupButtons)
         {
             g.clearV();

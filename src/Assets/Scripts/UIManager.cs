@@ -1077,8 +1077,7 @@ public class UIManager : MonoBehaviour
             case GameType.RT1:
                 game.GetComponent<GameR>().OpenPanel(b);
                 break;
-            case GameType.RT2:
-                game.GetComponent<GameR>().OpenPanel(b);
+            case GameType.RT2:     // GameR2 has no panel to open
                 break;
             case GameType.RT3:
                 game.GetComponent<GameR3>().OpenPanel(b);
@@ -1273,7 +1272,7 @@ public class UIManager : MonoBehaviour
                     game.GetComponent<GameJoker>().UpdateGamePlayHistory(index, data, bonus);
                     break;
                 case GameType.DOUBLE_CHANCE:
-                    game.GetComponent<GameDCPrint>().UpdateGamePlayHistory(index, data,"");
+                    game.GetComponent<GameDCPrint>().UpdateGamePlayHistory(index, data, time);
                     break;
                 case GameType.RT1:
                     game.GetComponent<GameR>().UpdateGamePlayHistory(index, data, "");
@@ -1419,11 +1418,11 @@ public class UIManager : MonoBehaviour
                 this.gameType = gameType;
                 game = Instantiate(gameType == GameType.TRIPLE_CHANCE ? gameTC : gameType == GameType.DOUBLE_CHANCE ? gameDC : gameJJ, new Vector3(0, 0, 0), Quaternion.identity);
                 game.transform.SetParent(GameObject.Find("Canvas").transform);
+                InitGame();
                 game.SetActive(true);
                 game.transform.SetAsFirstSibling();
                 yield return new WaitForSeconds(0.15f);
                 gameLoader.SetActive(false);
-                InitGame();
                 frontPanel.SetActive(false);
                 SwitchTab(false);
                 gameController.AddListener();

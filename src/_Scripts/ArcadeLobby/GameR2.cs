@@ -185,7 +185,7 @@ public class GameR2 : MonoBehaviour
         {
             BetButton bt = GameObject.Find(key).GetComponent<BetButton>();
             GameObject win = Instantiate(betChipPrefab, bt.transform);
-            transform.localPosition = new Vector3(0, 0, 0);
+            win.transform.localPosition = new Vector3(0, 0, 0);
             win.transform.GetChild(0).GetComponent<Text>().text = value.ToString();
             win.transform.localScale = bt.chipV.transform.localScale;
             win.transform.localRotation = bt.chipV.transform.localRotation;
@@ -209,7 +209,7 @@ public class GameR2 : MonoBehaviour
         {
             ButtonConnecter bt = GameObject.Find(key).GetComponent<ButtonConnecter>();
             GameObject win = Instantiate(betChipPrefab, bt.transform);
-            transform.localPosition = new Vector3(0, 0, 0);
+            win.transform.localPosition = new Vector3(0, 0, 0);
             win.transform.GetChild(0).GetComponent<Text>().text = value.ToString();
             win.transform.localScale = bt.chipV.transform.localScale;
             win.transform.localRotation = bt.chipV.transform.localRotation;
@@ -237,11 +237,11 @@ public class GameR2 : MonoBehaviour
         secondSpinWheel.SetImage(num);
 
         string number = num.ToString();
-        Result.text = number;
         if (num.ToString() == "37")
         {
             number = "00";
         }
+        Result.text = number;
         for (int i = 0; i < blackButtonID.Length; i++)
         {
             if (number == blackButtonID[i])
@@ -271,7 +271,7 @@ public class GameR2 : MonoBehaviour
         Debug.Log("Highlight won Chips");
         exitBtn.gameObject.SetActive(true);
         GameObject obj = GameObject.Find(number).gameObject;
-        Result.text = number;
+        Result.text = number == "37" ? "00" : number;
         GameController gc = GameController.Instance;
         totalBetWinChips = totalWin;
         if (totalBetWinChips > 0)

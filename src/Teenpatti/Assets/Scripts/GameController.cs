@@ -132,6 +132,7 @@ namespace Aptitude
 
                     previousBet.Clear();
                     previousGroupBet.Clear();
+                    foreach (KeyValuePair<string, int> item in seatBetDict) previousBet.Add(item.Key, item.Value);    //this round's bets, for REPEAT
                     if (seatBetDict.Count > 0 || groupBetDict.Count > 0)
                     {
                         uiManager.UpdateStatusMsg(Constants.REAL_GAME);
@@ -173,6 +174,7 @@ namespace Aptitude
 
                     previousBet.Clear();
                     previousGroupBet.Clear();
+                    foreach (KeyValuePair<string, int> item in seatBetDict) previousBet.Add(item.Key, item.Value);    //this round's bets, for REPEAT
                     if (seatBetDict.Count > 0 || groupBetDict.Count > 0)
                     {
                         uiManager.UpdateStatusMsg(Constants.REAL_GAME);
@@ -297,6 +299,8 @@ namespace Aptitude
 
                     previousBet.Clear();
                     previousGroupBet.Clear();
+                    foreach (KeyValuePair<string, int> item in seatBetDict) previousBet.Add(item.Key, item.Value);    //this round's bets, for REPEAT after TAKE
+                    foreach (KeyValuePair<string, int> item in groupBetDict) previousGroupBet.Add(item.Key, item.Value);
 
                     unClaimedAmount = totalWon;
                     if (totalWon > 0)
@@ -390,6 +394,7 @@ namespace Aptitude
                     if (previousBet.Count > 0 && totalWon <= 0)
                     {
                         UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, true);
+                        UIManager.Instance.SwitchBet(false);
                     }
                     if (totalWon > 0)
                     {
@@ -404,6 +409,7 @@ namespace Aptitude
                         UIManager.Instance.UpdateStatusMsg(Constants.GAME_OVER_PREV_BET);
                     }
                     UIManager.Instance.HighlightWonNumber(outer + mid + inner, totalWon, single, doubleW, triple);
+                    UIManager.Instance.winTxt(totalWon.ToString());
                     if (game != null)
                     {
                         if (game.GetComponent<GameSpinPrint>().singleBetWinChips >= 900)
@@ -447,6 +453,7 @@ namespace Aptitude
                         UIManager.Instance.UpdateStatusMsg(Constants.GAME_OVER_PREV_BET);
                     }
                     UIManager.Instance.HighlightWonNumber(outer + mid + inner, totalWon, single, doubleW, triple);
+                    UIManager.Instance.winTxt(totalWon.ToString());
                     if (game != null)
                     {
                         if (game.GetComponent<GameSpin2>().singleBetWinChips >= 900)
@@ -593,6 +600,7 @@ namespace Aptitude
                         if (totalWon <= 0)
                         {
                             UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, true);
+                            UIManager.Instance.SwitchBet(false);
                         }
                     }
                     if (totalWon > 0)

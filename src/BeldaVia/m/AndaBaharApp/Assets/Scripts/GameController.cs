@@ -541,7 +541,8 @@ namespace Aptitude
                     if (!showMaxLimitAlertSeat)
                     {
                         UpdateChipsOnSeat(seatKey, doubledChips);
-                        seatBetDict[seatKey] = doubledChips;
+                        if (groupBetDict.ContainsKey(seatKey)) groupBetDict[seatKey] = doubledChips;    // a group's bet stays a group bet
+                        else seatBetDict[seatKey] = doubledChips;
                         chipsRequired += previousBet;
 
                         UIManager.Instance.UpdateButtonControl(seatKey.Length,previousBet,true);

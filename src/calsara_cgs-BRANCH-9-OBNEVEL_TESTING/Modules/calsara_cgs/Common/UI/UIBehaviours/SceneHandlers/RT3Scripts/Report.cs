@@ -97,11 +97,11 @@ public class Report : MonoBehaviour
         string fromDate = l.TotalMilliseconds.ToString("####");
         string toDate = l.TotalMilliseconds.ToString("####");
         
-        string Url = "http://203.0.113.10:8088/calsara/gameHistoryREST/playerGames?username=" + GameController.Instance.userName + "&fromDate=" + fromDate + "&toDate="+ toDate; 
+        string Url = InfoPanel.serverUrl + "/calsara/gameHistoryREST/playerGames?username=" + GameController.Instance.userName + "&fromDate=" + fromDate + "&toDate="+ toDate; 
 
         if(UIManager.Instance.gameType == UIManager.GameType.LC12)
         {
-            Url = "http://203.0.113.10:8088/calsara/gameHistoryREST/playerGames?username=" + GameController.Instance.userName + "&fromDate=" + fromDate + "&toDate=" + toDate;
+            Url = InfoPanel.serverUrl + "/calsara/gameHistoryREST/playerGames?username=" + GameController.Instance.userName + "&fromDate=" + fromDate + "&toDate=" + toDate;
         }
 
             WWW url = new WWW(Url);
@@ -335,7 +335,7 @@ public class Report : MonoBehaviour
 
         while (repeat < 4)    
         {
-            string URL = "http://203.0.113.10:8088/calsara/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=" + GameRoomName(repeat);
+            string URL = InfoPanel.serverUrl + "/calsara/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=" + GameRoomName(repeat);
 
             Debug.Log(URL);
 
@@ -445,7 +445,7 @@ public class Report : MonoBehaviour
 
     public void OnViewReultPresed()
     {       
-        string Url = "http://203.0.113.10:8088/calsara/printerGameResultREST/";
+        string Url = InfoPanel.serverUrl + "/calsara/printerGameResultREST/";
 
         gameHistory0.transform.GetChild(0).gameObject.SetActive(false);
         gameHistory1.transform.GetChild(0).gameObject.SetActive(false);
