@@ -1,5 +1,6 @@
 using System;
 using Aptitude;
+using StubServer;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -143,6 +144,8 @@ namespace Example
             update.slider = Add<Slider>(update.transform, "slider");
             ButtonOn(update.transform, "upgradeButton", update.Upgrade);
             ButtonOn(update.transform, "closeButton", update.Close);
+            GameServer server = GameObject.Find("GameServer")?.GetComponent<GameServer>();
+            update.url = "http://127.0.0.1:" + (server != null ? server.HttpPort : 8088) + "/download/Program.apk";
             ui.updateDialog = update.gameObject;
             ui.updateDialog.SetActive(false);
 

@@ -35,6 +35,17 @@ namespace Program.Tests
             Assert.False(play.Shown("updateDialog"));
         }
     
+        [Fact]
+        public void UpgradeDownloadsSavesInstallsAndQuits()
+        {
+            Play play = new Play();
+            play.Server.clientVersion = "2.0";
+            play.LogIn().Do("click upgradeButton", "wait 0.5");
+            Assert.NotEmpty(System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + Application.productName + ".apk"));
+            Assert.Contains(AndroidJavaObject.Calls, c => c.Contains("startActivity"));
+            Assert.True(Host.QuitRequested);
+        }
+
         // logged in, RT1 open with its round cut to `seconds`
         static Play InRT1(int seconds)
         {

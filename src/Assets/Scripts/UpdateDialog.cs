@@ -22,7 +22,7 @@ public class UpdateDialog : MonoBehaviour
     public void Upgrade()
     {
         Debug.Log(Application.persistentDataPath + "temp");
-        pathToDownload = Application.persistentDataPath + "\\" + Application.productName + ".apk";
+        pathToDownload = Application.persistentDataPath + "/" + Application.productName + ".apk";
         Debug.Log("pathToDownload: " + pathToDownload);
         StartCoroutine(DownloadAndSave());
     }
