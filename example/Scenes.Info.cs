@@ -34,10 +34,10 @@ namespace Example
             // history: rows in gameHistoryCont/viewport/content
             info.historyTab = Make(panel, "historyTab");
             Transform history = info.historyTab.transform;
-            info.gameHistoryCont = ScrollList(history, "gameHistoryCont");
-            info.gameHistory1 = Calendar(history, "fromDate");
-            info.gameHistory2 = Calendar(history, "toDate");
-            Wire(Add<Button>(history, "viewBtn"), InfoViewHistory);
+            info.gameHistoryCont = InfoList(history, "gameHistoryCont");
+            info.gameHistory1 = InfoCalendar(history, "fromDate");
+            info.gameHistory2 = InfoCalendar(history, "toDate");
+            InfoWire(Add<Button>(history, "viewBtn"), InfoViewHistory);
             info.claimButtonGH = ButtonOn(history, "claimBtn", info.ClaimTicket);
             info.cancelButtonGH = ButtonOn(history, "cancelBtn", info.DeleteTicket);
             info.allClaimButtonGH = ButtonOn(history, "allClaimBtn", info.AllClaimTicket);
@@ -50,24 +50,24 @@ namespace Example
 
             // a selected ticket's bets: rows in betDetailsConstant/viewport/content
             info.betDetailsTab = Make(panel, "betDetailsTab");
-            info.betDetailsConstant = ScrollList(info.betDetailsTab.transform, "betDetailsConstant");
-            Wire(Add<Button>(info.betDetailsTab.transform, "closeBtn"), CloseParent);
+            info.betDetailsConstant = InfoList(info.betDetailsTab.transform, "betDetailsConstant");
+            InfoWire(Add<Button>(info.betDetailsTab.transform, "closeBtn"), InfoCloseParent);
             info.betDetailsTab.SetActive(false);
 
             // results: rows in resultCont/viewport/content
             info.resultTab = Make(panel, "resultTab");
             Transform result = info.resultTab.transform;
-            info.resultCont = ScrollList(result, "resultCont");
-            info.resultCalendar = Calendar(result, "resultDate");
-            Wire(Add<Button>(result, "viewBtn"), InfoViewResults);
+            info.resultCont = InfoList(result, "resultCont");
+            info.resultCalendar = InfoCalendar(result, "resultDate");
+            InfoWire(Add<Button>(result, "viewBtn"), InfoViewResults);
             info.resultLoadingPanel = Make(result, "resultLoadingPanel");
 
             // the sales report
             Report report = Add<Report>(panel, "reportTab");
             info.reportTab = report.gameObject;
             Transform rep = report.transform;
-            report.gameHistory0 = Calendar(rep, "fromDate");
-            report.gameHistory1 = Calendar(rep, "toDate");
+            report.gameHistory0 = InfoCalendar(rep, "fromDate");
+            report.gameHistory1 = InfoCalendar(rep, "toDate");
             ButtonOn(rep, "viewBtn", report.OnViewReultPresed);
             ButtonOn(rep, "printBtn", report.PrintReport);
             report.date = Add<Text>(rep, "date");
@@ -92,11 +92,11 @@ namespace Example
             {
                 Add<Text>(row.transform, name);
             }
-            CardParts(row.transform.Find("ResultTxt"), 2);
+            InfoCardParts(row.transform.Find("ResultTxt"), 2);
             info.gameHistoryPrefab = row;
             info.resultPrefab = Make(prefabs, "resultRow");
             Add<Text>(info.resultPrefab.transform, "Time");
-            CardParts(Add<Text>(info.resultPrefab.transform, "Result").transform, 1);
+            InfoCardParts(Add<Text>(info.resultPrefab.transform, "Result").transform, 1);
             info.BetDetailsItem = Make(prefabs, "betRow");
             Add<Text>(info.BetDetailsItem.transform, "seat").gameObject.AddComponent<Image>();
             Add<Text>(info.BetDetailsItem.transform, "chips");
@@ -108,7 +108,7 @@ namespace Example
         }
 
         // a scroll view: list/viewport/content, the rows' parent
-        static GameObject ScrollList(Transform parent, string name)
+        static GameObject InfoList(Transform parent, string name)
         {
             GameObject list = Make(parent, name);
             Make(Make(list.transform, "viewport").transform, "content");
@@ -116,7 +116,7 @@ namespace Example
         }
 
         // an Image and `texts` Texts under a result's text
-        static void CardParts(Transform parent, int texts)
+        static void InfoCardParts(Transform parent, int texts)
         {
             Add<Image>(parent, "card");
             for (int i = 0; i < texts; i++)
@@ -126,16 +126,16 @@ namespace Example
         }
 
         // a date picker: a click on it opens its popup (child 0) of month "prev"/"next" and days "1".."31"
-        static CalendarController Calendar(Transform parent, string name)
+        static CalendarController InfoCalendar(Transform parent, string name)
         {
             CalendarController calendar = Add<CalendarController>(parent, name);
             GameObject popup = Make(calendar.transform, "popup");
             calendar.monthText = Add<Text>(popup.transform, "month");
-            Wire(Add<Button>(popup.transform, "prev"), CalendarMonth);
-            Wire(Add<Button>(popup.transform, "next"), CalendarMonth);
+            InfoWire(Add<Button>(popup.transform, "prev"), InfoCalendarMonth);
+            InfoWire(Add<Button>(popup.transform, "next"), InfoCalendarMonth);
             for (int day = 1; day <= 31; day++)
             {
-                Wire(Add<Button>(popup.transform, day.ToString()), CalendarDay);
+                InfoWire(Add<Button>(popup.transform, day.ToString()), InfoCalendarDay);
             }
             popup.SetActive(false);
             calendar.dateText = Add<Text>(calendar.transform, "dateText");
@@ -144,16 +144,16 @@ namespace Example
         }
 
         // the Inspector's calls with an argument, bound to the button so that clones call their own
-        static void Wire(Button button, Action<Button> call)
+        static void InfoWire(Button button, Action<Button> call)
         {
             button.gameObject.AddComponent<Image>();
             button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), button, call.Method));
         }
 
-        static void CalendarDay(Button day) => day.GetComponentInParent<CalendarController>().SelectDay(int.Parse(day.name));
-        static void CalendarMonth(Button step) => step.GetComponentInParent<CalendarController>().ChangeMonth(step.name == "next" ? 1 : -1);
+        static void InfoCalendarDay(Button day) => day.GetComponentInParent<CalendarController>().SelectDay(int.Parse(day.name));
+        static void InfoCalendarMonth(Button step) => step.GetComponentInParent<CalendarController>().ChangeMonth(step.name == "next" ? 1 : -1);
         static void InfoViewHistory(Button view) => view.GetComponentInParent<InfoPanel>().viewResultPressed(true);
         static void InfoViewResults(Button view) => view.GetComponentInParent<InfoPanel>().viewResultPressed(false);
-        static void CloseParent(Button close) => close.transform.parent.gameObject.SetActive(false);
+        static void InfoCloseParent(Button close) => close.transform.parent.gameObject.SetActive(false);
     }
 }

@@ -97,6 +97,7 @@ namespace Example
             {
                 button.gameObject.AddComponent<BetButton>();
             }
+
             // group seats: name, type, numbers covered
             Transform groups = Make(root.transform, "groups").transform;
             GroupRT2(groups, "1-12", ButtonConnecter.GroupBetType.C1, RangeRT2(1, 12, 1));

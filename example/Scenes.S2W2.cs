@@ -73,15 +73,7 @@ namespace Example
             game.winDialogPrefab = Make(t, "winDialog");
             game.winDialogPrefab.AddComponent<WinDialog>();
             game.winDialogPrefab.AddComponent<Animator>();
-            // the info panel: what opening it looks up (its tickets and reports come with their own issue)
-            InfoPanel info = Add<InfoPanel>(t, "infoPanel");
-            info.rulesBtn = S2W2Button(info.transform, "rulesBtn");
-            info.historyBtn = S2W2Button(info.transform, "historyBtn");
-            info.resultBtn = S2W2Button(info.transform, "resultBtn");
-            info.reportBtn = S2W2Button(info.transform, "reportBtn");
-            info.gameHistoryCont = Make(info.transform, "gameHistoryCont");
-            Make(Make(info.gameHistoryCont.transform, "viewport").transform, "content");
-            game.infoPanel = info.gameObject;
+            game.infoPanel = BuildInfoPanel(t);
             game.infoPanel.SetActive(false);
             game.autoClaimCheckBox = Add<Toggle>(t, "autoClaim");
             game.highlight = Add<Highlight>(t, "highlight").gameObject;

@@ -24,7 +24,7 @@ namespace Program.Tests
         {
             Play play = new Play().LogIn();
             GameRoom room = play.Server.rooms.Find(r => r.name == "TC1");
-            room.secondsLeft = room.roundSeconds = 20;
+            room.secondsLeft = 20;     // this round; the next ones 90 s
             room.payout = payout;
             play.Server.random = new FixedRandom();
             play.Do("click TC1", "wait 1");
@@ -125,7 +125,7 @@ namespace Program.Tests
         public void ResultsOfTodayAndOfAChosenDate()
         {
             Play play = Open(round: false);
-            play.Do("wait 25");     // TC1 draws "345"
+            play.Do("wait 38");     // TC1 draws "345", the next round starts
             Seed(play, Earlier);    // with its draw "123"
             play.Do("click TC(Clone)/infoBtn", "click infoPanel/resultBtn");
             Assert.Equal("345-N", play.Text("resultCont/viewport/content/0R/Result"));

@@ -32,6 +32,10 @@ namespace Program.Tests
 
         static long Balance(Play play) => play.Server.accounts.Find(a => a.name == "demo").balance;
 
+        // a ticket's bets as "seat:stake" (single numbers) or "group id:stake"
+        static string[] Bets(Ticket ticket) =>
+            ticket.bets.Select(b => (b.groupId == "R_GRP1" ? b.seats[0] : b.groupId) + ":" + b.stake).OrderBy(x => x).ToArray();
+
         [Fact]
         public void OpensFromTheLobbyAndExitCloses()
         {
@@ -72,15 +76,16 @@ namespace Program.Tests
             play.Do("wait 12");
             Ticket doubled = play.Server.tickets.Last();
             Assert.Equal(200, doubled.play);
-            Assert.Equal(new[] { "17:100", "R_GRPR:100" }, doubled.bets.Select(b => (b.groupId == "R_GRP1" ? b.seats[0] : b.groupId) + ":" + b.stake));
+            Assert.Equal(new[] { "17:100", "R_GRPR:100" }, Bets(doubled));
         }
+
         [Fact]
         public void RoundBetsAtTenSecondsSpinsToTheDrawMovesWinningChipsAndResets()
         {
             Play play = Open(seconds: 20, result: 17);
             play.Do("click chip50", "click 17", "click BLACK", "click chip10", "click 5", "wait 10");
             Ticket ticket = play.Server.tickets.Single();     // sent at 10 seconds left
-            Assert.Equal(new[] { "17:50", "5:10", "R_GRPB:50" }, ticket.bets.Select(b => (b.groupId == "R_GRP1" ? b.seats[0] : b.groupId) + ":" + b.stake).OrderBy(x => x));
+            Assert.Equal(new[] { "17:50", "5:10", "R_GRPB:50" }, Bets(ticket));
 
             play.Do("wait 16");     // the draw at 0, then the spin
             Assert.Equal("17", play.Text(G + "Result"));

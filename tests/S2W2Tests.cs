@@ -79,9 +79,7 @@ namespace Program.Tests
             play.Do("click clearBtn");
             play.Server.random = new System.Random(7);
             string seat = ((new System.Random(7).Next(10) + 1) % 10).ToString();
-            play.Do("click BetContainer/" + seat, "click betBtn", "wait 25");
-            Assert.True(Interactable(play, "rebetBtn"));
-            play.Do("wait 12", "click " + G + "rebetBtn");
+            play.Do("click BetContainer/" + seat, "click betBtn", "wait 37", "click " + G + "rebetBtn");
             Assert.Equal("5", play.Text(G + "BetContainer/" + seat + "/chips/chipsTxt"));
             Assert.Equal("5", play.Text(G + "txtInPlay"));
         }

@@ -15,7 +15,9 @@
 // Every string key of the envelope is a UtfString.
 using System;
 using System.Buffers.Binary;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using Sfs2X.Entities.Data;
@@ -27,6 +29,11 @@ namespace Sfs2X.Bitswarm
         readonly Socket socket;
         byte[] buffer = new byte[8192];
         int length;
+        // bytes sent by each in-process connection ("local>remote"): the other side waits for them in Read,
+        // so that over loopback a message sent in one frame is read in the next, however busy the machine
+        static readonly ConcurrentDictionary<string, long> sentBy = new ConcurrentDictionary<string, long>();
+        readonly string outgoing, incoming;
+        long received;
 
         public bool Closed { get; private set; }
 
@@ -34,6 +41,8 @@ namespace Sfs2X.Bitswarm
         {
             this.socket = socket;
             socket.NoDelay = true;
+            outgoing = socket.LocalEndPoint + ">" + socket.RemoteEndPoint;
+            incoming = socket.RemoteEndPoint + ">" + socket.LocalEndPoint;
         }
 
         public static SFSObject Envelope(string controller)
@@ -56,6 +65,7 @@ namespace Sfs2X.Bitswarm
             try
             {
                 socket.Send(frame);
+                sentBy.AddOrUpdate(outgoing, frame.Length, (key, sent) => sent + frame.Length);
             }
             catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
             {
@@ -69,7 +79,10 @@ namespace Sfs2X.Bitswarm
             List<SFSObject> frames = new List<SFSObject>();
             try
             {
-                while (!Closed && socket.Poll(0, SelectMode.SelectRead))
+                long expected = sentBy.TryGetValue(incoming, out long sent) ? sent : 0;
+                Stopwatch waited = Stopwatch.StartNew();
+                while (!Closed && (socket.Poll(0, SelectMode.SelectRead)
+                    || (received < expected && waited.ElapsedMilliseconds < 500 && socket.Poll(1000, SelectMode.SelectRead))))
                 {
                     int available = socket.Available;
                     if (available == 0)
@@ -78,7 +91,9 @@ namespace Sfs2X.Bitswarm
                         break;
                     }
                     if (length + available > buffer.Length) Array.Resize(ref buffer, Math.Max(buffer.Length * 2, length + available));
-                    length += socket.Receive(buffer, length, available, SocketFlags.None);
+                    int read = socket.Receive(buffer, length, available, SocketFlags.None);
+                    length += read;
+                    received += read;
                 }
             }
             catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
@@ -101,6 +116,7 @@ namespace Sfs2X.Bitswarm
         public void Close()
         {
             Closed = true;
+            sentBy.TryRemove(outgoing, out _);
             socket.Close();
         }
 

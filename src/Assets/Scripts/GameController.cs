@@ -203,6 +203,7 @@ namespace Aptitude {
                             case UIManager.GameType.RT2: //oneclick bet rt 2 games
                             case UIManager.GameType.DOUBLE_CHANCE:
                             case UIManager.GameType.TRIPLE_CHANCE:
+                            case UIManager.GameType.GameJJ:
                                 SendAllBetRequest(false);
                                 break;
                         }
