@@ -64,15 +64,7 @@ namespace Example
                 dc.secLeftRandom[i] = DCButton(root, "random" + randoms[i]);
             }
 
-            // the info panel (tickets and reports come with their own issue); closed when betting ends
-            InfoPanel info = Add<InfoPanel>(root, "infoPanel");
-            dc.infoPanel = info.gameObject;
-            info.gameHistoryCont = Make(info.transform, "gameHistoryCont");
-            Make(Make(info.gameHistoryCont.transform, "viewport").transform, "content");
-            info.rulesBtn = DCButton(info.transform, "rulesBtn");
-            info.historyBtn = DCButton(info.transform, "historyBtn");
-            info.resultBtn = DCButton(info.transform, "resultBtn");
-            info.reportBtn = DCButton(info.transform, "reportBtn");
+            dc.infoPanel = BuildInfoPanel(root);
 
             // history strip: 0..9 first digits (with the draw's time), 10..19 second digits
             Transform history = Make(root, "history").transform;

@@ -106,8 +106,7 @@ namespace Example
             game.windialog2X.SetActive(false);
             game.windialog2X.GetComponent<Windialog2X>().powerSpinImages = LC12Sprites("power2x", 4);
 
-            // closed at each countdown's end
-            game.infoPanel = Add<InfoPanel>(t, "infoPanel").gameObject;
+            game.infoPanel = BuildInfoPanel(t);
 
             game.claimTicketIF = Add<InputField>(t, "claimTicketIF");
             ButtonOn(t, "claimBtn", game.Claim);

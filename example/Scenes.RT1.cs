@@ -120,6 +120,7 @@ namespace Example
                 pocket.localPosition = new Vector3(Mathf.Sin(angle) * 270, Mathf.Cos(angle) * 270, 0);
                 wheel.placeHolders[order[i]] = pocket;
             }
+            game.infoPanel = BuildInfoPanel(root.transform);
 
             Host.FillPlaceholders(root);
             Host.FillPlaceholders(game.betChipPrefab);

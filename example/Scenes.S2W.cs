@@ -93,15 +93,7 @@ namespace Example
                 game.scoreCardColors[i] = i % 2 == 0 ? Color.white : Color.red;
             }
 
-            // the info panel: only what opening it looks up (its tickets and reports come later)
-            InfoPanel info = Add<InfoPanel>(root.transform, "infoPanel");
-            game.infoPanel = info.gameObject;
-            info.rulesBtn = ButtonOn(info.transform, "rulesBtn", info.OnRulesPressed);
-            info.historyBtn = S2WButton(info.transform, "historyBtn");
-            info.resultBtn = S2WButton(info.transform, "resultBtn");
-            info.reportBtn = S2WButton(info.transform, "reportBtn");
-            info.gameHistoryCont = Make(info.transform, "gameHistoryCont");
-            Make(Make(info.gameHistoryCont.transform, "viewport").transform, "content");
+            game.infoPanel = BuildInfoPanel(root.transform);
 
             Host.FillPlaceholders(root);
             return root;
