@@ -128,7 +128,10 @@ namespace Program.Tests
             Assert.Equal(result.time.ToString("hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture), play.Text("his0/time"));
             Assert.False(play.Find("his0").transform.GetChild(1).gameObject.activeSelf);    // no bonus
 
-            play.Do("wait 5");              // reset: a new round takes chips again
+            play.Do("wait 4");              // then the win dialog shows the win
+            Assert.Equal("600", play.Text("winDialog/winTxt"));
+
+            play.Do("wait 1");              // reset: a new round takes chips again
             Assert.Equal("2LC", play.Text("txtRoomID"));
             Assert.Equal("Play", play.Text("R1/play/txt"));
             play.Do("click 00");

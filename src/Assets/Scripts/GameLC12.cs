@@ -457,6 +457,8 @@ public class GameLC12 : MonoBehaviour
         {
             
             UpdateStatusMsg(Constants.YOU_WIN);
+            totalBetWinChips = totalWin;
+            StartCoroutine(winHighLight(1, totalWin.ToString()));
             SwitchSpritePlayWin(true);
             AudioManager.Instance.PlayEffects(AudioManager.Effects.WIN_JJ);
             UIManager.Instance.Blink();
