@@ -38,9 +38,9 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void WrongPasswordKeepsLoginAndShowsServerMessage()
+        public void EnterWithWrongPasswordKeepsLoginAndShowsServerMessage()
         {
-            Play play = new Play().LogIn("demo", "nope");
+            Play play = new Play().Do("type login/name demo", "type login/password nope", "key Return", "wait 1");
             Assert.True(play.Shown("login/loginButton"));
             Assert.False(play.Shown("lobby"));
             Assert.Equal("Invalid user name or password", play.Text("login/loginErrorTxt"));
