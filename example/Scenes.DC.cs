@@ -14,8 +14,8 @@ namespace Example
             Transform root = dc.transform;
 
             // seat prefabs: assets beside the game's prefab (their clones are the seats)
-            dc.singleBetSlotPrefab = DCSeat(prefabs, "DCSingleSeat");
-            dc.doubleBetSlotPrefab = DCSeat(prefabs, "DCDoubleSeat");
+            dc.singleBetSlotPrefab = Slot<ButtonDC>(prefabs, "DCSingleSeat");
+            dc.doubleBetSlotPrefab = Slot<ButtonDC>(prefabs, "DCDoubleSeat");
 
             // trays, each the parent of its container (ButtonControlDC slides the tray)
             dc.singleBetContainer = Make(Make(root, "singleTray").transform, "Container");
@@ -37,31 +37,22 @@ namespace Example
 
             // chips, first selected at start
             Transform chips = Make(root, "chips").transform;
-            int[] amounts = { 1, 5, 10, 50, 100, 500 };
-            dc.selectedChip = new GameObject[amounts.Length];
-            for (int i = 0; i < amounts.Length; i++)
-            {
-                HoverButton chip = Add<HoverButton>(chips, "chip" + amounts[i]);
-                chip.chips = amounts[i];
-                chip.gameObject.AddComponent<Image>();
-                chip.gameObject.AddComponent<Button>();
-                dc.selectedChip[i] = chip.gameObject;
-            }
+            dc.selectedChip = Chips(chips, 1, 5, 10, 50, 100, 500);
             dc.chipHighLight = Make(chips, "chipHighLight");
 
             // play buttons (Init wires them); random bets on 5..75 double seats
-            dc.clearBtn = DCButton(root, "clearBtn");
-            dc.rebetBtn = DCButton(root, "rebetBtn");
-            dc.doubleUpBtn = DCButton(root, "doubleUpBtn");
-            dc.removeBtn = DCButton(root, "removeBtn");
-            dc.muteButton = DCButton(root, "muteButton");
-            dc.infoBtn = DCButton(root, "infoBtn");
+            dc.clearBtn = ButtonOn(root, "clearBtn");
+            dc.rebetBtn = ButtonOn(root, "rebetBtn");
+            dc.doubleUpBtn = ButtonOn(root, "doubleUpBtn");
+            dc.removeBtn = ButtonOn(root, "removeBtn");
+            dc.muteButton = ButtonOn(root, "muteButton");
+            dc.infoBtn = ButtonOn(root, "infoBtn");
             dc.infoBtn.gameObject.AddComponent<Animator>();
             int[] randoms = { 5, 10, 15, 20, 25, 50, 75 };
             dc.secLeftRandom = new Button[randoms.Length];
             for (int i = 0; i < randoms.Length; i++)
             {
-                dc.secLeftRandom[i] = DCButton(root, "random" + randoms[i]);
+                dc.secLeftRandom[i] = ButtonOn(root, "random" + randoms[i]);
             }
 
             dc.infoPanel = BuildInfoPanel(root);
@@ -86,8 +77,8 @@ namespace Example
             wheel.centerWheel.AddComponent<Animator>();
             Make(wheel.centerWheel.transform, "centre");
             Add<Image>(wheel.centerWheel.transform, "centreGlow");
-            DCRing(wheel.transform, "midWheel");
-            DCRing(wheel.transform, "innerWheel").gameObject.AddComponent<InnerWheel>();
+            Ring(wheel.transform, "midWheel", 10);
+            Ring(wheel.transform, "innerWheel", 10).gameObject.AddComponent<InnerWheel>();
             wheel.powerSpinImg = Add<Image>(wheel.transform, "powerSpinImg");
             wheel.powerValSprite = new Sprite[5];
             for (int i = 0; i < 5; i++)
@@ -115,54 +106,14 @@ namespace Example
 
             ButtonControlDC trays = Add<ButtonControlDC>(root, "buttonControl");
             dc.buttonControl = trays.gameObject;
-            trays.single = DCTray(trays.transform, "singleTrayInfo");
-            trays.doubles = new[] { DCTray(trays.transform, "doubleTrayInfo"), DCTray(trays.transform, "doubleTrayInfo2") };
+            trays.single = Tray(trays.transform, "singleTrayInfo");
+            trays.doubles = new[] { Tray(trays.transform, "doubleTrayInfo"), Tray(trays.transform, "doubleTrayInfo2") };
             trays.startPos = new[] { Make(trays.transform, "startPos0").transform, Make(trays.transform, "startPos1").transform };
             trays.endPos = new[] { Make(trays.transform, "endPos0").transform, Make(trays.transform, "endPos1").transform };
             trays.BetTrayArrows = new[] { Add<Image>(trays.transform, "arrow0"), Add<Image>(trays.transform, "arrow1") };
 
             Host.FillPlaceholders(dc.gameObject);
             return dc.gameObject;
-        }
-
-        static GameObject DCSeat(Transform prefabs, string name)
-        {
-            ButtonDC seat = Add<ButtonDC>(prefabs, name);
-            seat.gameObject.AddComponent<Image>();
-            seat.gameObject.AddComponent<Button>().onClick.AddListener(seat.numberSelection);
-            Add<Text>(seat.transform, "label").gameObject.AddComponent<Outline>();
-            Add<Text>(seat.transform, "stake");
-            Host.FillPlaceholders(seat.gameObject);
-            return seat.gameObject;
-        }
-
-        static Button DCButton(Transform parent, string name)
-        {
-            Button button = Add<Button>(parent, name);
-            button.gameObject.AddComponent<Image>();
-            return button;
-        }
-
-        static SpinWheelnew DCRing(Transform wheel, string name)
-        {
-            SpinWheelnew ring = Add<SpinWheelnew>(wheel, name);
-            ring.prize = new List<int> { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-            ring.gameItemNumber = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-            ring.animationCurves = new List<AnimationCurve> { new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) };
-            ring.randomTime = 5;
-            ring.swNum = 1;
-            return ring;
-        }
-
-        static buttonTray DCTray(Transform parent, string name)
-        {
-            buttonTray tray = Add<buttonTray>(parent, name);
-            tray.gameObject.AddComponent<Animator>();
-            tray.playHightlight = Make(tray.transform, "playHightlight");
-            tray.winHightlight = Make(tray.transform, "winHightlight");
-            tray.PlayTxt = Add<Text>(tray.transform, "PlayTxt");
-            tray.winTxt = Add<Text>(tray.transform, "winTxt");
-            return tray;
         }
     }
 }

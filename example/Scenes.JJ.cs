@@ -60,31 +60,22 @@ namespace Example
 
             // chips, ascending (ButtonJJ grades its chip by the seven)
             Transform chips = Make(t, "chips").transform;
-            int[] amounts = { 10, 20, 50, 100, 500, 1000, 5000 };
-            game.selectedChip = new GameObject[amounts.Length];
-            for (int i = 0; i < amounts.Length; i++)
-            {
-                HoverButton chip = Add<HoverButton>(chips, "chip" + amounts[i]);
-                chip.chips = amounts[i];
-                chip.gameObject.AddComponent<Image>().sprite = new Sprite { name = "chip" + amounts[i] };
-                chip.gameObject.AddComponent<Button>();
-                game.selectedChip[i] = chip.gameObject;
-            }
+            game.selectedChip = Chips(chips, 10, 20, 50, 100, 500, 1000, 5000);
 
             // play buttons (Init wires them), quit, random bets on 4, 6, 8, 10 cards
-            game.clearBtn = TCButton(t, "clearBtn");
-            game.rebetBtn = TCButton(t, "rebetBtn");
-            game.doubleUpBtn = TCButton(t, "doubleUpBtn");
-            game.RemoveBtn = TCButton(t, "RemoveBtn");
-            game.infoBtn = TCButton(t, "infoBtn");
-            game.muteBtn = TCButton(t, "muteBtn");
+            game.clearBtn = ButtonOn(t, "clearBtn");
+            game.rebetBtn = ButtonOn(t, "rebetBtn");
+            game.doubleUpBtn = ButtonOn(t, "doubleUpBtn");
+            game.RemoveBtn = ButtonOn(t, "RemoveBtn");
+            game.infoBtn = ButtonOn(t, "infoBtn");
+            game.muteBtn = ButtonOn(t, "muteBtn");
             game.muteOn = new Sprite { name = "muteOn" };
             game.muteOff = new Sprite { name = "muteOff" };
             ButtonOn(t, "quitBtn", game.Quit);
             game.secLeftRandom = new Button[4];
             for (int i = 0; i < 4; i++)
             {
-                game.secLeftRandom[i] = TCButton(t, "random" + (4 + 2 * i));
+                game.secLeftRandom[i] = ButtonOn(t, "random" + (4 + 2 * i));
             }
 
             // the wheel: animated centre, value ring and suit ring, power-spin badge
@@ -92,8 +83,8 @@ namespace Example
             game.wheel = wheel.gameObject;
             wheel.centerWheel = Make(wheel.transform, "centerWheel");
             wheel.centerWheel.AddComponent<Animator>();
-            JJRing(wheel.transform, "outerWheel", 3);
-            JJRing(wheel.transform, "midWheel", 4);
+            Ring(wheel.transform, "outerWheel", 3);
+            Ring(wheel.transform, "midWheel", 4);
             wheel.powerSpinImg = Add<Image>(wheel.transform, "powerSpinImg");
             wheel.powerValSprite = LC12Sprites("power", 5);
             wheel.coinPSPrefab = Add<ParticleSystem>(prefabs, "JJCoins").gameObject;
@@ -155,21 +146,6 @@ namespace Example
             group.tab = tab;
             group.ConnectButtons = seats;
             group.gameObject.AddComponent<Button>().onClick.AddListener(group.ClickBtn);
-        }
-
-        static void JJRing(Transform wheel, string name, int count)
-        {
-            SpinWheelnew spin = Add<SpinWheelnew>(wheel, name);
-            spin.prize = new List<int>();
-            spin.gameItemNumber = new int[count];
-            for (int i = 0; i < count; i++)
-            {
-                spin.prize.Add(i);
-                spin.gameItemNumber[i] = i;
-            }
-            spin.animationCurves = new List<AnimationCurve> { new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) };
-            spin.randomTime = 5;
-            spin.swNum = 1;
         }
 
         static Sprite[] JJSprites(string[] names)

@@ -55,16 +55,7 @@ namespace Example
 
             // chips: each a HoverButton with its amount
             Transform chips = Make(t, "chips").transform;
-            int[] amounts = { 10, 20, 50, 100, 500 };
-            game.selectedChip = new GameObject[amounts.Length];
-            for (int i = 0; i < amounts.Length; i++)
-            {
-                HoverButton chip = Add<HoverButton>(chips, "chip" + amounts[i]);
-                chip.chips = amounts[i];
-                chip.gameObject.AddComponent<Image>().sprite = new Sprite { name = "chip" + amounts[i] };
-                chip.gameObject.AddComponent<Button>();
-                game.selectedChip[i] = chip.gameObject;
-            }
+            game.selectedChip = Chips(chips, 10, 20, 50, 100, 500);
 
             // random bets on 4, 6, 8, 10 seats
             game.secLeftRandom = new Button[4];

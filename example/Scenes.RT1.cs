@@ -23,32 +23,19 @@ namespace Example
             Add<Text>(game.wheelBetChipPrefab.transform, "value");
 
             // the play buttons: GameR.Init wires them; child 0 is the blink
-            Button PlayButton(string name)
-            {
-                Button button = Add<Button>(root.transform, name);
-                button.gameObject.AddComponent<Image>();
-                Add<Animator>(button.transform, "blink").gameObject.AddComponent<Image>();
-                return button;
-            }
-            game.betBtn = PlayButton("betBtn");
-            game.takeBtn = PlayButton("takeBtn");
-            game.clearBtn = PlayButton("clearBtn");
-            game.repeatBtn = PlayButton("repeatBtn");
-            game.doubleBtn = PlayButton("doubleBtn");
-            game.infoBtn = PlayButton("infoBtn");
-            game.refreshBtn = PlayButton("refreshBtn");
-            game.exitBtn = PlayButton("exitBtn");
-            game.muteBtn = PlayButton("muteBtn");
-            game.removeBtn = PlayButton("removeBtn");
+            game.betBtn = BlinkButton(root.transform, "betBtn");
+            game.takeBtn = BlinkButton(root.transform, "takeBtn");
+            game.clearBtn = BlinkButton(root.transform, "clearBtn");
+            game.repeatBtn = BlinkButton(root.transform, "repeatBtn");
+            game.doubleBtn = BlinkButton(root.transform, "doubleBtn");
+            game.infoBtn = BlinkButton(root.transform, "infoBtn");
+            game.refreshBtn = BlinkButton(root.transform, "refreshBtn");
+            game.exitBtn = BlinkButton(root.transform, "exitBtn");
+            game.muteBtn = BlinkButton(root.transform, "muteBtn");
+            game.removeBtn = BlinkButton(root.transform, "removeBtn");
 
             Transform chips = Make(root.transform, "chips").transform;
-            game.selectedChip = new[] { 10, 50, 100, 500, 1000, 5000 }.Select(amount =>
-            {
-                Button chip = Add<Button>(chips, "chip" + amount);
-                chip.gameObject.AddComponent<Image>();
-                chip.gameObject.AddComponent<HoverButton>().chips = amount;
-                return chip;
-            }).ToArray();
+            game.selectedChip = Chips(chips, 10, 50, 100, 500, 1000, 5000).Select(chip => chip.GetComponent<Button>()).ToArray();
 
             Image timer = Add<Image>(root.transform, "timer");
             timer.gameObject.AddComponent<Animator>();
@@ -76,13 +63,8 @@ namespace Example
 
             // the group seats, by the seats they cover
             Transform groups = Make(game.buttonContainer, "groups").transform;
-            void Group(string name, ButtonConnecter.GroupBetType type, IEnumerable<int> seats)
-            {
-                ButtonConnecter group = Add<ButtonConnecter>(groups, name);
-                group.gameObject.AddComponent<Image>();
-                group._groupBetTypes = type;
-                group.ConnectButtons = seats.Select(s => s.ToString()).ToArray();
-            }
+            void Group(string name, ButtonConnecter.GroupBetType type, IEnumerable<int> seats) =>
+                RouletteGroup(groups, name, type, seats.Select(s => s.ToString()).ToArray());
             ButtonConnecter.GroupBetType connecter = ButtonConnecter.GroupBetType.Connecter;
             for (int n = 1; n <= 36; n++)
             {

@@ -100,39 +100,20 @@ namespace Example
 
             // group seats: name, type, numbers covered
             Transform groups = Make(root.transform, "groups").transform;
-            GroupRT2(groups, "1-12", ButtonConnecter.GroupBetType.C1, RangeRT2(1, 12, 1));
-            GroupRT2(groups, "13-24", ButtonConnecter.GroupBetType.C2, RangeRT2(13, 24, 1));
-            GroupRT2(groups, "25-36", ButtonConnecter.GroupBetType.C3, RangeRT2(25, 36, 1));
-            GroupRT2(groups, "row1", ButtonConnecter.GroupBetType.R1, RangeRT2(1, 34, 3));
-            GroupRT2(groups, "row2", ButtonConnecter.GroupBetType.R2, RangeRT2(2, 35, 3));
-            GroupRT2(groups, "row3", ButtonConnecter.GroupBetType.R3, RangeRT2(3, 36, 3));
-            GroupRT2(groups, "1-18", ButtonConnecter.GroupBetType.FH, RangeRT2(1, 18, 1));
-            GroupRT2(groups, "19-36", ButtonConnecter.GroupBetType.SH, RangeRT2(19, 36, 1));
-            GroupRT2(groups, "EVEN", ButtonConnecter.GroupBetType.EVEN, RangeRT2(2, 36, 2));
-            GroupRT2(groups, "ODD", ButtonConnecter.GroupBetType.ODD, RangeRT2(1, 35, 2));
-            GroupRT2(groups, "RED", ButtonConnecter.GroupBetType.RED, game.redButtonID);
-            GroupRT2(groups, "BLACK", ButtonConnecter.GroupBetType.BLACK, game.blackButtonID);
-            GroupRT2(groups, "0-00", ButtonConnecter.GroupBetType.Connecter, new[] { "0", "37" });
+            RouletteGroup(groups, "1-12", ButtonConnecter.GroupBetType.C1, Seats(1, 12, 1)).isButtonGroup = true;
+            RouletteGroup(groups, "13-24", ButtonConnecter.GroupBetType.C2, Seats(13, 24, 1)).isButtonGroup = true;
+            RouletteGroup(groups, "25-36", ButtonConnecter.GroupBetType.C3, Seats(25, 36, 1)).isButtonGroup = true;
+            RouletteGroup(groups, "row1", ButtonConnecter.GroupBetType.R1, Seats(1, 34, 3)).isButtonGroup = true;
+            RouletteGroup(groups, "row2", ButtonConnecter.GroupBetType.R2, Seats(2, 35, 3)).isButtonGroup = true;
+            RouletteGroup(groups, "row3", ButtonConnecter.GroupBetType.R3, Seats(3, 36, 3)).isButtonGroup = true;
+            RouletteGroup(groups, "1-18", ButtonConnecter.GroupBetType.FH, Seats(1, 18, 1)).isButtonGroup = true;
+            RouletteGroup(groups, "19-36", ButtonConnecter.GroupBetType.SH, Seats(19, 36, 1)).isButtonGroup = true;
+            RouletteGroup(groups, "EVEN", ButtonConnecter.GroupBetType.EVEN, Seats(2, 36, 2)).isButtonGroup = true;
+            RouletteGroup(groups, "ODD", ButtonConnecter.GroupBetType.ODD, Seats(1, 35, 2)).isButtonGroup = true;
+            RouletteGroup(groups, "RED", ButtonConnecter.GroupBetType.RED, game.redButtonID).isButtonGroup = true;
+            RouletteGroup(groups, "BLACK", ButtonConnecter.GroupBetType.BLACK, game.blackButtonID).isButtonGroup = true;
+            RouletteGroup(groups, "0-00", ButtonConnecter.GroupBetType.Connecter, new[] { "0", "37" }).isButtonGroup = true;
             return root;
-        }
-
-        static string[] RangeRT2(int from, int to, int step)
-        {
-            System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-            for (int i = from; i <= to; i += step)
-            {
-                list.Add(i.ToString());
-            }
-            return list.ToArray();
-        }
-
-        static void GroupRT2(Transform parent, string name, ButtonConnecter.GroupBetType type, string[] numbers)
-        {
-            ButtonConnecter group = Add<ButtonConnecter>(parent, name);
-            group.gameObject.AddComponent<Image>();
-            group.isButtonGroup = true;
-            group._groupBetTypes = type;
-            group.ConnectButtons = numbers;
         }
     }
 }

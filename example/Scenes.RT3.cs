@@ -24,19 +24,17 @@ namespace Example
             game.buttonContainer = table;
             game.BetButtons = new Button[38];
             Transform chips = Make(root.transform, "chips").transform;
-            int[] values = { 10, 50, 100, 500, 1000 };
-            game.selectedChip = new GameObject[values.Length];
 
             Transform buttons = Make(root.transform, "buttons").transform;
-            game.clearBtn = Blinking(buttons, "clearBtn");
-            game.repeatBtn = Blinking(buttons, "repeatBtn");
-            game.betButton = Blinking(buttons, "betBtn");
-            game.doubleBtn = Blinking(buttons, "doubleBtn");
-            game.infoBtn = Blinking(buttons, "infoBtn");
-            game.refreshBtn = Blinking(buttons, "refreshBtn");
-            game.exitBtn = Blinking(buttons, "exitBtn");
-            game.muteBtn = Blinking(buttons, "muteBtn");
-            game.takeBtn = Blinking(buttons, "takeBtn");
+            game.clearBtn = BlinkButton(buttons, "clearBtn");
+            game.repeatBtn = BlinkButton(buttons, "repeatBtn");
+            game.betButton = BlinkButton(buttons, "betBtn");
+            game.doubleBtn = BlinkButton(buttons, "doubleBtn");
+            game.infoBtn = BlinkButton(buttons, "infoBtn");
+            game.refreshBtn = BlinkButton(buttons, "refreshBtn");
+            game.exitBtn = BlinkButton(buttons, "exitBtn");
+            game.muteBtn = BlinkButton(buttons, "muteBtn");
+            game.takeBtn = BlinkButton(buttons, "takeBtn");
 
             game.TimerImage = Add<Image>(root.transform, "TimerImage");
             Add<Image>(game.TimerImage.transform, "blink").gameObject.AddComponent<Animator>();
@@ -75,55 +73,24 @@ namespace Example
                 Add<Text>(button.transform, "label").text = n == 37 ? "00" : n.ToString();
                 game.BetButtons[n] = button;
             }
-            Group(table, "1st12", ButtonConnecter.GroupBetType.R1, Range(1, 12, 1));
-            Group(table, "2nd12", ButtonConnecter.GroupBetType.R2, Range(13, 24, 1));
-            Group(table, "3rd12", ButtonConnecter.GroupBetType.R3, Range(25, 36, 1));
-            Group(table, "col1", ButtonConnecter.GroupBetType.C1, Range(1, 34, 3));
-            Group(table, "col2", ButtonConnecter.GroupBetType.C2, Range(2, 35, 3));
-            Group(table, "col3", ButtonConnecter.GroupBetType.C3, Range(3, 36, 3));
-            Group(table, "1to18", ButtonConnecter.GroupBetType.FH, Range(1, 18, 1));
-            Group(table, "19to36", ButtonConnecter.GroupBetType.SH, Range(19, 36, 1));
-            Group(table, "even", ButtonConnecter.GroupBetType.EVEN, Range(2, 36, 2));
-            Group(table, "odd", ButtonConnecter.GroupBetType.ODD, Range(1, 35, 2));
-            Group(table, "red", ButtonConnecter.GroupBetType.RED, game.redButtonID);
-            Group(table, "black", ButtonConnecter.GroupBetType.BLACK, game.blackButtonID);
-            Group(table, "1-2", ButtonConnecter.GroupBetType.Connecter, new[] { "1", "2" });
-            Group(table, "1-2-4-5", ButtonConnecter.GroupBetType.Connecter, new[] { "1", "2", "4", "5" });
+            RouletteGroup(table, "1st12", ButtonConnecter.GroupBetType.R1, Seats(1, 12, 1));
+            RouletteGroup(table, "2nd12", ButtonConnecter.GroupBetType.R2, Seats(13, 24, 1));
+            RouletteGroup(table, "3rd12", ButtonConnecter.GroupBetType.R3, Seats(25, 36, 1));
+            RouletteGroup(table, "col1", ButtonConnecter.GroupBetType.C1, Seats(1, 34, 3));
+            RouletteGroup(table, "col2", ButtonConnecter.GroupBetType.C2, Seats(2, 35, 3));
+            RouletteGroup(table, "col3", ButtonConnecter.GroupBetType.C3, Seats(3, 36, 3));
+            RouletteGroup(table, "1to18", ButtonConnecter.GroupBetType.FH, Seats(1, 18, 1));
+            RouletteGroup(table, "19to36", ButtonConnecter.GroupBetType.SH, Seats(19, 36, 1));
+            RouletteGroup(table, "even", ButtonConnecter.GroupBetType.EVEN, Seats(2, 36, 2));
+            RouletteGroup(table, "odd", ButtonConnecter.GroupBetType.ODD, Seats(1, 35, 2));
+            RouletteGroup(table, "red", ButtonConnecter.GroupBetType.RED, game.redButtonID);
+            RouletteGroup(table, "black", ButtonConnecter.GroupBetType.BLACK, game.blackButtonID);
+            RouletteGroup(table, "1-2", ButtonConnecter.GroupBetType.Connecter, new[] { "1", "2" });
+            RouletteGroup(table, "1-2-4-5", ButtonConnecter.GroupBetType.Connecter, new[] { "1", "2", "4", "5" });
 
-            for (int i = 0; i < values.Length; i++)
-            {
-                Button button = Add<Button>(chips, "chip" + values[i]);
-                button.gameObject.AddComponent<Image>();
-                button.gameObject.AddComponent<HoverButton>().chips = values[i];
-                game.selectedChip[i] = button.gameObject;
-            }
+            game.selectedChip = Chips(chips, 10, 50, 100, 500, 1000);
 
             return root;
-
-            // (local helpers: the other games' builders share this partial class)
-            static string[] Range(int from, int to, int step)
-            {
-                var seats = new System.Collections.Generic.List<string>();
-                for (int n = from; n <= to; n += step) seats.Add(n.ToString());
-                return seats.ToArray();
-            }
-
-            static void Group(Transform parent, string name, ButtonConnecter.GroupBetType type, string[] seats)
-            {
-                ButtonConnecter group = Add<ButtonConnecter>(parent, name);
-                group.gameObject.AddComponent<Image>();
-                group._groupBetTypes = type;
-                group.ConnectButtons = seats;
-            }
-
-            // a play button whose child 0 blinks (Animator + Image); GameR3.Init wires its onClick
-            static Button Blinking(Transform parent, string name)
-            {
-                Button button = Add<Button>(parent, name);
-                button.gameObject.AddComponent<Image>();
-                Add<Image>(button.transform, "blink").gameObject.AddComponent<Animator>();
-                return button;
-            }
         }
     }
 }

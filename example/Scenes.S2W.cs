@@ -18,14 +18,14 @@ namespace Example
 
             // Init wires the buttons (the others are placeholders named after their fields); those that blink
             // carry their blink as child 0; the random bet buttons (2, 4, 6, 8 seats) show a sprite
-            game.betBtn = S2WBlinkButton(root.transform, "betBtn");
-            game.clearBtn = S2WBlinkButton(root.transform, "clearBtn");
-            game.rebetBtn = S2WBlinkButton(root.transform, "rebetBtn");
-            game.takeButton = S2WBlinkButton(root.transform, "takeButton");
+            game.betBtn = BlinkButton(root.transform, "betBtn");
+            game.clearBtn = BlinkButton(root.transform, "clearBtn");
+            game.rebetBtn = BlinkButton(root.transform, "rebetBtn");
+            game.takeButton = BlinkButton(root.transform, "takeButton");
             game.secLeftRandom = new Button[4];
             for (int i = 0; i < game.secLeftRandom.Length; i++)
             {
-                game.secLeftRandom[i] = S2WButton(root.transform, "randomBtn" + (i + 1));
+                game.secLeftRandom[i] = ButtonOn(root.transform, "randomBtn" + (i + 1));
             }
 
             // the timer's frame blinks
@@ -35,17 +35,8 @@ namespace Example
             game.txtTimer = Add<Text>(timer.transform, "txtTimer");
 
             // chips
-            int[] amounts = { 1, 5, 10, 50, 100, 500 };
             GameObject chips = Make(root.transform, "chips");
-            game.selectedChip = new GameObject[amounts.Length];
-            for (int i = 0; i < amounts.Length; i++)
-            {
-                HoverButton chip = Add<HoverButton>(chips.transform, "chip" + amounts[i]);
-                chip.gameObject.AddComponent<Button>();
-                chip.gameObject.AddComponent<Image>().sprite = new Sprite { name = "chip" + amounts[i] };
-                chip.chips = amounts[i];
-                game.selectedChip[i] = chip.gameObject;
-            }
+            game.selectedChip = Chips(chips.transform, 1, 5, 10, 50, 100, 500);
             game.chipHighLight = Make(chips.transform, "chipHighLight");
 
             // the wheel: WheelSTW, its spinning "innerWheel" (SpinWheelnew) and the centre
@@ -60,12 +51,7 @@ namespace Example
             wheel.powerSpinImg = Add<Image>(wheel.transform, "powerSpinImg");
             wheel.coinPSPrefab = Add<ParticleSystem>(wheel.transform, "coinPS").gameObject;
             wheel.centerWheel = Add<Animator>(wheel.transform, "centerWheel").gameObject;
-            SpinWheelnew spin = Add<SpinWheelnew>(wheel.transform, "innerWheel");
-            spin.prize = new List<int> { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-            spin.gameItemNumber = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-            spin.animationCurves = new List<AnimationCurve> { new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) };
-            spin.randomTime = 5;
-            spin.swNum = 1;
+            SpinWheelnew spin = Ring(wheel.transform, "innerWheel", 10);
             Add<InnerWheelSTW>(spin.transform, "innerWheelAnim");
 
             Highlight highlight = Add<Highlight>(root.transform, "highlight");
@@ -115,22 +101,6 @@ namespace Example
             number.gameObject.AddComponent<Outline>();
             Host.FillPlaceholders(seat.gameObject);
             return seat.gameObject;
-        }
-
-        static Button S2WButton(Transform parent, string name)
-        {
-            Button button = Add<Button>(parent, name);
-            button.gameObject.AddComponent<Image>();
-            return button;
-        }
-
-        static Button S2WBlinkButton(Transform parent, string name)
-        {
-            Button button = S2WButton(parent, name);
-            GameObject blink = Make(button.transform, "blink");
-            blink.AddComponent<Animator>();
-            blink.AddComponent<Image>();
-            return button;
         }
     }
 }

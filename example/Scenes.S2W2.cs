@@ -27,18 +27,18 @@ namespace Example
             game.singleBetContainer = Make(t, "BetContainer");
             game.singleBetContainer.AddComponent<GridLayoutGroup>();
 
-            game.betBtn = S2W2Button(t, "betBtn", true);
-            game.clearBtn = S2W2Button(t, "clearBtn", true);
-            game.rebetBtn = S2W2Button(t, "rebetBtn", true);
-            game.takeButton = S2W2Button(t, "takeButton", true);
-            game.infoBtn = S2W2Button(t, "infoBtn");
-            game.doubleUpBtn = S2W2Button(t, "doubleUpBtn");
-            game.oddsBtn = S2W2Button(t, "oddsBtn");
-            game.evensBtn = S2W2Button(t, "evensBtn");
-            game.exitButton = S2W2Button(t, "exitButton");
-            game.cancelOnebetButton = S2W2Button(t, "cancelOnebetButton");
-            game.lowerBtn = S2W2Button(t, "lowerBtn");
-            game.higherBtn = S2W2Button(t, "higherBtn");
+            game.betBtn = BlinkButton(t, "betBtn");
+            game.clearBtn = BlinkButton(t, "clearBtn");
+            game.rebetBtn = BlinkButton(t, "rebetBtn");
+            game.takeButton = BlinkButton(t, "takeButton");
+            game.infoBtn = ButtonOn(t, "infoBtn");
+            game.doubleUpBtn = ButtonOn(t, "doubleUpBtn");
+            game.oddsBtn = ButtonOn(t, "oddsBtn");
+            game.evensBtn = ButtonOn(t, "evensBtn");
+            game.exitButton = ButtonOn(t, "exitButton");
+            game.cancelOnebetButton = ButtonOn(t, "cancelOnebetButton");
+            game.lowerBtn = ButtonOn(t, "lowerBtn");
+            game.higherBtn = ButtonOn(t, "higherBtn");
 
             GameObject timer = Make(t, "timer");
             timer.AddComponent<Animator>();
@@ -46,15 +46,8 @@ namespace Example
             game.txtTimer = Add<Text>(timer.transform, "txtTimer");
 
             Transform chipBar = Make(t, "chips").transform;
-            game.selectedChip = new[] { 1, 5, 10, 50, 100 }.Select(amount =>
-            {
-                HoverButton chip = Add<HoverButton>(chipBar, "chip" + amount);
-                chip.chips = amount;
-                chip.gameObject.AddComponent<Image>();
-                chip.gameObject.AddComponent<Button>();
-                return chip.gameObject;
-            }).ToArray();
-            game.secLeftRandom = Enumerable.Range(1, 4).Select(i => S2W2Button(t, "random" + i)).ToArray();
+            game.selectedChip = Chips(chipBar, 1, 5, 10, 50, 100);
+            game.secLeftRandom = Enumerable.Range(1, 4).Select(i => ButtonOn(t, "random" + i)).ToArray();
 
             game.wheel = Make(t, "wheel");
             Wheel wheel = game.wheel.AddComponent<Wheel>();
@@ -63,12 +56,7 @@ namespace Example
             Make(wheel.centerWheel.transform, "idle");
             Add<Animator>(wheel.centerWheel.transform, "spin");
             wheel.coinPSPrefab = Add<ParticleSystem>(game.wheel.transform, "coinPS").gameObject;
-            SpinWheelnew inner = Add<SpinWheelnew>(game.wheel.transform, "innerWheel");
-            inner.prize = Enumerable.Range(0, 10).ToList();
-            inner.gameItemNumber = Enumerable.Range(0, 10).ToArray();
-            inner.animationCurves = new List<AnimationCurve> { new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) };
-            inner.randomTime = 5;
-            inner.swNum = 1;
+            SpinWheelnew inner = Ring(game.wheel.transform, "innerWheel", 10);
 
             game.winDialogPrefab = Make(t, "winDialog");
             game.winDialogPrefab.AddComponent<WinDialog>();
@@ -91,18 +79,6 @@ namespace Example
 
             Host.FillPlaceholders(game.gameObject);
             return game.gameObject;
-        }
-
-        // blink: child 0 with the Animator and Image that EnableBlink/DisableBlink switch
-        static Button S2W2Button(Transform parent, string name, bool blink = false)
-        {
-            Button button = Add<Button>(parent, name);
-            button.gameObject.AddComponent<Image>();
-            if (blink)
-            {
-                Add<Animator>(button.transform, "blink").gameObject.AddComponent<Image>();
-            }
-            return button;
         }
     }
 }

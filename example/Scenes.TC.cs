@@ -17,9 +17,9 @@ namespace Example
             Transform root = tc.transform;
 
             // seat prefabs: assets beside the game's prefab (their clones are the seats)
-            tc.singleBetSlotPrefab = TCSeat(prefabs, "TCSingleSeat");
-            tc.doubleBetSlotPrefab = TCSeat(prefabs, "TCDoubleSeat");
-            tc.tripleBetSlotPrefab = TCSeat(prefabs, "TCTripleSeat");
+            tc.singleBetSlotPrefab = Slot<UISetup>(prefabs, "TCSingleSeat");
+            tc.doubleBetSlotPrefab = Slot<UISetup>(prefabs, "TCDoubleSeat");
+            tc.tripleBetSlotPrefab = Slot<UISetup>(prefabs, "TCTripleSeat");
 
             // trays, each the parent of its container (ButtonControl slides the tray); doubles' row/column groups
             tc.singleBetContainer = Make(Make(root, "singleTray").transform, "Container");
@@ -36,7 +36,7 @@ namespace Example
             for (int k = 0; k < 10; k++)
             {
                 string seat = (k * 100).ToString("D3");
-                Button header = TCButton(triple.transform, "tab" + seat);
+                Button header = ButtonOn(triple.transform, "tab" + seat);
                 header.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), header, ((Action<Button>)TCTabClick).Method));
                 header.gameObject.AddComponent<Tab>();
                 Text label = Add<Text>(header.transform, "label");
@@ -50,31 +50,22 @@ namespace Example
 
             // chips, first selected at start
             Transform chips = Make(root, "chips").transform;
-            int[] amounts = { 1, 5, 10, 50, 100, 500 };
-            tc.selectedChip = new GameObject[amounts.Length];
-            for (int i = 0; i < amounts.Length; i++)
-            {
-                HoverButton chip = Add<HoverButton>(chips, "chip" + amounts[i]);
-                chip.chips = amounts[i];
-                chip.gameObject.AddComponent<Image>();
-                chip.gameObject.AddComponent<Button>();
-                tc.selectedChip[i] = chip.gameObject;
-            }
+            tc.selectedChip = Chips(chips, 1, 5, 10, 50, 100, 500);
 
             // play buttons (Init wires them); random bets on 5..75 doubles (left) and 5..100 triples of the tab (right)
-            tc.clearBtn = TCButton(root, "clearBtn");
-            tc.rebetBtn = TCButton(root, "rebetBtn");
-            tc.doubleUpBtn = TCButton(root, "doubleUpBtn");
-            tc.RemoveBtn = TCButton(root, "RemoveBtn");
-            tc.infoBtn = TCButton(root, "infoBtn");
-            tc.muteButton = TCButton(root, "muteButton");
+            tc.clearBtn = ButtonOn(root, "clearBtn");
+            tc.rebetBtn = ButtonOn(root, "rebetBtn");
+            tc.doubleUpBtn = ButtonOn(root, "doubleUpBtn");
+            tc.RemoveBtn = ButtonOn(root, "RemoveBtn");
+            tc.infoBtn = ButtonOn(root, "infoBtn");
+            tc.muteButton = ButtonOn(root, "muteButton");
             int[] left = { 5, 10, 15, 20, 25, 50, 75 }, right = { 5, 10, 15, 20, 25, 50, 100 };
             tc.secLeftRandom = new Button[7];
             tc.secRightRandom = new Button[7];
             for (int i = 0; i < 7; i++)
             {
-                tc.secLeftRandom[i] = TCButton(root, "left" + left[i]);
-                tc.secRightRandom[i] = TCButton(root, "right" + right[i]);
+                tc.secLeftRandom[i] = ButtonOn(root, "left" + left[i]);
+                tc.secRightRandom[i] = ButtonOn(root, "right" + right[i]);
             }
 
             // history strip: 0..9 outer digits, 10..19 mid digits, 20..29 inner digits, newest first
@@ -94,12 +85,7 @@ namespace Example
             Add<Image>(wheel.centerWheel.transform, "centreGlow");
             foreach (string ring in new[] { "outerWheel", "midWheel", "innerWheel" })
             {
-                SpinWheelnew spin = Add<SpinWheelnew>(wheel.transform, ring);
-                spin.prize = new List<int> { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-                spin.gameItemNumber = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-                spin.animationCurves = new List<AnimationCurve> { new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) };
-                spin.randomTime = 5;
-                spin.swNum = 1;
+                Ring(wheel.transform, ring, 10);
             }
             wheel.powerSpinImg = Add<Image>(wheel.transform, "powerSpinImg");
             wheel.powerValSprite = new Sprite[5];
@@ -127,9 +113,9 @@ namespace Example
             // trays' captions (play and win by section) and the tray slides
             ButtonControl trays = Add<ButtonControl>(root, "buttonControl");
             tc.buttonControl = trays.gameObject;
-            trays.single = TCTray(trays.transform, "single");
-            trays.doubles = new[] { TCTray(trays.transform, "double0"), TCTray(trays.transform, "double1") };
-            trays.triple = new[] { TCTray(trays.transform, "triple0"), TCTray(trays.transform, "triple1"), TCTray(trays.transform, "triple2") };
+            trays.single = Tray(trays.transform, "single");
+            trays.doubles = new[] { Tray(trays.transform, "double0"), Tray(trays.transform, "double1") };
+            trays.triple = new[] { Tray(trays.transform, "triple0"), Tray(trays.transform, "triple1"), Tray(trays.transform, "triple2") };
             for (int i = 0; i < 3; i++)
             {
                 trays.startPos[i] = Make(trays.transform, "startPos" + i).transform;
@@ -141,18 +127,6 @@ namespace Example
 
             Host.FillPlaceholders(tc.gameObject);
             return tc.gameObject;
-        }
-
-        // a seat: [label (Text, Outline)], [stake (Text)]; a click bets on it
-        static GameObject TCSeat(Transform prefabs, string name)
-        {
-            UISetup seat = Add<UISetup>(prefabs, name);
-            seat.gameObject.AddComponent<Image>();
-            seat.gameObject.AddComponent<Button>().onClick.AddListener(seat.numberSelection);
-            Add<Text>(seat.transform, "label").gameObject.AddComponent<Outline>();
-            Add<Text>(seat.transform, "stake");
-            Host.FillPlaceholders(seat.gameObject);
-            return seat.gameObject;
         }
 
         // row "r" groups seats r0..r9, column "c" groups seats 0c..9c (of the tab, for triples)
@@ -178,20 +152,6 @@ namespace Example
         {
             tripleNumberPanelSwitch triple = header.GetComponentInParent<tripleNumberPanelSwitch>();
             triple.panSwitcher(Array.IndexOf(triple.tripleBetTabHeader, header));
-        }
-
-        static Button TCButton(Transform parent, string name)
-        {
-            Button button = Add<Button>(parent, name);
-            button.gameObject.AddComponent<Image>();
-            return button;
-        }
-
-        static buttonTray TCTray(Transform parent, string name)
-        {
-            buttonTray tray = Add<buttonTray>(parent, name);
-            tray.gameObject.AddComponent<Animator>();
-            return tray;
         }
     }
 }

@@ -173,12 +173,15 @@ namespace Example
             return Make(parent, name).AddComponent<T>();
         }
 
-        // a button whose onClick is wired as in the Inspector
-        public static Button ButtonOn(Transform parent, string name, UnityAction onClick)
+        // a button whose onClick is wired as in the Inspector (or by the game's Init)
+        public static Button ButtonOn(Transform parent, string name, UnityAction onClick = null)
         {
             Button button = Add<Button>(parent, name);
             button.gameObject.AddComponent<Image>();
-            button.onClick.AddListener(onClick);
+            if (onClick != null)
+            {
+                button.onClick.AddListener(onClick);
+            }
             return button;
         }
     }
