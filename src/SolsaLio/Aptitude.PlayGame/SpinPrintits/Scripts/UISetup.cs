@@ -13,7 +13,7 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
     [HideInInspector]
     public string seat;
     public LinkedList<int> betHistory { get; set; }
-    protected int lastBet;
+    private int lastBet;
     [HideInInspector]
     public int chipValue { get; set; }
 
@@ -230,7 +230,7 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 	}
 		
 
-	public virtual void clear()
+	public void clear()
 	{
         int pSize = 25;
         var uIManager = UIManager.Instance;
@@ -337,7 +337,7 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
                         uIManager.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
                         uIManager.RemoveMode = false;
                         uIManager.SwitchDouble(false);
-                        uIManager.game.GetComponent<Game>().chipHighLight.SetActive(true);
+                        (uIManager.gameType == UIManager.GameType.DOUBLE_CHANCE ? uIManager.game.GetComponent<GameDCPrint>().chipHighLight : uIManager.game.GetComponent<Game>().chipHighLight).SetActive(true);
                         UIManager.Instance.ResetInplayBets();
                     }
                 }
