@@ -12,22 +12,17 @@ public class ButtonControlDC : ButtonControl
         HighLightValueCheck();
     }
 
+    // GameDCPrint.Init has cloned the seats by now (UIManager inits the game before activating it)
     void Start()
     {
+        GameDCPrint game = UIManager.Instance.game.GetComponent<GameDCPrint>();
+        singleButtons = game.singleBetContainer.GetComponentsInChildren<UISetup>();
+        doublebuttons = game.doubleBetContainer.GetComponentsInChildren<UISetup>();
         for (int i = 0; i < 2; i++)
         {
             currentBC(i).transform.position = defaultLeftPos.position;
             BetTrayArrows[i].sprite = (open);
         }
-    }
-
-    // the seats are cloned by GameDCPrint.Init after Start: take them when the stakes are summed
-    public new void Inplay(int seat, int curbet, bool enable)
-    {
-        GameDCPrint game = UIManager.Instance.game.GetComponent<GameDCPrint>();
-        singleButtons = game.singleBetContainer.GetComponentsInChildren<UISetup>();
-        doublebuttons = game.doubleBetContainer.GetComponentsInChildren<UISetup>();
-        base.Inplay(seat, curbet, enable);
     }
 
     protected override GameObject currentBC(int ID)
