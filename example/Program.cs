@@ -14,7 +14,12 @@ namespace Example
             Scenes.Register();
             if (Array.IndexOf(args, "--no-server") < 0)
             {
-                GameServer.Start(Scenes.ServerHost, Scenes.ServerPort);
+                GameServer server = GameServer.Start(Scenes.ServerHost, Scenes.ServerPort);
+                int version = Array.IndexOf(args, "--server-version");
+                if (version >= 0)
+                {
+                    server.clientVersion = args[version + 1];
+                }
             }
             Host.LoadScene("Loader");
             Host.Step();

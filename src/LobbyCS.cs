@@ -57,6 +57,7 @@ public class LobbyCS : MonoBehaviour
 
                 for (int i = 0; i < x.transform.childCount; i++)
                 {
+                    x.transform.GetChild(i).GetComponent<ImageHover>().onClick -= OnClickGame;
                     x.transform.GetChild(i).GetComponent<ImageHover>().onClick += OnClickGame;
                     LeanTween.scale(x.transform.GetChild(i).GetComponent<RectTransform>(),new Vector3(1f,1f,1f),0.3f).setDelay((float)i/((float)x.transform.childCount*2)).setEaseInOutBack();
                 }
@@ -94,6 +95,7 @@ public class LobbyCS : MonoBehaviour
         ui.lobby.SetActive(true);
         ui.login.GetComponent<Login>().EnableBtnHolderBg(false);
         UIManager.Instance.header.GetComponent<Header>().SwitchToLobby();
+        Start();
         EnableTabAt(0,true);
     }
 

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Aptitude;
@@ -36,6 +40,21 @@ namespace Program.Tests
         }
     
         [Fact]
+        public void ServerVersionArgumentOfTheExampleLeadsToTheUpdateDialog()
+        {
+            Play play = new Play();
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Example.Scenes.ServerPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            TextReader input = Console.In;
+            Console.SetIn(new StringReader("wait 2\ntype login/name demo\ntype login/password demo\nclick loginButton\nwait 1\n"));
+            Example.Program.Main(new[] { "--server-version", "2.0" });
+            Console.SetIn(input);
+            Assert.True(play.Shown("updateDialog"));
+        }
+
+        [Fact]
         public void UpgradeDownloadsSavesInstallsAndQuits()
         {
             Play play = new Play();
@@ -69,11 +88,21 @@ namespace Program.Tests
         [Fact]
         public void ResumeAfterTheCountdownRanOutReconnectsAndRestoresTheRound()
         {
-            Play play = InRT1(3).Do("resume", "wait 1", "pause");
+            Play play = InRT1(3).Do("wait 1", "pause");
             Thread.Sleep(2500);
             play.Do("resume", "wait 0.5");
             Assert.Contains("GC: SendReconnectRequest", play.Log);
             Assert.Contains("*** case reconnect* end ***", play.Log);
+        }
+
+        [Fact]
+        public void ARealTimeStallTakesNoSecondOffTheCountdownSoBetsStillGoAtTen()
+        {
+            Play play = InRT1(20).Do("click chip50", "click 17", "wait 8");
+            Assert.Equal("11", UIManager.Instance.game.GetComponent<GameR>().TimerTxt.text);
+            Thread.Sleep(4500);
+            play.Do("wait 2");
+            Assert.Single(play.Server.tickets);
         }
     }
 }

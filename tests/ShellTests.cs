@@ -38,6 +38,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void EachLoginShowsItsAccountsTilesAndATileJoinsOnce()
+        {
+            Play play = new Play().LogIn("guest", "guest").Do("click logoutBtn", "wait 0.2").LogIn();
+            Assert.Equal(9, play.Find("lobby/tab0").GetComponentsInChildren<ImageHover>().Length);
+            play.Do("click logoutBtn", "wait 0.2").LogIn().Do("click STW1", "wait 1");
+            Assert.Single(play.Log, line => line.EndsWith("reques time"));
+        }
+
+        [Fact]
         public void EnterWithWrongPasswordKeepsLoginAndShowsServerMessage()
         {
             Play play = new Play().Do("type login/name demo", "type login/password nope", "key Return", "wait 1");

@@ -1,7 +1,6 @@
 // Stands in for the SmartFox 2X client library (Sfs2X): connection, requests, events, users and rooms, over the wire of Transport.cs.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Net.Sockets;
 using Sfs2X.Bitswarm;
 using Sfs2X.Core;
@@ -25,7 +24,8 @@ namespace Sfs2X
 
         bool lagMonitor;
         int lagInterval, lagQueueSize;
-        readonly Stopwatch clock = Stopwatch.StartNew();
+        // the engine's clock: pings go out and lags are measured on the player loop's time, as the rounds run
+        static long Now => (long)(UnityEngine.Host.now * 1000);
         long lastPing;
         readonly Queue<long> pingsSent = new Queue<long>();
         readonly Queue<int> lags = new Queue<int>();
@@ -80,7 +80,7 @@ namespace Sfs2X
             lagMonitor = enabled;
             lagInterval = intervalSeconds;
             lagQueueSize = queueSize;
-            lastPing = clock.ElapsedMilliseconds;
+            lastPing = Now;
             pingsSent.Clear();
             lags.Clear();
         }
@@ -89,9 +89,9 @@ namespace Sfs2X
         {
             if (connection != null)
             {
-                if (lagMonitor && !connection.Closed && clock.ElapsedMilliseconds - lastPing >= lagInterval * 1000L)
+                if (lagMonitor && !connection.Closed && Now - lastPing >= lagInterval * 1000L)
                 {
-                    lastPing = clock.ElapsedMilliseconds;
+                    lastPing = Now;
                     pingsSent.Enqueue(lastPing);
                     connection.Send(Connection.Envelope("ping"));
                 }
@@ -154,7 +154,7 @@ namespace Sfs2X
                     break;
                 case "pong":
                     if (pingsSent.Count == 0) break;
-                    lags.Enqueue((int)(clock.ElapsedMilliseconds - pingsSent.Dequeue()));
+                    lags.Enqueue((int)(Now - pingsSent.Dequeue()));
                     while (lags.Count > lagQueueSize) lags.Dequeue();
                     long sum = 0;
                     foreach (int lag in lags) sum += lag;

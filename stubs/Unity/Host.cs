@@ -65,7 +65,14 @@ namespace UnityEngine
 
             var snapshot = behaviours.ToArray();
             foreach (var m in snapshot)
-                if (m.live && !m.started) { m.started = true; Call(m, "Start"); }
+                if (m.live && !m.started)
+                {
+                    m.started = true;
+                    Call(m, "Start");
+                    // the app has focus: a script that starts gets OnApplicationFocus(true), as in Unity
+                    var focus = FindMethod(m.GetType(), "OnApplicationFocus", 1);
+                    if (focus != null) Call(m, focus, true);
+                }
             foreach (var m in snapshot) if (m.live && m.started) Call(m, "Update");
 
             foreach (var i in invokes.Where(i => i.due <= now + 1e-6 && i.frame < frame).ToList())
