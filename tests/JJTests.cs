@@ -102,6 +102,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ClearAfterARoundWithBetsOffersRepeatAgain()
+        {
+            Play play = Open(20).Do("click chips/chip20", "click betButtonContainer/00", "wait 35");
+            play.Do("click betButtonContainer/01", "click clearBtn");
+            Assert.True(play.Find("rebetBtn").GetComponent<Button>().interactable);
+            Assert.False(play.Shown("RemoveBtn"));
+        }
+
+        [Fact]
         public void BetsGoAtTheEndThenTheWheelsStopOnTheCardAndTheWinShows()
         {
             Play play = Open(20);

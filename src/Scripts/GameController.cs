@@ -451,12 +451,12 @@ namespace Aptitude
             onTable.AddRange(groups.Keys);
             onTable.AddRange(previousBet.Keys);
             onTable.AddRange(previousGroupBet.Keys);
+            seatBetDict = keepBets ? seats : new Dictionary<string, int>();
+            groupBetDict = keepBets ? groups : new Dictionary<string, int>();
             foreach (string seat in onTable)
             {
                 UpdateChipsOnSeat(seat, 0, true, true);
             }
-            seatBetDict = keepBets ? seats : new Dictionary<string, int>();
-            groupBetDict = keepBets ? groups : new Dictionary<string, int>();
         }
 
         //stop the local instance of gamecontroller coz the game is about to close
