@@ -10,10 +10,11 @@ namespace Program.Tests
     public class LC12Tests
     {
         // logged in, the game open, the chip of 50 picked; with `seconds`, the first round ends that much after
-        // the start (the next ones last as usual) with the given seat as its result
-        static Play Open(string user = "demo", int seconds = 0, string result = null)
+        // the start (the next ones last as usual) with the given seat as its result; with `balance`, the user has that much
+        static Play Open(string user = "demo", int seconds = 0, string result = null, long balance = 0)
         {
             Play play = new Play();
+            if (balance > 0) play.Server.accounts.Find(a => a.name == user).balance = balance;
             if (seconds > 0)
             {
                 GameRoom room = play.Server.rooms.Find(r => r.name == "LC12_1");
@@ -67,6 +68,19 @@ namespace Program.Tests
             Assert.Equal(Constants.NOT_ENOUGH_POINTS, play.Text("txtMsg"));
             Assert.Equal("500", Stake(play, "00"));
             Assert.Equal("0", play.Text("LC12(Clone)/Balance"));
+        }
+
+        [Fact]
+        public void ColoursAndOddEvenAreRefusedPastTheBalanceOrASeatsLimit()
+        {
+            Play play = Open("guest").Do("click chip100", "click RED");     // six seats: 600 of guest's 500
+            Assert.Equal(Constants.NOT_ENOUGH_POINTS, play.Text("txtMsg"));
+            Assert.Equal("500", play.Text("LC12(Clone)/Balance"));
+
+            play = Open(balance: 20000).Do("click chip500").Do(Enumerable.Repeat("click 00", 20).ToArray());
+            play.Do("click chip10", "click ODD", "click RED");      // 00 has its limit of 10000
+            Assert.Equal(Constants.MAX_LIMIT_REACHED, play.Text("txtMsg"));
+            Assert.Equal("10000", play.Text("txtInPlay"));
         }
 
         [Fact]

@@ -60,7 +60,7 @@ namespace Aptitude {
 		}
 		void ValidateOEBet(int section, bool row, int tab, string name)
         {
-			if (curChip * 5 > balance)
+			if (curChip * (UIManager.Instance.gameType == UIManager.GameType.LC12 ? 6 : 5) > balance)
             {
 				throw new NotEnoughCoinsException();
             }
@@ -76,8 +76,8 @@ namespace Aptitude {
 						case "E":
 							for (int i = 0; i < 12; i++)
 							{
-								if (i % 2 == 0) { 
-									seatKey = ((int)i).ToString();
+								if (i % 2 != 0) { 
+									seatKey = gameS2W2.betButtonKeys[i];
 									seatList.Add(seatKey);
 								}
 							}
@@ -85,9 +85,9 @@ namespace Aptitude {
 						case "O":
 							for (int i = 0; i < 12; i++)
 							{
-								if (i % 2 != 0)
+								if (i % 2 == 0)
 								{
-									seatKey = ((int)i).ToString();
+									seatKey = gameS2W2.betButtonKeys[i];
 									seatList.Add(seatKey);
 								}
 							}
@@ -95,14 +95,14 @@ namespace Aptitude {
 						case "R":
 							for (int i = 0; i < gameS2W2.redButtonKeys.Length; i++)
                             {
-								seatKey = ((int)i).ToString();
+								seatKey = gameS2W2.redButtonKeys[i];
 								seatList.Add(seatKey);
 							}
 							break;
 						case "B":
 							for (int i = 0; i < gameS2W2.blackButtonKeys.Length; i++)
 							{
-								seatKey = ((int)i).ToString();
+								seatKey = gameS2W2.blackButtonKeys[i];
 								seatList.Add(seatKey);
 							}
 							break;
