@@ -123,7 +123,6 @@ namespace Program.Tests
         public void AtZeroTheSpinPanelLeavesTheResultWhichWinsAndResetOpensTheNextRound()
         {
             Play play = Open(seconds: 16, result: "12");
-            play.Server.resetDelay = 20;    // the win stays on the board till the reset
             play.Do("click 12", "click betButton", "wait 0.5");
             GameObject[] panels = UIManager.Instance.game.GetComponent<GameLC12>().wheelSpinpanel.GetComponent<SpinPanelLC>().spinButtons;
             play.Do("wait 15");             // 0 was 3.5 s ago: a few panels off

@@ -57,7 +57,7 @@ namespace StubServer
     {
         public System.Random random = new System.Random();
         /// <summary>Simulated seconds from `lucky` to `reset`: the client's countdown has surely reached 0 and its spin and
-        /// win display (up to about 11 seconds after its 0, RT2) are over; a `reset` that comes earlier is lost on the client.</summary>
+        /// win display (up to about 11 seconds after its 0, RT2; LC12, waited 5 seconds longer: 18) are over; a `reset` that comes earlier is lost on the client.</summary>
         public float resetDelay = 15;
         /// <summary>Results sent in `init` and `lucky`, newest first.</summary>
         public int historyLength = 10;

@@ -73,7 +73,7 @@ namespace StubServer
                 return;
             }
             sinceDraw += seconds;
-            if (sinceDraw < server.resetDelay) return;
+            if (sinceDraw < server.resetDelay + (name.StartsWith("LC12") ? 5 : 0)) return;
             Open(server);
             SFSObject reset = new SFSObject();
             reset.PutText("next_spin", Clock(drawTime));
