@@ -10,10 +10,11 @@ namespace Program.Tests
     public class LC12Tests
     {
         // logged in, the game open, the chip of 50 picked; with `seconds`, the first round ends that much after
-        // the start (the next ones last as usual) with the given seat as its result
-        static Play Open(string user = "demo", int seconds = 0, string result = null)
+        // the start (the next ones last as usual) with the given seat as its result; with `balance`, the user has that much
+        static Play Open(string user = "demo", int seconds = 0, string result = null, long balance = 0)
         {
             Play play = new Play();
+            if (balance > 0) play.Server.accounts.Find(a => a.name == user).balance = balance;
             if (seconds > 0)
             {
                 GameRoom room = play.Server.rooms.Find(r => r.name == "LC12_1");
@@ -70,6 +71,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ColoursAndOddEvenAreRefusedPastTheBalanceOrASeatsLimit()
+        {
+            Play play = Open("guest").Do("click chip100", "click RED");     // six seats: 600 of guest's 500
+            Assert.Equal(Constants.NOT_ENOUGH_POINTS, play.Text("txtMsg"));
+            Assert.Equal("500", play.Text("LC12(Clone)/Balance"));
+
+            play = Open(balance: 20000).Do("click chip500").Do(Enumerable.Repeat("click 00", 20).ToArray());
+            play.Do("click chip10", "click ODD", "click RED");      // 00 has its limit of 10000
+            Assert.Equal(Constants.MAX_LIMIT_REACHED, play.Text("txtMsg"));
+            Assert.Equal("10000", play.Text("txtInPlay"));
+        }
+
+        [Fact]
         public void ClearRepeatDoubleAndRandomBet()
         {
             Play play = Open().Do("click 00", "click R3", "click doubleUpBtn");
@@ -109,7 +123,6 @@ namespace Program.Tests
         public void AtZeroTheSpinPanelLeavesTheResultWhichWinsAndResetOpensTheNextRound()
         {
             Play play = Open(seconds: 16, result: "12");
-            play.Server.resetDelay = 20;    // the win stays on the board till the reset
             play.Do("click 12", "click betButton", "wait 0.5");
             GameObject[] panels = UIManager.Instance.game.GetComponent<GameLC12>().wheelSpinpanel.GetComponent<SpinPanelLC>().spinButtons;
             play.Do("wait 15");             // 0 was 3.5 s ago: a few panels off
