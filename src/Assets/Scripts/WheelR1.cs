@@ -48,7 +48,7 @@ public class WheelR1 : MonoBehaviour
         LeanTween.rotateAroundLocal(gameObject, Vector3.forward, 360, 3f).setLoopType(LeanTweenType.animationCurve);
         LeanTween.rotateAroundLocal(wheelImage, Vector3.forward, 360, 3f).setLoopType(LeanTweenType.animationCurve);
 
-        int targetNum = luckyNo == "00" ? 37 : int.Parse(luckyNo);
+        int targetNum = int.Parse(luckyNo);
         Ball ball = Ball1.GetComponent<Ball>();
         Transform target_T = placeHolders[targetNum];
 

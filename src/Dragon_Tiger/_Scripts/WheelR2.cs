@@ -42,7 +42,7 @@ public class WheelR2 : MonoBehaviour
     IEnumerator startRotation(string luckyNo, float totalWon)
     {
 
-        int targetNumber = luckyNo == "00" ? 37 : int.Parse(luckyNo);   // 00 is pocket 37
+        int targetNumber = int.Parse(luckyNo);
         BallR2 ball = Ball1.GetComponent<BallR2>();
         Transform target_T = placeHolders[targetNumber];
         ball.gameObject.SetActive(true);

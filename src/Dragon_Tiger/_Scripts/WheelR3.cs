@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 // RT3 wheel: WheelR2's wheel (place holders, Ball1, the turning wheel image, SetBallToPos) rolling a BallR3.
-// placeHolders are indexed by number, 37 being 00: the server sends "37" for 00 ("00" is taken too).
+// placeHolders are indexed by number, 37 being 00: the server sends "37" for 00.
 public class WheelR3 : WheelR2
 {
     public void SpinWheel(string luckyNo, int totalWon)
@@ -12,7 +12,7 @@ public class WheelR3 : WheelR2
 
     IEnumerator RollBall(string luckyNo)
     {
-        int targetNumber = luckyNo == "00" ? 37 : int.Parse(luckyNo);
+        int targetNumber = int.Parse(luckyNo);
         BallR3 ball = Ball1.GetComponent<BallR3>();
         Transform target_T = placeHolders[targetNumber];
         ball.gameObject.SetActive(true);
