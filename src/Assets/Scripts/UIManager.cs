@@ -1077,7 +1077,8 @@ public class UIManager : MonoBehaviour
             case GameType.RT1:
                 game.GetComponent<GameR>().OpenPanel(b);
                 break;
-            case GameType.RT2:     // GameR2 has no panel to open
+            case GameType.RT2:
+                game.GetComponent<GameR>().OpenPanel(b);
                 break;
             case GameType.RT3:
                 game.GetComponent<GameR3>().OpenPanel(b);
