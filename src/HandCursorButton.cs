@@ -4,15 +4,11 @@ using UnityEngine.EventSystems;
 // Base of buttons that show the hand cursor while the pointer is over them.
 public class HandCursorButton : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
-    public static bool handCursorShown;
-
     public virtual void OnPointerEnter(PointerEventData eventData)
     {
-        handCursorShown = true;
     }
 
     public virtual void OnPointerExit(PointerEventData eventData)
     {
-        handCursorShown = false;
     }
 }
