@@ -81,12 +81,13 @@ namespace Example
                 game.gamePlayHis[i] = Add<Text>(strip, "his" + i);
             }
 
-            // the history panel (info button), its rows made from a row asset
+            // the history panel (info button), its rows made from a row asset; its close hides it
             GameHistoryPanel panel = Add<GameHistoryPanel>(root.transform, "gameHistoryPanel");
             LastGameHistory row = Add<LastGameHistory>(prefabs, "RT2HistoryRow");
             Host.FillPlaceholders(row.gameObject);
             panel.historyPrefab = row.gameObject;
             panel.historyContent = Make(panel.transform, "content").transform;
+            InfoWire(Add<Button>(panel.transform, "closeBtn"), InfoCloseParent);
             game.gameHistoryPanel = panel.gameObject;
 
             Host.FillPlaceholders(betChip);

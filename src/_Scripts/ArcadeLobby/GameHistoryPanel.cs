@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Aptitude;
 
 // RT2 history: this session's rounds as GameController keeps them in gameHistoryList (emptied by
@@ -9,12 +8,6 @@ public class GameHistoryPanel : MonoBehaviour
 {
     public GameObject historyPrefab;    // a row: carries LastGameHistory
     public Transform historyContent;
-    public Button closeBtn;
-
-    void Awake()
-    {
-        closeBtn.onClick.AddListener(delegate { gameObject.SetActive(false); });
-    }
 
     public void OnHistoryPressed()
     {
