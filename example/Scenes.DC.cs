@@ -70,22 +70,10 @@ namespace Example
                 dc.spinTime[i] = Add<Text>(history, "time" + i);
             }
 
-            // the wheel: centre (animated, child 1 an Image), two rings spun by SpinWheelnew, power badge
-            WheelDC wheel = Add<WheelDC>(root, "wheel");
+            // the wheel: two rings, the inner one's InnerWheel showing the power spin
+            WheelDC wheel = ChanceWheel<WheelDC>(root, "midWheel", "innerWheel");
             dc.wheel = wheel.gameObject;
-            wheel.centerWheel = Make(wheel.transform, "centerWheel");
-            wheel.centerWheel.AddComponent<Animator>();
-            Make(wheel.centerWheel.transform, "centre");
-            Add<Image>(wheel.centerWheel.transform, "centreGlow");
-            Ring(wheel.transform, "midWheel", 10);
-            Ring(wheel.transform, "innerWheel", 10).gameObject.AddComponent<InnerWheel>();
-            wheel.powerSpinImg = Add<Image>(wheel.transform, "powerSpinImg");
-            wheel.powerValSprite = new Sprite[5];
-            for (int i = 0; i < 5; i++)
-            {
-                wheel.powerValSprite[i] = new Sprite { name = "power" + (i + 1) };
-            }
-            wheel.coinPSPrefab = Add<ParticleSystem>(prefabs, "DCCoins").gameObject;
+            wheel.transform.Find("innerWheel").gameObject.AddComponent<InnerWheel>();
 
             // highlight of the result: mid and inner digits
             Highlight highlight = Add<Highlight>(root, "highlight");

@@ -41,6 +41,29 @@ namespace Example
             return ring;
         }
 
+        // a Chance game's wheel "wheel": the centre (animated; child 1 an Image), `rings` spun by SpinWheelnew,
+        // the power badge; its coins are the asset "<game>Coins" beside the game's prefab
+        static T ChanceWheel<T>(Transform game, params string[] rings) where T : Wheel
+        {
+            T wheel = Add<T>(game, "wheel");
+            wheel.centerWheel = Make(wheel.transform, "centerWheel");
+            wheel.centerWheel.AddComponent<Animator>();
+            Make(wheel.centerWheel.transform, "centre");
+            Add<Image>(wheel.centerWheel.transform, "centreGlow");
+            foreach (string ring in rings)
+            {
+                Ring(wheel.transform, ring, 10);
+            }
+            wheel.powerSpinImg = Add<Image>(wheel.transform, "powerSpinImg");
+            wheel.powerValSprite = new Sprite[5];
+            for (int i = 0; i < 5; i++)
+            {
+                wheel.powerValSprite[i] = new Sprite { name = "power" + (i + 1) };
+            }
+            wheel.coinPSPrefab = Add<ParticleSystem>(game.parent, game.name + "Coins").gameObject;
+            return wheel;
+        }
+
         // a number slot prefab: [label (Text, Outline)], [stake (Text)]; a click bets on it
         static GameObject Slot<T>(Transform prefabs, string name) where T : UISetup
         {

@@ -76,24 +76,8 @@ namespace Example
                 tc.gamePlayHis[i] = Add<Text>(history, new[] { "outer", "mid", "inner" }[i / 10] + i % 10);
             }
 
-            // the wheel: centre (animated; child 1 an Image), three rings spun by SpinWheelnew, power badge
-            Wheel wheel = Add<Wheel>(root, "wheel");
-            tc.wheel = wheel.gameObject;
-            wheel.centerWheel = Make(wheel.transform, "centerWheel");
-            wheel.centerWheel.AddComponent<Animator>();
-            Make(wheel.centerWheel.transform, "centre");
-            Add<Image>(wheel.centerWheel.transform, "centreGlow");
-            foreach (string ring in new[] { "outerWheel", "midWheel", "innerWheel" })
-            {
-                Ring(wheel.transform, ring, 10);
-            }
-            wheel.powerSpinImg = Add<Image>(wheel.transform, "powerSpinImg");
-            wheel.powerValSprite = new Sprite[5];
-            for (int i = 0; i < 5; i++)
-            {
-                wheel.powerValSprite[i] = new Sprite { name = "power" + (i + 1) };
-            }
-            wheel.coinPSPrefab = Add<ParticleSystem>(prefabs, "TCCoins").gameObject;
+            // the wheel: three rings
+            tc.wheel = ChanceWheel<Wheel>(root, "outerWheel", "midWheel", "innerWheel").gameObject;
 
             // highlight of the result: HighlightG's three digits, the animated frame
             Highlight highlight = Add<Highlight>(root, "highlight");
