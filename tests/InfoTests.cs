@@ -9,12 +9,6 @@ namespace Program.Tests
     // The info panel and the report (in Triple Chance, room TC1) over the server stand-in's HTTP side.
     public class InfoTests
     {
-        // the server draws this index of every room's results (TC: "345")
-        sealed class FixedRandom : System.Random
-        {
-            public override int Next(int maxValue) => 345 % maxValue;
-        }
-
         const string Rows = "gameHistoryCont/viewport/content/";
         static readonly DateTime Earlier = DateTime.Today.AddDays(-3).AddHours(12);
 
@@ -26,7 +20,7 @@ namespace Program.Tests
             GameRoom room = play.Server.rooms.Find(r => r.name == "TC1");
             room.secondsLeft = 20;     // this round; the next ones 90 s
             room.payout = payout;
-            play.Server.random = new FixedRandom();
+            play.Server.random = new FixedRandom(345);
             play.Do("click TC1", "wait 1");
             if (round) play.Do("click chips/chip10", "click singleTray/Container/5", "click Triple/tab300", "click 300Pan/InnerFrame/345", "wait 38");
             return play;

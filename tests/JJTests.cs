@@ -10,12 +10,6 @@ namespace Program.Tests
     // Joker (room JJ1): card seats "<value><suit>" (J Q K = 0 1 2, H S D C = 0 1 2 3), suit rows, value columns, whole rounds.
     public class JJTests
     {
-        // the server draws this index of every room's results (JJ: "20", the king of hearts)
-        sealed class FixedRandom : System.Random
-        {
-            public override int Next(int maxValue) => 8 % maxValue;
-        }
-
         // logged in (with this balance), JJ1's round shortened to `seconds`, the game open
         static Play Open(int seconds = 60, long balance = 10000)
         {

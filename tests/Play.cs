@@ -62,4 +62,12 @@ namespace Program.Tests
         public bool Shown(string path) => Find(path) != null;
         public string Text(string path) => Find(path).GetComponent<Text>().text;
     }
+
+    // the server's random: every room draws its results[index % count] (by default 8: JJ's "20", the king of hearts)
+    public sealed class FixedRandom : System.Random
+    {
+        readonly int index;
+        public FixedRandom(int index = 8) { this.index = index; }
+        public override int Next(int maxValue) => index % maxValue;
+    }
 }

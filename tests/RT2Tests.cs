@@ -11,14 +11,6 @@ namespace Program.Tests
     {
         const string G = "RT2(Clone)/";
 
-        // the server draws outcomes[index] every time
-        sealed class FixedDraw : System.Random
-        {
-            readonly int index;
-            public FixedDraw(int index) { this.index = index; }
-            public override int Next(int maxValue) => index;
-        }
-
         // logs in and opens RT2 with `seconds` left in its round (this and the next ones), the draw fixed to `result`
         static Play Open(int seconds = 90, int result = 17)
         {
@@ -26,7 +18,7 @@ namespace Program.Tests
             GameRoom room = play.Server.rooms.Find(r => r.name == "RT2");
             room.secondsLeft = room.roundSeconds = seconds;
             room.drawTime = play.Server.Now.AddSeconds(seconds);
-            play.Server.random = new FixedDraw(result);
+            play.Server.random = new FixedRandom(result);
             return play.Do("click RT2", "wait 1");
         }
 

@@ -10,12 +10,6 @@ namespace Program.Tests
     // Triple Chance (room TC1): opened from the lobby, bets on the three sections, whole rounds.
     public class TCTests
     {
-        // the server draws this index of every room's results (TC: "345")
-        sealed class FixedRandom : System.Random
-        {
-            public override int Next(int maxValue) => 345 % maxValue;
-        }
-
         // logged in, TC1's round shortened to `seconds`, the game open
         static Play Open(int seconds = 90)
         {
@@ -105,7 +99,7 @@ namespace Program.Tests
         public void BetsAreSavedThenTheWheelsSpinToTheDrawAndAWinShows()
         {
             Play play = Open(20);
-            play.Server.random = new FixedRandom();
+            play.Server.random = new FixedRandom(345);
             play.Do("click chips/chip10", "click singleTray/Container/5", "click doubleTray/Container/45", "click doubleTray/Container/42",
                     "click Triple/tab300", "click 300Pan/InnerFrame/345", "wait 20");
             Ticket ticket = Assert.Single(play.Server.tickets);
