@@ -57,7 +57,7 @@ namespace StubServer
     {
         public System.Random random = new System.Random();
         /// <summary>Simulated seconds from `lucky` to `reset`: the client's countdown has surely reached 0 and its spin and
-        /// win display (up to about 11 seconds after its 0, RT2; LC12, waited 5 seconds longer: 18) are over; a `reset` that comes earlier is lost on the client.</summary>
+        /// win display (up to about 11 seconds after its 0, RT2; LC12 waits longer, see GameRoom.extraResetDelay) are over; a `reset` that comes earlier is lost on the client.</summary>
         public float resetDelay = 15;
         /// <summary>Results sent in `init` and `lucky`, newest first.</summary>
         public int historyLength = 10;
@@ -79,7 +79,7 @@ namespace StubServer
             new GameRoom("STW1", GameRoom.Numbers(10, 1), 90) { payout = Payout.OnClaim },
             new GameRoom("STW2", GameRoom.Numbers(10, 1), 90) { payout = Payout.AutoClaim, betData = true },
             new GameRoom("JJ1", GameRoom.Cards, 60) { payout = Payout.AtDraw },
-            new GameRoom("LC12_1", GameRoom.Cards, 120) { payout = Payout.AutoClaim, betData = true },
+            new GameRoom("LC12_1", GameRoom.Cards, 120) { payout = Payout.AutoClaim, betData = true, extraResetDelay = 5 },
             new GameRoom("RT1", GameRoom.Numbers(38, 1), 90) { payout = Payout.OnClaim },
             new GameRoom("RT2", GameRoom.Numbers(38, 1), 90) { payout = Payout.AtDraw },
             new GameRoom("RT3", GameRoom.Numbers(38, 1), 90) { payout = Payout.OnClaim },

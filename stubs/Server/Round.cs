@@ -27,6 +27,8 @@ namespace StubServer
         public Payout payout;
         /// <summary>S2W2, LC12: `bet_saved` carries `bet_data`.</summary>
         public bool betData;
+        /// <summary>LC12: seconds the room waits for `reset` beyond the server's resetDelay (its spin panel ends about 14 s after its 0).</summary>
+        public float extraResetDelay;
         public int singleBetLimit = 1000, doubleBetLimit = 1000, tripleBetLimit = 1000;
         public string rules;
 
@@ -73,7 +75,7 @@ namespace StubServer
                 return;
             }
             sinceDraw += seconds;
-            if (sinceDraw < server.resetDelay + (name.StartsWith("LC12") ? 5 : 0)) return;
+            if (sinceDraw < server.resetDelay + extraResetDelay) return;
             Open(server);
             SFSObject reset = new SFSObject();
             reset.PutText("next_spin", Clock(drawTime));
