@@ -92,10 +92,12 @@ namespace Program.Tests
             Assert.Equal(Balance(play).ToString(), play.Text(G + "balanceTxt"));
             Assert.Equal(11895, Balance(play));
 
-            play.Do("wait 5", "click chip50", "click 17");       // `reset`: the next round takes bets
+            play.Do("wait 5", "click repeatBtn", "wait 1");       // `reset`: the next round repeats the won round's bets
             Assert.Equal("2", play.Text(G + "txtRoomID"));
-            Assert.Equal("50", play.Text(G + "txtInPlay"));
-            Assert.Equal("50", play.Text(G + "table/cell17/17/RT2BetChip(Clone)/value"));
+            Assert.Equal("110", play.Text(G + "txtInPlay"));
+            Assert.True(play.Shown(G + "table/cell17/17/RT2BetChip(Clone)"));
+            Assert.True(play.Shown(G + "groups/BLACK/BLACKCV"));
+            Assert.True(play.Shown(G + "table/cell5/5/RT2BetChip(Clone)"));
         }
 
         [Fact]

@@ -451,12 +451,14 @@ namespace Aptitude
             onTable.AddRange(groups.Keys);
             onTable.AddRange(previousBet.Keys);
             onTable.AddRange(previousGroupBet.Keys);
-            seatBetDict = keepBets ? seats : new Dictionary<string, int>();
-            groupBetDict = keepBets ? groups : new Dictionary<string, int>();
+            seatBetDict = new Dictionary<string, int>();
+            groupBetDict = new Dictionary<string, int>();
             foreach (string seat in onTable)
             {
                 UpdateChipsOnSeat(seat, 0, true, true);
             }
+            seatBetDict = keepBets ? seats : seatBetDict;
+            groupBetDict = keepBets ? groups : groupBetDict;
         }
 
         //stop the local instance of gamecontroller coz the game is about to close
