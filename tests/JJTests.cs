@@ -137,6 +137,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void PowerSpinBadgeGoesBackUpAtTheEndOfTheCentresAnimation()
+        {
+            Play play = Open();
+            WheelJJ wheel = UIManager.Instance.game.GetComponent<GameJoker>().wheel.GetComponent<WheelJJ>();
+            wheel.ShowPowerModeOnSpin(false, 1);    // as InnerWheel does when the centre's animation ends
+            play.Do("wait 0.5");
+            Assert.Equal(65, wheel.powerSpinImg.transform.localPosition.y);
+        }
+
+        [Fact]
         public void MuteSwitchesTheSoundAndTheButtonSprite()
         {
             Play play = Open();

@@ -122,7 +122,7 @@ public class WheelJJ : MonoBehaviour
             powerSpinImg.sprite = powerValSprite[4];
         }
         LeanTween.scale(powerSpinImg.rectTransform, new Vector3(1,1,1), 0.1f);
-        LeanTween.moveLocalY(powerSpinImg.gameObject, 0.1f, 65);
+        LeanTween.moveLocalY(powerSpinImg.gameObject, 65, 0.1f);
         LeanTween.alpha(powerSpinImg.gameObject, 1, 0.1f);
         powerSpinImg.gameObject.SetActive(true);
     }
