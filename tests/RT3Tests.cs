@@ -114,6 +114,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void WinLeftUntakenShowsWithTakeWhenTheGameOpensAgain()
+        {
+            Play play = Open(20);
+            int lucky = new System.Random(1).Next(38);
+            play.Do("click " + Game + "chips/chip100", "click " + Table + "cell" + lucky + "/" + lucky, "click " + Buttons + "betBtn", "wait 26",
+                    "click " + Buttons + "exitBtn", "wait 1", "click RT3", "wait 2");    // back before the reset
+            Ticket ticket = play.Server.tickets.Single();
+            Assert.Equal(ticket.win.ToString(), R3.winText.text);
+            Assert.True(R3.takeBtn.interactable);
+            play.Do("click " + Buttons + "takeBtn", "wait 0.5");
+            Assert.True(ticket.claimed);
+        }
+
+        [Fact]
         public void LostRoundOn00ShowsItAndResetClearsTheTableForRepeat()
         {
             int seed = Enumerable.Range(0, 1000).First(s => new System.Random(s).Next(38) == 37);    // the draw: "37", that is 00

@@ -125,6 +125,7 @@ public class GameR : MonoBehaviour
         {
             winText.text = GameController.Instance.unClaimedAmount.ToString();
             txtInPlay.text = GameController.Instance.unclaimedBetInplay.ToString();
+            EnablePlayButton(UIManager.ButtonType.TAKE, true);
 
         }
         else

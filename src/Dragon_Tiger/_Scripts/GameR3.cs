@@ -102,6 +102,7 @@ public class GameR3 : MonoBehaviour
             winText.text = GameController.Instance.unClaimedAmount.ToString();
             EnableWinLabel(true);
             txtInPlay.text = GameController.Instance.unclaimedBetInplay.ToString();
+            EnablePlayButton(UIManager.ButtonType.TAKE, true);
         }
     }
 
