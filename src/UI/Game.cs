@@ -760,6 +760,7 @@ public class Game : MonoBehaviour
     {
         txtMsg.text = msg;
         
+        CancelInvoke("hideMsg");
         Invoke("hideMsg", 3f);
     }
 

@@ -561,6 +561,7 @@ public class GameDCPrint : MonoBehaviour
     public void UpdateStatusMsg(string msg)
     {
         txtMsg.text = msg;
+        CancelInvoke("HideMsg");
         Invoke("HideMsg", 5);
     }
     private void HideMsg(){

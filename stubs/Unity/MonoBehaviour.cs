@@ -52,6 +52,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) =>
             Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Host.now + time, frame = Host.frame });
         public void CancelInvoke() => Host.invokes.RemoveAll(i => i.owner == this);
+        public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

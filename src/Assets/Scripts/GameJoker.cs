@@ -769,6 +769,7 @@ public class GameJoker : MonoBehaviour
     public void UpdateStatusMsg(string msg)
     {
         txtMsg.text = msg;
+        CancelInvoke("hideMsg");
         Invoke("hideMsg", 3.0f);
     }
     private void hideMsg()

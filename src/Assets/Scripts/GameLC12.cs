@@ -751,6 +751,7 @@ public class GameLC12 : MonoBehaviour
     public void UpdateStatusMsg(string msg)
     {
         txtMsg.text = msg;
+        CancelInvoke("hideMsg");
         Invoke("hideMsg", 3f);
 
         ShowInstructionpanel();
@@ -759,6 +760,7 @@ public class GameLC12 : MonoBehaviour
     public void ShowInstructionpanel()
     {
         instructionPanel.gameObject.SetActive(true);
+        CancelInvoke("hideInstruction");
         Invoke("hideInstruction", 3f);
 
     }
