@@ -512,6 +512,8 @@ public class GameJoker : MonoBehaviour
         tmp.transform.GetChild(1).GetComponent<SpriteChangeJJ>().PlayAnimation();
 
         totalBetWinChips = totalWin;
+        singleBetWinChips = s;
+        doubleBetWinChips = d;
         if (totalWin > 0) {
 
             UpdateStatusMsg(Constants.YOU_WIN);
