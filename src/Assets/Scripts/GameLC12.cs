@@ -125,11 +125,12 @@ public class GameLC12 : MonoBehaviour
     //<summary>Checks with server if ticket can be claimed or not</summary>
     public void ClaimTicket(string data)
     {      
-        if(data != "")
+        long ticketId;
+        if(long.TryParse(data, out ticketId))
         {
             Debug.Log("Ticket claim request sent");
             SFSObject obj = new SFSObject();
-            obj.PutLong("ticket_id", Convert.ToInt64(data));
+            obj.PutLong("ticket_id", ticketId);
             obj.PutUtfString("cmd", "claim_ticket");
             SFSConnect.Instance.SendExtensionRequest("PRINTER_CLAIM_TICKET", obj);
         }
@@ -470,7 +471,8 @@ public class GameLC12 : MonoBehaviour
         buttonBlocker2.gameObject.SetActive(false);
 
         EnablePlayButton(UIManager.ButtonType.INFO, true);
-        UpdateStatusMsg(Constants.PLACE_YOUR_CHIPS);
+        if (totalWin <= 0)
+            UpdateStatusMsg(Constants.PLACE_YOUR_CHIPS);
         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLACE_BET);
     }
 
