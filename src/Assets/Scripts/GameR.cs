@@ -354,6 +354,8 @@ public class GameR : MonoBehaviour
 
     public void UpdateGamePlayHistory(int index, string data, string time = "")
     {
+        if (index >= gamePlayHis.Length)
+            return;
         if (data.Equals("37"))
         {
             data = "00";

@@ -321,6 +321,8 @@ public class GameR3 : MonoBehaviour
     // Helper Methods
     public void UpdateGamePlayHistory(int index, string data ,string time = "")
     {
+        if (index >= gamePlayHis.Length)
+            return;
         if(data == "37")
 		{
             data = "00";
