@@ -20,7 +20,7 @@ public class SpinWheelnew: MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		anglePerItem = 360 / prize.Count;
+		anglePerItem = 360f / prize.Count;
 	}
 
 	void WheelSpin()

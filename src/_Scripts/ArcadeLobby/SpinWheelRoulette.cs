@@ -24,7 +24,7 @@ public class SpinWheelRoulette : MonoBehaviour
     void Start()
     {
         ball.gameObject.SetActive(false);
-        anglePerItem = 360 / prize.Count;
+        anglePerItem = 360f / prize.Count;
     }
 
     public void startRotation(string number, int wheelIndex)
