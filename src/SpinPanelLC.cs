@@ -56,7 +56,7 @@ public class SpinPanelLC : MonoBehaviour
 
         while (tempList.Count > 0)
         {
-            int num = UnityEngine.Random.Range(0, tempList.Count - 1);
+            int num = UnityEngine.Random.Range(0, tempList.Count);
             Debug.Log(num + " A " + tempList.Count);
             foreach (GameObject suktiPanel in spinButtons)
             {

@@ -24,7 +24,7 @@ public class WheelSTW : MonoBehaviour
 	void Awake()
 	{
 
-		powerSpinImg.sprite = boxSprites[Random.Range(0, boxSprites.Length - 1)];
+		powerSpinImg.sprite = boxSprites[Random.Range(0, boxSprites.Length)];
 		powerSpinImg.gameObject.SetActive(true);
 		firstRun = true;
 		centerWheel.GetComponent<Animator>();
@@ -83,7 +83,7 @@ public class WheelSTW : MonoBehaviour
 		    powerSpinImg.sprite = powerValSprite[powerSpinValue - 1];
 		else
 		{
-            powerSpinImg.sprite = boxSprites[Random.Range(0, boxSprites.Length - 1)];
+            powerSpinImg.sprite = boxSprites[Random.Range(0, boxSprites.Length)];
         }
 
     }

@@ -35,7 +35,7 @@ public class SecondWheelSpinner : MonoBehaviour {
         {
             if (timer <= 0)
             {
-                SetImage(Random.Range(0, resultImages.Length-1));
+                SetImage(Random.Range(0, resultImages.Length));
                 timer = timerWaitTime;
             }
             timer -= Time.deltaTime;
