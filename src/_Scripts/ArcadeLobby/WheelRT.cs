@@ -146,7 +146,7 @@ public class WheelRT : MonoBehaviour
         }
         else
         {
-            for (int i = 26 + targetIndex; i < 37; i++)
+            for (int i = 26 + targetIndex; i < 38; i++)
             {
                 Debug.Log(i + " i");
                 if (count1 == 4)
