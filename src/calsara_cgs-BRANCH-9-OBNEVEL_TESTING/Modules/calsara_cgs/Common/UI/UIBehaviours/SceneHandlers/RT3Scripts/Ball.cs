@@ -62,7 +62,7 @@ public class Ball : MonoBehaviour {
             longPath = false;
         }
 
-        if (dirToTarget.sqrMagnitude > reachDis)
+        if (dirToTarget.magnitude > reachDis)
         {
 
             dirToTarget = dirToTarget.normalized;
