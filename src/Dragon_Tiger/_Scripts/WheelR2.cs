@@ -20,8 +20,8 @@ public class WheelR2 : MonoBehaviour
     public Transform startPoint;
     private void Start()
     {
-        LeanTween.rotateAroundLocal(this.gameObject, Vector3.back, 360, 8f).setLoopType(LeanTweenType.animationCurve);
-        LeanTween.rotateAroundLocal(wheelImage, Vector3.back, 360, 8f).setLoopType(LeanTweenType.animationCurve);
+        LeanTween.rotateAroundLocal(this.gameObject, Vector3.back, 360, 8f).setLoopCount(-1);
+        LeanTween.rotateAroundLocal(wheelImage, Vector3.back, 360, 8f).setLoopCount(-1);
 
         int i = 0;
         Vector3[] pointss = new Vector3[paths.Length];
