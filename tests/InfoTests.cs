@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using StubServer;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Program.Tests
@@ -188,6 +190,20 @@ namespace Program.Tests
             play.Do("click " + Rows + drawn.id, "click historyTab/cancelBtn", "wait 0.5");
             Assert.Equal(Constants.TICKET_CANCEL_FAILED, Msg(play));
             Assert.False(drawn.cancelled);
+            NoErrors(play);
+        }
+
+        [Fact]
+        public void WithTheTicketServerDownHistoryResultsAndReportStopLoading()
+        {
+            Play play = Open(round: false);
+            play.Server.http.Stop();
+            play.Do("click TC(Clone)/infoBtn");
+            Assert.False(play.Shown("historyTab/historyLoadingPanel"));
+            play.Do("click infoPanel/resultBtn");
+            Assert.False(play.Shown("resultTab/resultLoadingPanel"));
+            play.Do("click infoPanel/reportBtn");
+            Assert.True(play.Find("infoPanel/reportBtn").GetComponent<Button>().interactable);
             NoErrors(play);
         }
 

@@ -198,7 +198,14 @@ public class InfoPanel : MonoBehaviour
             yield return null;
         }
 
+        if (!string.IsNullOrEmpty(url.error))
+        {
+            url.Dispose();
+            historyLoadingPanel.SetActive(false);
+            yield break;
+        }
         data = jsonData(url);
+        url.Dispose();
 
         JsonData load = JsonMapper.ToObject(data);
         GameController.Instance.gameHistoryList.Clear();
@@ -578,9 +585,16 @@ public class InfoPanel : MonoBehaviour
         }
         Debug.Log(url.url);
 
+        if (!string.IsNullOrEmpty(url.error))
+        {
+            url.Dispose();
+            resultLoadingPanel.SetActive(false);
+            yield break;
+        }
         resulthistory.Clear();
 
         data = jsonData(url);
+        url.Dispose();
 
         JsonData load = JsonMapper.ToObject(data);
 

@@ -125,8 +125,15 @@ public class Report : MonoBehaviour
         {
             yield return null;
         }
+        if (!string.IsNullOrEmpty(url.error))
+        {
+            url.Dispose();
+            UIManager.Instance.infoPanel.GetComponent<InfoPanel>().reportBtn.interactable = true;
+            yield break;
+        }
         data = jsonDataParse(url);
         Debug.Log(url.url);
+        url.Dispose();
 
         int playPoint;
         int winPoint;
@@ -346,7 +353,14 @@ public class Report : MonoBehaviour
                 yield return null;
             }
 
+            if (!string.IsNullOrEmpty(url.error))
+            {
+                url.Dispose();
+                UIManager.Instance.infoPanel.GetComponent<InfoPanel>().reportBtn.interactable = true;
+                yield break;
+            }
             data = jsonDataParse(url);
+            url.Dispose();
 
             JsonData tempList = JsonMapper.ToObject(data);
 
