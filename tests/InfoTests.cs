@@ -208,6 +208,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ReportFromTheGameHistoryCountsEachTicketOnce()
+        {
+            Play play = Open();
+            UIManager.Instance.calculateReportFromGameHistory = true;
+            play.Do("click TC(Clone)/infoBtn", "click infoPanel/reportBtn");
+            Assert.Equal("20.00", play.Text("reportTab/bet"));
+            NoErrors(play);
+        }
+
+        [Fact]
         public void ReportOfTodayAndOfADateRangeWithPlayedWonAndEndPointTotals()
         {
             Play play = Open();

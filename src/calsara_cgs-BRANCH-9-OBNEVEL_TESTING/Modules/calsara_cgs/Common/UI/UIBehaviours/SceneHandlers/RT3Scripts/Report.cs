@@ -339,6 +339,7 @@ public class Report : MonoBehaviour
     IEnumerator loadDataGH()
     {
         int repeat = 0;
+        gameSummary.Clear();
 
         while (repeat < 4)    
         {
@@ -384,19 +385,19 @@ public class Report : MonoBehaviour
                 int nameLen1 = gId.Length / 2;
                 string first1 = gId.Substring(0, nameLen1);
                 string last1 = gId.Substring(nameLen1, gId.Length - nameLen1);
-                switch (UIManager.Instance.gameType)
+                switch (GameRoomName(repeat))
                 {
 
-                    case UIManager.GameType.TRIPLE_CHANCE:
+                    case "TC1":
                         gId = first1 + "TC" + last1;
                         break;
-                    case UIManager.GameType.GameS2W:
+                    case "STW1":
                         gId = first1 + "SW" + last1;
                         break;
-                    case UIManager.GameType.DOUBLE_CHANCE:
+                    case "DC1":
                         gId = first1 + "DC" + last1;
                         break;
-                    case UIManager.GameType.GameJJ:
+                    case "JJ1":
                         gId = first1 + "JJ" + last1;
                         break;
                 }
