@@ -190,6 +190,7 @@ namespace Program.Tests
             play.Do("click " + Rows + drawn.id, "click historyTab/cancelBtn", "wait 0.5");
             Assert.Equal(Constants.TICKET_CANCEL_FAILED, Msg(play));
             Assert.False(drawn.cancelled);
+            Assert.Single(play.Log, l => l.EndsWith(" delete ticket"));     // no request sent for the drawn one
             NoErrors(play);
         }
 

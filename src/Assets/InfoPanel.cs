@@ -1597,6 +1597,7 @@ public class InfoPanel : MonoBehaviour
                     else
                     {
                         UIManager.Instance.UpdateStatusMsg(Constants.TICKET_CANCEL_FAILED);
+                        return;
                     }
                 }
             }
