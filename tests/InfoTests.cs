@@ -114,6 +114,8 @@ namespace Program.Tests
             Assert.Equal(new[] { old.id.ToString() }, Shown(play, "gameHistoryCont"));
             Assert.Equal("PENDING", play.Text(Rows + old.id + "/ClaimTxt"));
             Assert.Equal("123 -N", play.Text(Rows + old.id + "/ResultTxt"));
+            play.Do("click " + Rows + old.id, "click historyTab/claimBtn", "wait 0.5");    // listed after an empty list: claimable
+            Assert.True(old.claimed);
             NoErrors(play);
         }
 

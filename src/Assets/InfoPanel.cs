@@ -1046,6 +1046,8 @@ public class InfoPanel : MonoBehaviour
         if(gameHistoryList.Count > 0)
         {
             detailsButtonGH.interactable = true;
+            claimButtonGH.interactable = true;
+            cancelButtonGH.interactable = true;
         }
         foreach (GameHistory x in gameHistoryList)
         {
