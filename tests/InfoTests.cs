@@ -28,12 +28,12 @@ namespace Program.Tests
             return play;
         }
 
-        // a ticket of TC1 as if played from another terminal: 50 on seat "3", drawn "123" (a win of 500) unless of the open draw
-        static Ticket Seed(Play play, DateTime time, bool openDraw = false)
+        // a ticket of TC1 as if played from another terminal: 50 on `seat` ("3"), drawn "123" (a win of 500) unless of the open draw
+        static Ticket Seed(Play play, DateTime time, bool openDraw = false, string seat = "3")
         {
             GameRoom room = play.Server.rooms.Find(r => r.name == "TC1");
             Ticket ticket = new Ticket { id = 9000 + play.Server.tickets.Count, user = "demo", game = "TC1", drawId = openDraw ? room.drawId : 90000 + play.Server.tickets.Count,
-                                         bets = new List<Bet> { new Bet { seats = new[] { "3" }, stake = 50 } }, play = 50, time = time };
+                                         bets = new List<Bet> { new Bet { seats = new[] { seat }, stake = 50 } }, play = 50, time = time };
             if (!openDraw)
             {
                 ticket.win = 500;
@@ -193,6 +193,24 @@ namespace Program.Tests
             Assert.Equal(Constants.TICKET_CANCEL_FAILED, Msg(play));
             Assert.False(drawn.cancelled);
             Assert.Single(play.Log, l => l.EndsWith(" delete ticket"));     // no request sent for the drawn one
+            NoErrors(play);
+        }
+
+        [Fact]
+        public void DetailsOfATicketOfTriplesOnlyFitItsRowsAndOfOneNoLongerListedShowNothing()
+        {
+            Play play = Open(round: false);
+            Ticket triple = Seed(play, DateTime.Now, seat: "345");
+            Seed(play, Earlier);
+            play.Do("click TC(Clone)/infoBtn", "click " + Rows + triple.id, "click historyTab/detailsBtn");
+            const string Details = "betDetailsTab/betDetailsConstant/viewport/content";
+            RectTransform content = play.Find(Details).GetComponent<RectTransform>(), row = play.Find(Details + "/345D").GetComponent<RectTransform>();
+            Assert.True(content.sizeDelta.y >= -row.localPosition.y + row.sizeDelta.y);
+
+            Pick(play, "historyTab/fromDate", Earlier);     // another day's tickets, without the selected one
+            Pick(play, "historyTab/toDate", Earlier);
+            play.Do("click historyTab/viewBtn", "click historyTab/detailsBtn");
+            Assert.False(play.Shown("betDetailsTab"));
             NoErrors(play);
         }
 

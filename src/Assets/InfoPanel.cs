@@ -800,8 +800,14 @@ public class InfoPanel : MonoBehaviour
                    
                 }
             }
+            if (gameHis == null)
+            {
+                betDetailsTab.SetActive(false);
+                return;
+            }
             Debug.Log(gameHis.ticketId + "selected bet");
-            betDetailsConstant.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(prefabSize.x, (prefabSize.y) * (gameHis.BetS.Count + (gameHis.BetS.Count) * 35 + (gameHis.GroupBs.Count + (gameHis.GroupBs.Count * 35))));
+            int betCount = gameHis.BetS.Count + gameHis.BetD.Count + gameHis.BetT.Count;
+            betDetailsConstant.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(prefabSize.x, (prefabSize.y) * (betCount + (betCount) * 35 + (gameHis.GroupBs.Count + (gameHis.GroupBs.Count * 35))));
             betDetailsConstant.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
             
