@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // The info panel and the report (in Triple Chance, room TC1) over the server stand-in's HTTP side.
+    // The info panel and the report (in Triple Chance, room TC1, unless named) over the server stand-in's HTTP side.
     public class InfoTests
     {
         const string Rows = "gameHistoryCont/viewport/content/";
@@ -28,16 +28,17 @@ namespace Program.Tests
             return play;
         }
 
-        // a ticket of TC1 as if played from another terminal: 50 on `seat` ("3"), drawn "123" (a win of 500) unless of the open draw
-        static Ticket Seed(Play play, DateTime time, bool openDraw = false, string seat = "3")
+        // a ticket of the room `game` (TC1) as if played from another terminal: 50 on `seat` ("3"), drawn "123" (a win of 500)
+        // unless of the open draw
+        static Ticket Seed(Play play, DateTime time, bool openDraw = false, string seat = "3", string game = "TC1")
         {
-            GameRoom room = play.Server.rooms.Find(r => r.name == "TC1");
-            Ticket ticket = new Ticket { id = 9000 + play.Server.tickets.Count, user = "demo", game = "TC1", drawId = openDraw ? room.drawId : 90000 + play.Server.tickets.Count,
+            GameRoom room = play.Server.rooms.Find(r => r.name == game);
+            Ticket ticket = new Ticket { id = 9000 + play.Server.tickets.Count, user = "demo", game = game, drawId = openDraw ? room.drawId : 90000 + play.Server.tickets.Count,
                                          bets = new List<Bet> { new Bet { seats = new[] { seat }, stake = 50 } }, play = 50, time = time };
             if (!openDraw)
             {
                 ticket.win = 500;
-                play.Server.results.Add(new Result { game = "TC1", drawId = ticket.drawId, result = "123", time = time });
+                play.Server.results.Add(new Result { game = game, drawId = ticket.drawId, result = "123", time = time });
             }
             play.Server.tickets.Add(ticket);
             play.Server.accounts[0].balance -= 50;
@@ -211,6 +212,19 @@ namespace Program.Tests
             Pick(play, "historyTab/toDate", Earlier);
             play.Do("click historyTab/viewBtn", "click historyTab/detailsBtn");
             Assert.False(play.Shown("betDetailsTab"));
+            NoErrors(play);
+        }
+
+        [Fact]
+        public void SpinToWinsEndPointTotalLeavesOutACancelledTicket()
+        {
+            Play play = new Play().LogIn().Do("click STW1", "wait 2");
+            Ticket cancelled = Seed(play, DateTime.Now, game: "STW1");
+            cancelled.cancelled = true;     // before its draw: no win
+            cancelled.win = 0;
+            play.Do("click infoBtn", "click infoPanel/historyBtn");
+            Assert.Equal("CANCELLED", play.Text(Rows + cancelled.id + "/ClaimTxt"));
+            Assert.Equal("0", play.Text("historyTab/endPTotalT"));
             NoErrors(play);
         }
 

@@ -1256,10 +1256,10 @@ public class InfoPanel : MonoBehaviour
                             {
                                 wonTotal += x.winChips;
                             }
-                            endpoint = (x.playedChips - x.winChips);
-                            endPTotal += endpoint;
                             if (!x.cancelled)
                             {
+                                endpoint = (x.playedChips - x.winChips);
+                                endPTotal += endpoint;
                                 goHistory.transform.Find("EndPTxt").GetComponent<Text>().text = (endpoint.ToString());
                                 
                                     
