@@ -229,6 +229,26 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void RoulettesTicketsOfTheCalendarsAndItsResultsAreItsOwn()
+        {
+            Play play = new Play().LogIn();
+            play.Server.random = new FixedRandom(17);     // RT1 draws "17"
+            play.Server.rooms.Find(r => r.name == "RT1").secondsLeft = 5;
+            play.Do("click RT1", "wait 20");
+            Ticket rt = Seed(play, DateTime.Now, openDraw: true, game: "RT1");
+            Seed(play, DateTime.Now, openDraw: true);
+            play.Do("click infoBtn", "click infoPanel/historyBtn", "click historyTab/viewBtn");
+            Assert.Equal(new[] { rt.id.ToString() }, Shown(play, "gameHistoryCont"));
+
+            play.Do("click infoPanel/resultBtn");
+            Assert.Equal("17-N", play.Text("resultCont/viewport/content/0R/Result"));
+            Pick(play, "resultTab/resultDate", Earlier);
+            play.Do("click resultTab/viewBtn");
+            Assert.Empty(Shown(play, "resultCont"));
+            NoErrors(play);
+        }
+
+        [Fact]
         public void WithTheTicketServerDownHistoryResultsAndReportStopLoading()
         {
             Play play = Open(round: false);

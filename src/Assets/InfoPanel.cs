@@ -513,7 +513,7 @@ public class InfoPanel : MonoBehaviour
 				case UIManager.GameType.RT1:
 				case UIManager.GameType.RT2:
 				case UIManager.GameType.RT3:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = w + "index?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
                     break;
                 case UIManager.GameType.TRIPLE_CHANCE:
                 default:
@@ -567,6 +567,11 @@ public class InfoPanel : MonoBehaviour
                     break;
                 case UIManager.GameType.LC12:
                     url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
+                    break;
+                case UIManager.GameType.RT1:
+                case UIManager.GameType.RT2:
+                case UIManager.GameType.RT3:
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
                     break;
                 default:
                     break;
@@ -635,6 +640,8 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.RT1:
             case UIManager.GameType.RT2:
             case UIManager.GameType.RT3:
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&time="+x;
+                break;
             case UIManager.GameType.TRIPLE_CHANCE:
             default:
                 buttonBG.transform.position = resultBtn.transform.position;
