@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using StubServer;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Program.Tests
 {
-    // The info panel and the report (in Triple Chance, room TC1) over the server stand-in's HTTP side.
+    // The info panel and the report (in Triple Chance, room TC1, unless named) over the server stand-in's HTTP side.
     public class InfoTests
     {
         const string Rows = "gameHistoryCont/viewport/content/";
@@ -26,16 +28,17 @@ namespace Program.Tests
             return play;
         }
 
-        // a ticket of TC1 as if played from another terminal: 50 on seat "3", drawn "123" (a win of 500) unless of the open draw
-        static Ticket Seed(Play play, DateTime time, bool openDraw = false)
+        // a ticket of the room `game` (TC1) as if played from another terminal: 50 on `seat` ("3"), drawn "123" (a win of 500)
+        // unless of the open draw
+        static Ticket Seed(Play play, DateTime time, bool openDraw = false, string seat = "3", string game = "TC1")
         {
-            GameRoom room = play.Server.rooms.Find(r => r.name == "TC1");
-            Ticket ticket = new Ticket { id = 9000 + play.Server.tickets.Count, user = "demo", game = "TC1", drawId = openDraw ? room.drawId : 90000 + play.Server.tickets.Count,
-                                         bets = new List<Bet> { new Bet { seats = new[] { "3" }, stake = 50 } }, play = 50, time = time };
+            GameRoom room = play.Server.rooms.Find(r => r.name == game);
+            Ticket ticket = new Ticket { id = 9000 + play.Server.tickets.Count, user = "demo", game = game, drawId = openDraw ? room.drawId : 90000 + play.Server.tickets.Count,
+                                         bets = new List<Bet> { new Bet { seats = new[] { seat }, stake = 50 } }, play = 50, time = time };
             if (!openDraw)
             {
                 ticket.win = 500;
-                play.Server.results.Add(new Result { game = "TC1", drawId = ticket.drawId, result = "123", time = time });
+                play.Server.results.Add(new Result { game = game, drawId = ticket.drawId, result = "123", time = time });
             }
             play.Server.tickets.Add(ticket);
             play.Server.accounts[0].balance -= 50;
@@ -112,6 +115,8 @@ namespace Program.Tests
             Assert.Equal(new[] { old.id.ToString() }, Shown(play, "gameHistoryCont"));
             Assert.Equal("PENDING", play.Text(Rows + old.id + "/ClaimTxt"));
             Assert.Equal("123 -N", play.Text(Rows + old.id + "/ResultTxt"));
+            play.Do("click " + Rows + old.id, "click historyTab/claimBtn", "wait 0.5");    // listed after an empty list: claimable
+            Assert.True(old.claimed);
             NoErrors(play);
         }
 
@@ -188,6 +193,82 @@ namespace Program.Tests
             play.Do("click " + Rows + drawn.id, "click historyTab/cancelBtn", "wait 0.5");
             Assert.Equal(Constants.TICKET_CANCEL_FAILED, Msg(play));
             Assert.False(drawn.cancelled);
+            Assert.Single(play.Log, l => l.EndsWith(" delete ticket"));     // no request sent for the drawn one
+            NoErrors(play);
+        }
+
+        [Fact]
+        public void DetailsOfATicketOfTriplesOnlyFitItsRowsAndOfOneNoLongerListedShowNothing()
+        {
+            Play play = Open(round: false);
+            Ticket triple = Seed(play, DateTime.Now, seat: "345");
+            Seed(play, Earlier);
+            play.Do("click TC(Clone)/infoBtn", "click " + Rows + triple.id, "click historyTab/detailsBtn");
+            const string Details = "betDetailsTab/betDetailsConstant/viewport/content";
+            RectTransform content = play.Find(Details).GetComponent<RectTransform>(), row = play.Find(Details + "/345D").GetComponent<RectTransform>();
+            Assert.True(content.sizeDelta.y >= -row.localPosition.y + row.sizeDelta.y);
+
+            Pick(play, "historyTab/fromDate", Earlier);     // another day's tickets, without the selected one
+            Pick(play, "historyTab/toDate", Earlier);
+            play.Do("click historyTab/viewBtn", "click historyTab/detailsBtn");
+            Assert.False(play.Shown("betDetailsTab"));
+            NoErrors(play);
+        }
+
+        [Fact]
+        public void SpinToWinsEndPointTotalLeavesOutACancelledTicket()
+        {
+            Play play = new Play().LogIn().Do("click STW1", "wait 2");
+            Ticket cancelled = Seed(play, DateTime.Now, game: "STW1");
+            cancelled.cancelled = true;     // before its draw: no win
+            cancelled.win = 0;
+            play.Do("click infoBtn", "click infoPanel/historyBtn");
+            Assert.Equal("CANCELLED", play.Text(Rows + cancelled.id + "/ClaimTxt"));
+            Assert.Equal("0", play.Text("historyTab/endPTotalT"));
+            NoErrors(play);
+        }
+
+        [Fact]
+        public void RoulettesTicketsOfTheCalendarsAndItsResultsAreItsOwn()
+        {
+            Play play = new Play().LogIn();
+            play.Server.random = new FixedRandom(17);     // RT1 draws "17"
+            play.Server.rooms.Find(r => r.name == "RT1").secondsLeft = 5;
+            play.Do("click RT1", "wait 20");
+            Ticket rt = Seed(play, DateTime.Now, openDraw: true, game: "RT1");
+            Seed(play, DateTime.Now, openDraw: true);
+            play.Do("click infoBtn", "click infoPanel/historyBtn", "click historyTab/viewBtn");
+            Assert.Equal(new[] { rt.id.ToString() }, Shown(play, "gameHistoryCont"));
+
+            play.Do("click infoPanel/resultBtn");
+            Assert.Equal("17-N", play.Text("resultCont/viewport/content/0R/Result"));
+            Pick(play, "resultTab/resultDate", Earlier);
+            play.Do("click resultTab/viewBtn");
+            Assert.Empty(Shown(play, "resultCont"));
+            NoErrors(play);
+        }
+
+        [Fact]
+        public void WithTheTicketServerDownHistoryResultsAndReportStopLoading()
+        {
+            Play play = Open(round: false);
+            play.Server.http.Stop();
+            play.Do("click TC(Clone)/infoBtn");
+            Assert.False(play.Shown("historyTab/historyLoadingPanel"));
+            play.Do("click infoPanel/resultBtn");
+            Assert.False(play.Shown("resultTab/resultLoadingPanel"));
+            play.Do("click infoPanel/reportBtn");
+            Assert.True(play.Find("infoPanel/reportBtn").GetComponent<Button>().interactable);
+            NoErrors(play);
+        }
+
+        [Fact]
+        public void ReportFromTheGameHistoryCountsEachTicketOnce()
+        {
+            Play play = Open();
+            UIManager.Instance.calculateReportFromGameHistory = true;
+            play.Do("click TC(Clone)/infoBtn", "click infoPanel/reportBtn");
+            Assert.Equal("20.00", play.Text("reportTab/bet"));
             NoErrors(play);
         }
 

@@ -198,7 +198,14 @@ public class InfoPanel : MonoBehaviour
             yield return null;
         }
 
+        if (!string.IsNullOrEmpty(url.error))
+        {
+            url.Dispose();
+            historyLoadingPanel.SetActive(false);
+            yield break;
+        }
         data = jsonData(url);
+        url.Dispose();
 
         JsonData load = JsonMapper.ToObject(data);
         GameController.Instance.gameHistoryList.Clear();
@@ -506,7 +513,7 @@ public class InfoPanel : MonoBehaviour
 				case UIManager.GameType.RT1:
 				case UIManager.GameType.RT2:
 				case UIManager.GameType.RT3:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = w + "index?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
                     break;
                 case UIManager.GameType.TRIPLE_CHANCE:
                 default:
@@ -561,6 +568,11 @@ public class InfoPanel : MonoBehaviour
                 case UIManager.GameType.LC12:
                     url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
                     break;
+                case UIManager.GameType.RT1:
+                case UIManager.GameType.RT2:
+                case UIManager.GameType.RT3:
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
+                    break;
                 default:
                     break;
             }
@@ -578,9 +590,16 @@ public class InfoPanel : MonoBehaviour
         }
         Debug.Log(url.url);
 
+        if (!string.IsNullOrEmpty(url.error))
+        {
+            url.Dispose();
+            resultLoadingPanel.SetActive(false);
+            yield break;
+        }
         resulthistory.Clear();
 
         data = jsonData(url);
+        url.Dispose();
 
         JsonData load = JsonMapper.ToObject(data);
 
@@ -621,6 +640,8 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.RT1:
             case UIManager.GameType.RT2:
             case UIManager.GameType.RT3:
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&time="+x;
+                break;
             case UIManager.GameType.TRIPLE_CHANCE:
             default:
                 buttonBG.transform.position = resultBtn.transform.position;
@@ -786,8 +807,14 @@ public class InfoPanel : MonoBehaviour
                    
                 }
             }
+            if (gameHis == null)
+            {
+                betDetailsTab.SetActive(false);
+                return;
+            }
             Debug.Log(gameHis.ticketId + "selected bet");
-            betDetailsConstant.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(prefabSize.x, (prefabSize.y) * (gameHis.BetS.Count + (gameHis.BetS.Count) * 35 + (gameHis.GroupBs.Count + (gameHis.GroupBs.Count * 35))));
+            int betCount = gameHis.BetS.Count + gameHis.BetD.Count + gameHis.BetT.Count;
+            betDetailsConstant.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(prefabSize.x, (prefabSize.y) * (betCount + (betCount) * 35 + (gameHis.GroupBs.Count + (gameHis.GroupBs.Count * 35))));
             betDetailsConstant.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
             
@@ -1032,6 +1059,8 @@ public class InfoPanel : MonoBehaviour
         if(gameHistoryList.Count > 0)
         {
             detailsButtonGH.interactable = true;
+            claimButtonGH.interactable = true;
+            cancelButtonGH.interactable = true;
         }
         foreach (GameHistory x in gameHistoryList)
         {
@@ -1234,10 +1263,10 @@ public class InfoPanel : MonoBehaviour
                             {
                                 wonTotal += x.winChips;
                             }
-                            endpoint = (x.playedChips - x.winChips);
-                            endPTotal += endpoint;
                             if (!x.cancelled)
                             {
+                                endpoint = (x.playedChips - x.winChips);
+                                endPTotal += endpoint;
                                 goHistory.transform.Find("EndPTxt").GetComponent<Text>().text = (endpoint.ToString());
                                 
                                     
@@ -1583,6 +1612,7 @@ public class InfoPanel : MonoBehaviour
                     else
                     {
                         UIManager.Instance.UpdateStatusMsg(Constants.TICKET_CANCEL_FAILED);
+                        return;
                     }
                 }
             }
