@@ -86,6 +86,14 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void EvensAreTakenWhileAnOddSeatIsAtItsLimit()
+        {
+            Play play = Open().Do("click chip500", "click BetContainer/1", "click BetContainer/1", "click chip10", "click evensBtn");
+            Assert.Equal(new[] { "0", "1", "2", "4", "6", "8" }, SeatsWithChips(play));
+            Assert.Equal("8950", play.Text(Game + "balance"));
+        }
+
+        [Fact]
         public void DoubleClearAndRepeatOfThePreviousRound()
         {
             Play play = Open(seconds: 20).Do("click chip10", "click BetContainer/5", "click doubleUpBtn");

@@ -116,6 +116,7 @@ namespace Aptitude {
 						{
 							for (int i = 0; i < 10; i++)
 							{
+								if (i % 2 != 0) continue;
 								seatKey = ((int)i).ToString();
 								seatList.Add(seatKey);
 							}
@@ -126,6 +127,7 @@ namespace Aptitude {
 						{
 							for (int i = 0; i < 10; i++)
 							{
+								if (i % 2 == 0) continue;
 								seatKey = ((int)i).ToString();
 								seatList.Add(seatKey);
 							}
