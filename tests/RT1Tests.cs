@@ -75,6 +75,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AGroupHoldsAtMost50000()
+        {
+            Play play = Open(60, balance: 60000).Do("click chip5000");
+            for (int i = 0; i < 11; i++) play.Do("click RED");
+            Assert.Equal(Constants.MAX_LIMIT_REACHED, Game.txtMsg.text);
+            Assert.Equal("50000", Chip(play, "RED"));
+            Assert.Equal("10000", Game.balanceTxt.text);
+        }
+
+        [Fact]
         public void AfterALostRoundRepeatDoubleAndClear()
         {
             Play play = Open(14, seed: 3);

@@ -16,8 +16,9 @@ namespace Aptitude {
 			if (totalBet > balance)
 				throw new NotEnoughCoinsException();
 
-			if (seatBetDict.ContainsKey(seat))
-				totalBet += seatBetDict[seat];
+			Dictionary<string, int> bets = Group ? groupBetDict : seatBetDict;
+			if (bets.ContainsKey(seat))
+				totalBet += bets[seat];
 			switch (UIManager.Instance.gameType)
 			{
 				case UIManager.GameType.LC12:
