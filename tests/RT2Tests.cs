@@ -101,6 +101,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheLastResultIsHiddenWhileTheWheelSpins()
+        {
+            Play play = Open(seconds: 20, result: 17).Do("wait 30");
+            Assert.Equal("17", play.Text(G + "Result"));
+            play.Server.random = new FixedRandom(1);
+            play.Do("wait 26");         // the next spin, to red 1
+            Assert.False(play.Shown(G + "Result"));
+            play.Do("wait 6");
+            Assert.Equal("1", play.Text(G + "Result"));
+            Assert.Equal(Color.red, play.Find(G + "Result").GetComponent<Text>().color);
+        }
+
+        [Fact]
         public void InfoShowsThisSessionsRoundsAnd37As00()
         {
             Play play = Open(seconds: 15, result: 37);

@@ -154,6 +154,7 @@ namespace Aptitude
                     if (number == "0" || number == "00" || number == "37") {
                         UIManager.Instance.GetResultTxt().color = Color.green;
                     }
+                    UIManager.Instance.GetResultTxt().gameObject.SetActive(false);
                     UIManager.Instance.EnableWinLabel(false);
                     StartCoroutine(res(number, totalWin));
                     break;
