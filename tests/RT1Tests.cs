@@ -111,6 +111,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ALostRoundOffersRepeatAsItsResultShows()
+        {
+            Play play = Open(14, seed: 3);
+            play.Server.resetDelay = 20;
+            play.Do("click chip100", "click 17", "wait 22");
+            Assert.Equal("11", play.Server.results[0].result);
+            Assert.True(Game.repeatBtn.interactable);
+        }
+
+        [Fact]
         public void OpenBetsGoByThemselvesAtTenSecondsWithTheGroupIds()
         {
             Play play = Open(14);

@@ -224,6 +224,8 @@ namespace Aptitude
 
                     previousBet.Clear();
                     previousGroupBet.Clear();
+                    foreach (KeyValuePair<string, int> item in seatBetDict) previousBet.Add(item.Key, item.Value);    //this round's bets, for REPEAT after a loss
+                    foreach (KeyValuePair<string, int> item in groupBetDict) previousGroupBet.Add(item.Key, item.Value);
 
                     int iZero11;
                     iZero11 = int.Parse(luckyNo_forNumber);
