@@ -96,6 +96,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void DoubleSkipsACardThatWouldPassItsLimitAndPaysForTheOthers()
+        {
+            Play play = Open(balance: 30000).Do("click chips/chip50", "click betButtonContainer/00", "click chips/chip5000",
+                "click betButtonContainer/01", "click chips/chip1000", "click betButtonContainer/01", "click doubleUpBtn");
+            Assert.Equal("100", Stake(play, "betButtonContainer/00"));
+            Assert.Equal("6000", Stake(play, "betButtonContainer/01"));
+            Assert.Equal("6100", play.Text("JJ(Clone)/txtInPlay0"));
+            Assert.Equal("23900", play.Text("JJ(Clone)/Balance0"));
+            Assert.Equal(Constants.MAX_LIMIT_REACHED, play.Text("JJ(Clone)/txtMsg"));
+        }
+
+        [Fact]
         public void ClearAfterARoundWithBetsOffersRepeatAgain()
         {
             Play play = Open(20).Do("click chips/chip20", "click betButtonContainer/00", "wait 35");

@@ -509,7 +509,7 @@ namespace Aptitude
                             case UIManager.GameType.GameJJ:
                             
                             if (doubledChips > 10000){
-                                throw new MaxLimitReachedException();
+                                showMaxLimitAlertSeat = true;
                             }
                             break;
                         default:
