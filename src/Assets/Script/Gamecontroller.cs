@@ -37,7 +37,7 @@ namespace Aptitude
 
             if (gameTime > 0)
             {
-                gameTime = gameTime - passTime.Seconds;
+                gameTime = gameTime - (int)passTime.TotalSeconds;
             }
             var spinID = dt.GetInt("spin_no");
             string spinNumber;
