@@ -75,6 +75,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AGroupHoldsAtMost50000()
+        {
+            Play play = Open(60, balance: 60000).Do("click chip5000");
+            for (int i = 0; i < 11; i++) play.Do("click RED");
+            Assert.Equal(Constants.MAX_LIMIT_REACHED, Game.txtMsg.text);
+            Assert.Equal("50000", Chip(play, "RED"));
+            Assert.Equal("10000", Game.balanceTxt.text);
+        }
+
+        [Fact]
         public void AfterALostRoundRepeatDoubleAndClear()
         {
             Play play = Open(14, seed: 3);
@@ -98,6 +108,16 @@ namespace Program.Tests
             Assert.Equal("", Chip(play, "RED"));
             Assert.Equal("9800", Game.balanceTxt.text);
             Assert.Equal("0", Game.txtInPlay.text);
+        }
+
+        [Fact]
+        public void ALostRoundOffersRepeatAsItsResultShows()
+        {
+            Play play = Open(14, seed: 3);
+            play.Server.resetDelay = 20;
+            play.Do("click chip100", "click 17", "wait 22");
+            Assert.Equal("11", play.Server.results[0].result);
+            Assert.True(Game.repeatBtn.interactable);
         }
 
         [Fact]

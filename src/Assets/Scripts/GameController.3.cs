@@ -16,8 +16,9 @@ namespace Aptitude {
 			if (totalBet > balance)
 				throw new NotEnoughCoinsException();
 
-			if (seatBetDict.ContainsKey(seat))
-				totalBet += seatBetDict[seat];
+			Dictionary<string, int> bets = Group ? groupBetDict : seatBetDict;
+			if (bets.ContainsKey(seat))
+				totalBet += bets[seat];
 			switch (UIManager.Instance.gameType)
 			{
 				case UIManager.GameType.LC12:
@@ -116,6 +117,7 @@ namespace Aptitude {
 						{
 							for (int i = 0; i < 10; i++)
 							{
+								if (i % 2 != 0) continue;
 								seatKey = ((int)i).ToString();
 								seatList.Add(seatKey);
 							}
@@ -126,6 +128,7 @@ namespace Aptitude {
 						{
 							for (int i = 0; i < 10; i++)
 							{
+								if (i % 2 == 0) continue;
 								seatKey = ((int)i).ToString();
 								seatList.Add(seatKey);
 							}
