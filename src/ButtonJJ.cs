@@ -28,12 +28,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
     {
         if (eventData.button == PointerEventData.InputButton.Right)
         {
-            int chip = 0;
-            if (betHistory.Count > 0)
-            {
-                chip = betHistory.LastOrDefault();
-                gameController.SendClearSingleBetRequest(chip, seat);
-            }
+            UndoBet();
             AudioManager.Instance.PlayMusic(AudioManager.Music.UNDO);
         }
     }
@@ -54,7 +49,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
         }
 
     }
-    public void UndoBet()
+    public virtual void UndoBet()
     {
         int chip = 0;
         if (betHistory.Count > 0)
@@ -93,7 +88,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
                     Debug.Log(parentName[groupBetCount] + " last of list");
                     UIManager.Instance.game.GetComponent<GameJoker>().UpdateTotalBalanceGroup();
                 }
-
+                parentName.RemoveAt(groupBetCount);
             }
             chip = betHistory.LastOrDefault();
             gameController.SendClearSingleBetRequest(chip, seat);

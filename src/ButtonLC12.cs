@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Linq;
 using Aptitude;
 
 // LC12 seat ("00".."23"): a ButtonJJ on the GameLC12 screen. The stake shows in child 1's text (which
@@ -39,6 +40,35 @@ public class ButtonLC12 : ButtonJJ
             clear();
         }
         UIManager.Instance.game.GetComponent<GameLC12>().UpdateTotalBalanceGroup();
+    }
+
+    // right click (ButtonJJ.OnPointerClick): the seat's last bet back; when it came with a row group's bet,
+    // that group loses its share of it, as ButtonJJ.UndoBet does for GroupButtonJJ
+    public override void UndoBet()
+    {
+        if (betHistory.Count > 0)
+        {
+            if (parentName.Count > 0 && groupBetCount > 0)
+            {
+                groupBetCount--;
+                if (parentName[groupBetCount] != "S")
+                {
+                    var parentRemove = GameObject.Find(parentName[groupBetCount]).GetComponent<GroupBtnLC>();
+                    int child = int.Parse(this.name.Substring(parentRemove.row ? 0 : 1, 1));
+                    if (parentRemove.childBetValue[child] > 0)
+                    {
+                        parentRemove.childBetValue[child] -= 1;
+                        if (parentRemove.chipValueHistory.Count > 0)
+                        {
+                            parentRemove.chipValueHistory.RemoveAt(parentRemove.chipValueHistory.Count - 1);
+                        }
+                    }
+                    parentRemove.UpdateTotalAmount();
+                }
+                parentName.RemoveAt(groupBetCount);
+            }
+            GameController.Instance.SendClearSingleBetRequest(betHistory.LastOrDefault(), seat);
+        }
     }
 
     // GameManager.DisablePlay at betting time over: LC12 seats carry no "Play" caption to blank

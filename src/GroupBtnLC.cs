@@ -132,6 +132,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
                     if (GameObject.Find(temp).GetComponent<ButtonLC12>())
                     {
                         GameObject.Find(temp).GetComponent<ButtonLC12>().groupBetCount--;
+                        GameObject.Find(temp).GetComponent<ButtonLC12>().parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
                     }
 
@@ -160,6 +161,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
                     {
                         btn12 = GameObject.Find(temp).GetComponent<ButtonLC12>();
                       btn12.groupBetCount--;
+                        btn12.parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
                     }
 

@@ -60,6 +60,28 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TakingBackACardsBetFromARowTakesItFromTheRowToo()
+        {
+            // by right click: the spades row's bet on JS goes, so the row holds no bet when JS gets a chip of its own
+            Play play = Open();
+            play.Do("click chips/chip50", "click rowButtonPanel/AS", "rclick betButtonContainer/01", "click betButtonContainer/01");
+            Assert.Equal("Play", Stake(play, "rowButtonPanel/AS"));
+
+            // in remove mode, after an earlier undo on the card: the last bet taken is the row's, not the card's own
+            play = Open();
+            play.Do("click chips/chip50", "click betButtonContainer/01", "click betButtonContainer/01", "click RemoveBtn", "click betButtonContainer/01",
+                    "click chips/chip50", "click rowButtonPanel/AS", "click RemoveBtn", "click betButtonContainer/01");
+            Assert.Equal("50", Stake(play, "betButtonContainer/01"));
+            Assert.Equal("Play", Stake(play, "rowButtonPanel/AS"));
+
+            // after the row's own undo: the card's next undo takes the row's later bet, not the one the row took back
+            play = Open();
+            play.Do("click chips/chip50", "click rowButtonPanel/AS", "click betButtonContainer/01", "click RemoveBtn", "click rowButtonPanel/AS",
+                    "click chips/chip50", "click rowButtonPanel/AS", "click RemoveBtn", "click betButtonContainer/01");
+            Assert.Equal("Play", Stake(play, "rowButtonPanel/AS"));
+        }
+
+        [Fact]
         public void OverTheSeatLimitOrTheBalanceTheBetIsRefused()
         {
             Play play = Open(balance: 15000);

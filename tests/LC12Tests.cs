@@ -71,6 +71,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void RightClickOnASeatTakesItsShareFromTheRow()
+        {
+            // R1's bet on 00 goes back, so R1 holds no bet when 00 gets a chip of its own
+            Play play = Open().Do("click R1", "rclick 00", "click 00");
+            Assert.Equal("normalSprtie", SpriteOf(play, "R1/total"));
+            Assert.DoesNotContain(play.Log, l => l.StartsWith("Error") || l.StartsWith("Exception handling"));
+        }
+
+        [Fact]
         public void ColoursAndOddEvenAreRefusedPastTheBalanceOrASeatsLimit()
         {
             Play play = Open("guest").Do("click chip100", "click RED");     // six seats: 600 of guest's 500

@@ -104,6 +104,7 @@ public class GroupButtonJJ : MonoBehaviour
                         if (GameObject.Find(seat).GetComponent<ButtonJJ>())
                         {
                             GameObject.Find(seat).GetComponent<ButtonJJ>().groupBetCount--;
+                            GameObject.Find(seat).GetComponent<ButtonJJ>().parentName.Remove(name);
                             UpdateTotalAmount();
                         }
 
@@ -126,6 +127,7 @@ public class GroupButtonJJ : MonoBehaviour
                         if (GameObject.Find(seat).GetComponent<ButtonJJ>())
                         {
                             GameObject.Find(seat).GetComponent<ButtonJJ>().groupBetCount--;
+                            GameObject.Find(seat).GetComponent<ButtonJJ>().parentName.Remove(name);
                             UpdateTotalAmount();
                         }
                         int ChipValue = chipValueHistory[chipValueHistory.Count - 1];
@@ -154,6 +156,7 @@ public class GroupButtonJJ : MonoBehaviour
                         {
                             betBtn = GameObject.Find(seat).GetComponent<ButtonJJ>();
                             betBtn.groupBetCount--;
+                            betBtn.parentName.Remove(name);
                             UpdateTotalAmount();
                         }
                         int ChipValue = betBtn.betHistory.LastOrDefault();
@@ -177,6 +180,7 @@ public class GroupButtonJJ : MonoBehaviour
                         {
                             betBtn = GameObject.Find(seat).GetComponent<ButtonJJ>();
                             betBtn.groupBetCount--;
+                            betBtn.parentName.Remove(name);
                             UpdateTotalAmount();
                         }
                         int ChipValue = betBtn.betHistory.LastOrDefault();
