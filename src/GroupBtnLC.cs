@@ -164,6 +164,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
                         btn12.parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
                     }
+                    if (btn12 == null) continue;
 
                     int chipValue = btn12.betHistory.LastOrDefault();
                     ISFSObject sfsBet = new SFSObject();

@@ -79,11 +79,15 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                 {
                     if(section == 2)
                         seatRC =  (i + Convert.ToInt32(name) * 10).ToString("D2");
+                    else if(section == 3)
+                        seatRC = ((tab == 0 ? 0 : tab * 100) + (i + Convert.ToInt32(name) * 10)).ToString("D3");
                 }
                 else
                 {
                     if(section == 2)
                         seatRC =  (i * 10 + Convert.ToInt32(name)).ToString("D2");
+                    else if(section == 3)
+                        seatRC = ((tab == 0 ? 0 : tab * 100) + (i * 10 + Convert.ToInt32(name))).ToString("D3");
                 }
 
                 if(gameController.seatBetDict.ContainsKey(seatRC))
@@ -93,6 +97,7 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                         {
                             buttonInfo = GameObject.Find(seatRC).GetComponent<ButtonDC>();
                         }
+                    if (buttonInfo == null) continue;
                     int betAmt = buttonInfo.betHistory.LastOrDefault();
                     ISFSObject UndoItem = new SFSObject();
                     UndoItem.PutText ("seat", seatRC);
@@ -136,6 +141,7 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                 {
                     buttonInfo = GameObject.Find(seatNumber).GetComponent<ButtonDC>();
                 }
+                if (buttonInfo == null) continue;
 
                 int betAmt = buttonInfo.betHistory.LastOrDefault();
                 ISFSObject UndoItem = new SFSObject();
@@ -161,10 +167,18 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                 {
                     seat = (i + Convert.ToInt32(name) * 10).ToString("D2");
                 }
+                else if (section == 3)
+                {
+                    seat = ((tab == 0 ? 0 : tab * 100) + (i + Convert.ToInt32(name) * 10)).ToString("D3");
+                }
             }
             else if (section == 2)
             {
                 seat = (i * 10 + Convert.ToInt32(name)).ToString("D2");
+            }
+            else if (section == 3)
+            {
+                seat = ((tab == 0 ? 0 : tab * 100) + (i * 10 + Convert.ToInt32(name))).ToString("D3");
             }
 
             if (gameController.seatBetDict.ContainsKey(seat))

@@ -159,6 +159,7 @@ public class GroupButtonJJ : MonoBehaviour
                             betBtn.parentName.Remove(name);
                             UpdateTotalAmount();
                         }
+                        if (betBtn == null) continue;
                         int ChipValue = betBtn.betHistory.LastOrDefault();
                         var obj = new SFSObject();
                         obj.PutText("seat", seat);
@@ -183,6 +184,7 @@ public class GroupButtonJJ : MonoBehaviour
                             betBtn.parentName.Remove(name);
                             UpdateTotalAmount();
                         }
+                        if (betBtn == null) continue;
                         int ChipValue = betBtn.betHistory.LastOrDefault();
                         var obj = new SFSObject();
                         obj.PutText("seat", seat);
