@@ -128,6 +128,22 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ATrayOpenedAgainWhileItClosesStaysOpen()
+        {
+            Play play = Open();
+            ButtonControl trays = play.Find("buttonControl").GetComponent<ButtonControl>();
+            trays.endPos[0].position = new Vector3(0, 300, 0);
+            trays.ButtonContainersOpen(0);      // the single tray's arrow: open, close, and open before it has slid back
+            play.Do("wait 1");
+            trays.ButtonContainersOpen(0);
+            play.Do("wait 0.2");
+            trays.ButtonContainersOpen(0);
+            play.Do("wait 2");
+            Assert.Equal(trays.endPos[0].position, play.Find("TC(Clone)/singleTray").transform.position);
+            Assert.False(trays.BetButtons[1].activeSelf);
+        }
+
+        [Fact]
         public void MuteSwitchesTheSoundAndTheButtonSprite()
         {
             Play play = Open();

@@ -27,6 +27,9 @@ public class ButtonControl : MonoBehaviour
 
     bool isTrayOpen = false;
 
+    //each tray's pending setActive (its close), stopped when the tray moves again
+    Coroutine[] closing = new Coroutine[3];
+
     [Header("BetButton Container")]
     public GameObject[] singleBetClose = new GameObject[2];
 
@@ -443,11 +446,11 @@ public class ButtonControl : MonoBehaviour
     IEnumerator CloseActiveTray(int buttonID)
     {
 
-        StopCoroutine("setActive");
+        if (closing[lastButtonID] != null) StopCoroutine(closing[lastButtonID]);
         
         LeanTween.cancel(lastCurrentObj);
         LeanTween.move(lastCurrentObj, lastpos, 0.5f);
-        StartCoroutine(setActive(lastCurrentObj, false, lastButtonID));
+        closing[lastButtonID] = StartCoroutine(setActive(lastCurrentObj, false, lastButtonID));
 
         BetTrayArrows[lastButtonID].sprite = (open);
 
@@ -457,10 +460,10 @@ public class ButtonControl : MonoBehaviour
     }
     void CloseTray(int buttonID)
     {
-        StopCoroutine("setActive");
+        if (closing[buttonID] != null) StopCoroutine(closing[buttonID]);
         LeanTween.cancel(currentBC(buttonID).GetComponent<RectTransform>());
         LeanTween.move(currentBC(buttonID), startPos[buttonID].position, 0.5f);
-        StartCoroutine(setActive(currentBC(buttonID), false, buttonID));
+        closing[buttonID] = StartCoroutine(setActive(currentBC(buttonID), false, buttonID));
 
         BetTrayArrows[buttonID].sprite = (open);
 
@@ -485,7 +488,7 @@ public class ButtonControl : MonoBehaviour
     }
     void OpenTray(int buttonID)
     {
-        StopCoroutine("setActive");
+        if (closing[buttonID] != null) StopCoroutine(closing[buttonID]);
         LeanTween.cancel(currentBC(buttonID));
         BetTrayArrows[buttonID].sprite = (close);
         buttonActivateO(buttonID);
