@@ -52,6 +52,7 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
 
                 chipV.gameObject.SetActive(false);                                     // Disabling the chip visibility
             }
+            if (chipV)                                                                 // no chip view without a game
             switch (UIManager.Instance.gameType)                                       //Some minor change like Text Offsets or so
             {
                 case UIManager.GameType.RT1:
