@@ -216,7 +216,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
     {
         int value = chipValue;
         var gameS = UIManager.Instance.game.GetComponent<GameJoker>();
-        if (value == gameS.selectedChip[0].GetComponent<HoverButton>().chips)
+        if (value >= gameS.selectedChip[0].GetComponent<HoverButton>().chips && value < gameS.selectedChip[1].GetComponent<HoverButton>().chips)
         {
             valueChipG.GetComponent<Image>().sprite = gameS.chipSprite[0];
             transform.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[0];

@@ -289,7 +289,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
     {
         int num = GetTotalWinAmt();
         GameLC12 gameJoker = UIManager.Instance.game.GetComponent<GameLC12>();
-        if (num == gameJoker.selectedChip[0].GetComponent<HoverButton>().chips)
+        if (num >= gameJoker.selectedChip[0].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[1].GetComponent<HoverButton>().chips)
         {
             valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[0];
             num -= gameJoker.selectedChip[0].GetComponent<HoverButton>().chips;

@@ -330,7 +330,7 @@ public class GroupButtonJJ : MonoBehaviour
         valueChipG.transform.GetChild(0).GetComponent<Text>().GetComponent<Text>().color = Color.black;
 
         GameJoker gj = UIManager.Instance.game.GetComponent<GameJoker>();
-        if (bet == gj.selectedChip[0].GetComponent<HoverButton>().chips)
+        if (bet >= gj.selectedChip[0].GetComponent<HoverButton>().chips && bet < gj.selectedChip[1].GetComponent<HoverButton>().chips)
         {
             valueChipG.GetComponent<Image>().sprite = gj.chipSprite[0];
             bet -= gj.selectedChip[0].GetComponent<HoverButton>().chips;
