@@ -41,6 +41,7 @@ public class BetChip : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
             undo.gameObject.SetActive(true);                 // Show Undo
         }
 
+        CancelInvoke();                                      // an earlier show's hide is put off
         Invoke("HideUndo",5);                                // Invoke method to hide it after 5 seconds
 
     }
