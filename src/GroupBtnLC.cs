@@ -132,6 +132,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
                     if (GameObject.Find(temp).GetComponent<ButtonLC12>())
                     {
                         GameObject.Find(temp).GetComponent<ButtonLC12>().groupBetCount--;
+                        GameObject.Find(temp).GetComponent<ButtonLC12>().parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
                     }
 
@@ -160,8 +161,10 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
                     {
                         btn12 = GameObject.Find(temp).GetComponent<ButtonLC12>();
                       btn12.groupBetCount--;
+                        btn12.parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
                     }
+                    if (btn12 == null) continue;
 
                     int chipValue = btn12.betHistory.LastOrDefault();
                     ISFSObject sfsBet = new SFSObject();
@@ -286,7 +289,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
     {
         int num = GetTotalWinAmt();
         GameLC12 gameJoker = UIManager.Instance.game.GetComponent<GameLC12>();
-        if (num == gameJoker.selectedChip[0].GetComponent<HoverButton>().chips)
+        if (num >= gameJoker.selectedChip[0].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[1].GetComponent<HoverButton>().chips)
         {
             valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[0];
             num -= gameJoker.selectedChip[0].GetComponent<HoverButton>().chips;

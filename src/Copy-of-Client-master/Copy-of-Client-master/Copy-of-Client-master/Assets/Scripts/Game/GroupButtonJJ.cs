@@ -104,6 +104,7 @@ public class GroupButtonJJ : MonoBehaviour
                         if (GameObject.Find(seat).GetComponent<ButtonJJ>())
                         {
                             GameObject.Find(seat).GetComponent<ButtonJJ>().groupBetCount--;
+                            GameObject.Find(seat).GetComponent<ButtonJJ>().parentName.Remove(name);
                             UpdateTotalAmount();
                         }
 
@@ -126,6 +127,7 @@ public class GroupButtonJJ : MonoBehaviour
                         if (GameObject.Find(seat).GetComponent<ButtonJJ>())
                         {
                             GameObject.Find(seat).GetComponent<ButtonJJ>().groupBetCount--;
+                            GameObject.Find(seat).GetComponent<ButtonJJ>().parentName.Remove(name);
                             UpdateTotalAmount();
                         }
                         int ChipValue = chipValueHistory[chipValueHistory.Count - 1];
@@ -154,8 +156,10 @@ public class GroupButtonJJ : MonoBehaviour
                         {
                             betBtn = GameObject.Find(seat).GetComponent<ButtonJJ>();
                             betBtn.groupBetCount--;
+                            betBtn.parentName.Remove(name);
                             UpdateTotalAmount();
                         }
+                        if (betBtn == null) continue;
                         int ChipValue = betBtn.betHistory.LastOrDefault();
                         var obj = new SFSObject();
                         obj.PutText("seat", seat);
@@ -177,8 +181,10 @@ public class GroupButtonJJ : MonoBehaviour
                         {
                             betBtn = GameObject.Find(seat).GetComponent<ButtonJJ>();
                             betBtn.groupBetCount--;
+                            betBtn.parentName.Remove(name);
                             UpdateTotalAmount();
                         }
+                        if (betBtn == null) continue;
                         int ChipValue = betBtn.betHistory.LastOrDefault();
                         var obj = new SFSObject();
                         obj.PutText("seat", seat);
@@ -324,7 +330,7 @@ public class GroupButtonJJ : MonoBehaviour
         valueChipG.transform.GetChild(0).GetComponent<Text>().GetComponent<Text>().color = Color.black;
 
         GameJoker gj = UIManager.Instance.game.GetComponent<GameJoker>();
-        if (bet == gj.selectedChip[0].GetComponent<HoverButton>().chips)
+        if (bet >= gj.selectedChip[0].GetComponent<HoverButton>().chips && bet < gj.selectedChip[1].GetComponent<HoverButton>().chips)
         {
             valueChipG.GetComponent<Image>().sprite = gj.chipSprite[0];
             bet -= gj.selectedChip[0].GetComponent<HoverButton>().chips;
