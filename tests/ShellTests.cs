@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Aptitude;
 using UnityEngine;
@@ -127,6 +128,32 @@ namespace Program.Tests
             UIManager.Instance.ShowAlertDialog("hello");
             play.Do("click alertDialog/closeButton");
             Assert.False(play.Shown("alertDialog"));
+        }
+
+        // a closed game's countdown still ticks; one tick falls while the next game loads (the old one destroyed)
+        [Fact]
+        public void ATimerTickWhileTheNextGameLoadsThrowsNothing()
+        {
+            Play play = new Play().LogIn();
+            var games = new (string room, string exit, Func<Text> timer)[]
+            {
+                ("DC1", "closeGameBtn", () => UIManager.Instance.game.GetComponent<GameDCPrint>().txtTimer),
+                ("JJ1", "closeGameBtn", () => UIManager.Instance.game.GetComponent<GameJoker>().txtTimer),
+                ("RT2", "RT2(Clone)/exitBtn", () => UIManager.Instance.game.GetComponent<GameR2>().TimerTxt),
+                ("RT3", "RT3(Clone)/buttons/exitBtn", () => UIManager.Instance.game.GetComponent<GameR3>().TimerTxt),
+            };
+            foreach (var (room, exit, timer) in games)
+            {
+                play.Do("click " + room, "wait 2", "click " + exit);
+                Text text = timer();
+                string shown = text.text;
+                while (text.text == shown)
+                {
+                    Host.Step();
+                }
+                play.Do("wait 0.9", "click STW1", "wait 2", "click closeGameBtn");
+            }
+            Assert.DoesNotContain(play.Log, line => line.Contains("NullReferenceException"));
         }
 
         [Fact]

@@ -204,52 +204,55 @@ namespace Aptitude
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
                     temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameDCPrint>().txtTimer : null;
-                    minutes = Mathf.Floor(sec / 60).ToString("00");
-                    seconds = Mathf.Floor(sec % 60).ToString("00");
-                    temp.text = minutes + ":" + seconds;
-                    float val = (180 - sec);
-                    UIManager.Instance.game.GetComponent<GameDCPrint>().UpdateTimerBar((float)val / 180);
-                    if (sec <= 15 && sec > 5)
+                    if (temp != null)
                     {
-                        temp.color = Color.yellow;
-                        UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.yellow;
-                    }
-                    else if (sec <= 5)
-                    {
-                        temp.color = Color.red;
-                        UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.red;
-                    }
-                    else if (sec <= 180)
-                    {
-                        temp.color = Color.white;
-                        UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.green;
+                        minutes = Mathf.Floor(sec / 60).ToString("00");
+                        seconds = Mathf.Floor(sec % 60).ToString("00");
+                        temp.text = minutes + ":" + seconds;
+                        float val = (180 - sec);
+                        UIManager.Instance.game.GetComponent<GameDCPrint>().UpdateTimerBar((float)val / 180);
+                        if (sec <= 15 && sec > 5)
+                        {
+                            temp.color = Color.yellow;
+                            UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.yellow;
+                        }
+                        else if (sec <= 5)
+                        {
+                            temp.color = Color.red;
+                            UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.red;
+                        }
+                        else if (sec <= 180)
+                        {
+                            temp.color = Color.white;
+                            UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.green;
+                        }
                     }
                     break;
                 case UIManager.GameType.GameJJ:
                     temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().txtTimer : null;
-                    if (sec <= 15 && sec > 5)
-                    {
-                        temp.color = Color.yellow;
-                    }
-                    else if (sec <= 5)
-                    {
-                        temp.color = Color.red;
-                    }
-                    else if (sec <= 90)
-                    {
-                        temp.color = Color.green;
-                    }
                     if (temp != null)
                     {
+                        if (sec <= 15 && sec > 5)
+                        {
+                            temp.color = Color.yellow;
+                        }
+                        else if (sec <= 5)
+                        {
+                            temp.color = Color.red;
+                        }
+                        else if (sec <= 90)
+                        {
+                            temp.color = Color.green;
+                        }
                         temp.text = sec.ToString("D2");
+                        UIManager.Instance.game.GetComponent<GameJoker>().UpdateImageTimer(sec);
                     }
-                    UIManager.Instance.game.GetComponent<GameJoker>().UpdateImageTimer(sec);
                     break;
                 case UIManager.GameType.RT1:
                     temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR>().TimerTxt : null;
                     if (!gameController.hideTimer)
                     {
-                        if (sec == 16)
+                        if (sec == 16 && temp != null)
                         {
                             UIManager.Instance.game.GetComponent<GameR>().EnableTimerBlink();
                         }
@@ -265,17 +268,20 @@ namespace Aptitude
                 case UIManager.GameType.RT2:
                     temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().TimerTxt : null;
                     Image timerImage = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().TimerImage : null;
-                    if (sec <= 20 && sec > 10)
+                    if (timerImage != null)
                     {
-                        timerImage.color = new Color32(255, 255, 00, 160);
-                    }
-                    else if (sec <= 10)
-                    {
-                        timerImage.color = new Color32(255, 0, 0, 160);
-                    }
-                    else if (sec <= 90)
-                    {
-                        timerImage.color = new Color32(0, 255, 0, 160);
+                        if (sec <= 20 && sec > 10)
+                        {
+                            timerImage.color = new Color32(255, 255, 00, 160);
+                        }
+                        else if (sec <= 10)
+                        {
+                            timerImage.color = new Color32(255, 0, 0, 160);
+                        }
+                        else if (sec <= 90)
+                        {
+                            timerImage.color = new Color32(0, 255, 0, 160);
+                        }
                     }
                     if (temp != null)
                     {
@@ -287,7 +293,7 @@ namespace Aptitude
                     break;
                 case UIManager.GameType.RT3:
                     temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR3>().TimerTxt : null;
-                    if (!gameController.hideTimer)
+                    if (!gameController.hideTimer && temp != null)
                     {
                         if (sec == 16)
                         {
@@ -408,17 +414,23 @@ namespace Aptitude
                     UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
                     if (!flag)
                     {
-                        txtTimer.color = Color.red;
-                        BtnbBlocker.gameObject.SetActive(true);
-                        BtnbBlocker2.gameObject.SetActive(true);
+                        if (txtTimer != null)
+                        {
+                            txtTimer.color = Color.red;
+                            BtnbBlocker.gameObject.SetActive(true);
+                            BtnbBlocker2.gameObject.SetActive(true);
+                        }
                     }
                     else
                     {
                         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLACE_BET);
                         UIManager.Instance.Blink();
-                        txtTimer.color = new Color32(244, 208, 16, 255);
-                        BtnbBlocker.gameObject.SetActive(false);
-                        BtnbBlocker2.gameObject.SetActive(false);
+                        if (txtTimer != null)
+                        {
+                            txtTimer.color = new Color32(244, 208, 16, 255);
+                            BtnbBlocker.gameObject.SetActive(false);
+                            BtnbBlocker2.gameObject.SetActive(false);
+                        }
 
 
                     }
@@ -428,12 +440,14 @@ namespace Aptitude
                     UIManager.Instance.UpdateStatusMsg(flag ? Constants.YOUR_MIN_BET : "");
                     if (!flag)
                     {
-                        BtnBlocker.gameObject.SetActive(true);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(true);
                     }
                     else
                     {
                         UIManager.Instance.Blink();
-                        BtnBlocker.gameObject.SetActive(false);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(false);
                     }
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
@@ -442,17 +456,23 @@ namespace Aptitude
                     UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
                     if (!flag)
                     {
-                        UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.red;
-                        BtnBlocker.gameObject.SetActive(true);
-                        BtnbBlocker2.gameObject.SetActive(true);
+                        if (BtnBlocker != null)
+                        {
+                            UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.red;
+                            BtnBlocker.gameObject.SetActive(true);
+                            BtnbBlocker2.gameObject.SetActive(true);
+                        }
                         Debug.Log("blocker active: ");
                     }
                     else
                     {
                         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLACE_BET);
-                        UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.green;
-                        BtnBlocker.gameObject.SetActive(false);
-                        BtnbBlocker2.gameObject.SetActive(false);
+                        if (BtnBlocker != null)
+                        {
+                            UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.green;
+                            BtnBlocker.gameObject.SetActive(false);
+                            BtnbBlocker2.gameObject.SetActive(false);
+                        }
                     }
                     break;
                 case UIManager.GameType.GameJJ:
@@ -461,15 +481,21 @@ namespace Aptitude
                     UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
                     if (!flag)
                     {
-                        BtnBlocker.gameObject.SetActive(true);
-                        BtnbBlocker2.gameObject.SetActive(true);
+                        if (BtnBlocker != null)
+                        {
+                            BtnBlocker.gameObject.SetActive(true);
+                            BtnbBlocker2.gameObject.SetActive(true);
+                        }
 
                     }
                     else
                     {
                         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLACE_BET);
-                        BtnBlocker.gameObject.SetActive(false);
-                        BtnbBlocker2.gameObject.SetActive(false);
+                        if (BtnBlocker != null)
+                        {
+                            BtnBlocker.gameObject.SetActive(false);
+                            BtnbBlocker2.gameObject.SetActive(false);
+                        }
                     }
                     break;
                 case UIManager.GameType.RT1:
@@ -481,23 +507,27 @@ namespace Aptitude
                     }
                     if (!flag)
                     {
-                        BtnBlocker.gameObject.SetActive(true);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(true);
                     }
                     else
                     {
-                        BtnBlocker.gameObject.SetActive(false);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(false);
                     }
                     break;
                 case UIManager.GameType.RT2:
                     BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().ButtonBlocker : null;
                     if (!flag)
                     {
-                        BtnBlocker.gameObject.SetActive(true);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(true);
                     }
                     else
                     {
                         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLAY_PLEASE);
-                        BtnBlocker.gameObject.SetActive(false);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(false);
                     }
 
                     break;
@@ -507,24 +537,29 @@ namespace Aptitude
                     UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLEASE_YOUR_MIN_BET : "");
                     if (!flag)
                     {
-                        BtnBlocker.gameObject.SetActive(true);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(true);
                     }
                     else
                     {
-                        BtnBlocker.gameObject.SetActive(false);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(false);
                     }
                     break;
                 case UIManager.GameType.GameS2W2:
                     BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpin2>().ButtonBlocker : null;
                     UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
-                    UIManager.Instance.game.GetComponent<GameSpin2>().InstructionPanel.gameObject.SetActive(true);
+                    if (BtnBlocker != null)
+                        UIManager.Instance.game.GetComponent<GameSpin2>().InstructionPanel.gameObject.SetActive(true);
                     if (!flag)
                     {
-                        BtnBlocker.gameObject.SetActive(true);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(true);
                     }
                     else
                     {
-                        BtnBlocker.gameObject.SetActive(false);
+                        if (BtnBlocker != null)
+                            BtnBlocker.gameObject.SetActive(false);
                         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLACE_BET);
                     }
                     break;
@@ -534,14 +569,20 @@ namespace Aptitude
                     UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
                     if (!flag)
                     {
-                        BtnBlocker.gameObject.SetActive(true);
-                        BtnbBlocker2.gameObject.SetActive(true);
+                        if (BtnBlocker != null)
+                        {
+                            BtnBlocker.gameObject.SetActive(true);
+                            BtnbBlocker2.gameObject.SetActive(true);
+                        }
                     }
                     else
                     {
                         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLACE_BET);
-                        BtnBlocker.gameObject.SetActive(false);
-                        BtnbBlocker2.gameObject.SetActive(false);
+                        if (BtnBlocker != null)
+                        {
+                            BtnBlocker.gameObject.SetActive(false);
+                            BtnbBlocker2.gameObject.SetActive(false);
+                        }
 
 
                     }
@@ -592,13 +633,15 @@ namespace Aptitude
 
             if (enabled)
             {
-                BtnBlocker.gameObject.SetActive(true);
+                if (BtnBlocker != null)
+                    BtnBlocker.gameObject.SetActive(true);
                 if (BtnbBlocker2 != null)
                     BtnbBlocker2.gameObject.SetActive(true);
             }
             else
             {
-                BtnBlocker.gameObject.SetActive(false);
+                if (BtnBlocker != null)
+                    BtnBlocker.gameObject.SetActive(false);
                 if (BtnbBlocker2 != null)
                     BtnbBlocker2.gameObject.SetActive(false);
             }
