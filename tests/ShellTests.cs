@@ -71,7 +71,9 @@ namespace Program.Tests
         [Fact]
         public void WithoutRememberMeNothingIsFilledIn()
         {
-            Play play = new Play().LogIn().Restart();
+            Play play = new Play().LogIn();
+            Assert.DoesNotContain("demo,demo", PlayerPrefs.GetString(Application.identifier + Application.version));
+            play = play.Restart();
             Assert.Equal("", play.Find("login/name").GetComponent<InputField>().text);
         }
 

@@ -730,7 +730,7 @@ public class UIManager : MonoBehaviour
     public void SaveUser()
     {
         LoginController loginController = GameObject.Find("Main Camera").GetComponent<LoginController>();
-        string playerData = loginController.nameInput.text + "," + loginController.passInput.text + "," + (rememberMe ? "1" : "0");
+        string playerData = loginController.nameInput.text + "," + (rememberMe ? loginController.passInput.text : "") + "," + (rememberMe ? "1" : "0");
         Debug.Log("Saving Data : " + loginController.nameInput.text);
         PlayerPrefs.SetString(Application.identifier + Application.version, playerData);
     }
