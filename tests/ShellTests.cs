@@ -132,6 +132,26 @@ namespace Program.Tests
             Assert.False(play.Shown("alertDialog"));
         }
 
+        [Fact]
+        public void TheGameLoaderIsGoneOnceTheGameAsksToJoinTheRound()
+        {
+            Play play = new Play().LogIn();
+            void AskToJoin(string room)
+            {
+                play.Log.Clear();
+                play.Do("click " + room);
+                while (!play.Log.Any(line => line.EndsWith("reques time")))
+                {
+                    Host.Step();
+                }
+            }
+            AskToJoin("STW2");
+            Assert.False(play.Shown("gameLoader"));
+            play.Do("wait 2", "click S2W2(Clone)/exitButton", "wait 1");
+            AskToJoin("LC12_1");
+            Assert.False(play.Shown("gameLoader"));
+        }
+
         // a closed game's countdown still ticks; one tick falls while the next game loads (the old one destroyed)
         [Fact]
         public void ATimerTickWhileTheNextGameLoadsThrowsNothing()

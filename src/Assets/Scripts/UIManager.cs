@@ -1443,6 +1443,7 @@ public class UIManager : MonoBehaviour
                 game.transform.SetAsFirstSibling();
                 gameLoader.GetComponent<GenericLoader>().UpdateText("Getting Graphics...");
                 yield return new WaitForSeconds(0.5f);
+                gameLoader.SetActive(false);
                 s2wLoader.SetActive(false);
                 Instance.frontPanel.SetActive(false);
                 Instance.highlight.GetComponent<Highlight>().Reset();
@@ -1469,6 +1470,7 @@ public class UIManager : MonoBehaviour
                 game.transform.SetAsFirstSibling();
                 gameLoader.GetComponent<GenericLoader>().UpdateText("Getting Graphics...");
                 yield return new WaitForSeconds(0.5f);
+                gameLoader.SetActive(false);
                 Instance.frontPanel.SetActive(false);
                 Instance.SwitchTab(false);
                 gameController.AddListener();
