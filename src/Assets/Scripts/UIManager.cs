@@ -792,9 +792,9 @@ public class UIManager : MonoBehaviour
         }
 
 
-        if (Input.GetKey(KeyCode.Escape) && !isWheelSpinning)
+        if (Input.GetKeyDown(KeyCode.Escape) && !isWheelSpinning)
         {
-            if (!gameLoader.activeInHierarchy || !endLoader.activeInHierarchy)
+            if (!gameLoader.activeInHierarchy && !endLoader.activeInHierarchy)
             {
                 if (exitPopup.activeInHierarchy)
                 {
