@@ -1077,8 +1077,7 @@ public class UIManager : MonoBehaviour
             case GameType.RT1:
                 game.GetComponent<GameR>().OpenPanel(b);
                 break;
-            case GameType.RT2:
-                game.GetComponent<GameR>().OpenPanel(b);
+            case GameType.RT2:     // GameR2 has no panel to open
                 break;
             case GameType.RT3:
                 game.GetComponent<GameR3>().OpenPanel(b);
