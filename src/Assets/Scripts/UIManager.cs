@@ -1912,6 +1912,9 @@ public class UIManager : MonoBehaviour
                 case GameType.GameS2W2:
                     game.GetComponent<GameSpin2>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();
                     break;
+                case GameType.DOUBLE_CHANCE:
+                    game.GetComponent<GameDCPrint>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();
+                    break;
                 case GameType.GameJJ:
                     game.GetComponent<GameJoker>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();
                     break;
