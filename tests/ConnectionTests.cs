@@ -65,6 +65,19 @@ namespace Program.Tests
             Assert.True(Host.QuitRequested);
         }
 
+        [Fact]
+        public void AFailedDownloadIsNeitherSavedNorInstalled()
+        {
+            Play play = new Play();
+            play.Server.clientVersion = "2.0";
+            play.LogIn();
+            play.Find("updateDialog").GetComponent<UpdateDialog>().url += ".gone";
+            play.Do("click upgradeButton", "wait 0.5");
+            Assert.False(File.Exists(Application.persistentDataPath + "/" + Application.productName + ".apk"));
+            Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.Contains("startActivity"));
+            Assert.False(Host.QuitRequested);
+        }
+
         // logged in, RT1 open with its round cut to `seconds`
         static Play InRT1(int seconds)
         {

@@ -43,6 +43,11 @@ public class UpdateDialog : MonoBehaviour
         www = new WWW(url);
         StartCoroutine(ShowProgress(www));
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            text.text = www.error;
+            yield break;
+        }
         byte[] bytes = www.bytes;
         text.text = "Saving to disk...";
         WriteAllBytes(pathToDownload, bytes, 4096);
