@@ -81,8 +81,8 @@ public class UpdateDialog : MonoBehaviour
         writer.Close();
         newFile.Close();
         text.text = "Saved in disk";
-        installApp(fileName);
-        Application.Quit();
+        if (installApp(fileName))
+            Application.Quit();
     }
     bool installApp(string apkPath)
     {
