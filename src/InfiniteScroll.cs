@@ -17,9 +17,9 @@ public class InfiniteScroll : MonoBehaviour {
 	//	Movement
 	public void Movement(bool left){
 		if (left) {
-			constant.localPosition = leftCursor.position;
+			constant.position = leftCursor.position;
 		} else {
-			constant.localPosition = rightCursor.position;
+			constant.position = rightCursor.position;
 		}
 	}
 	public void cancel(){
