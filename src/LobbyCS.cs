@@ -65,9 +65,9 @@ public class LobbyCS : MonoBehaviour
     
             else
             {
+                tabTitle[counter].gameObject.SetActive(false);
                 for (int i = 0; i < x.transform.childCount; i++)
                 {
-                    tabTitle[counter].gameObject.SetActive(false);
                     x.transform.GetChild(i).GetComponent<ImageHover>().onClick -= OnClickGame;
                 }
                 x.SetActive(false);
