@@ -75,6 +75,11 @@ namespace Aptitude
                 sfs.Send(new LoginRequest(userName, password, zone));
                 return;
             }
+            if (sfs != null)
+            {
+                sfs.RemoveAllEventListeners();
+                sfs.Disconnect();
+            }
             sfs = new SmartFox();
             sfs.ThreadSafeMode = true;
             sfs.AddEventListener(SFSEvent.CONNECTION, OnConnection);
