@@ -16,7 +16,7 @@ namespace Example
             {
                 GameServer server = GameServer.Start(Scenes.ServerHost, Scenes.ServerPort);
                 int version = Array.IndexOf(args, "--server-version");
-                if (version >= 0)
+                if (version >= 0 && version + 1 < args.Length)
                 {
                     server.clientVersion = args[version + 1];
                 }
@@ -26,7 +26,14 @@ namespace Example
             string line;
             while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
             {
-                Commands.Execute(line, Console.Out);
+                try
+                {
+                    Commands.Execute(line, Console.Out);
+                }
+                catch (Exception e) when (e is FormatException || e is ArgumentException)
+                {
+                    Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
+                }
             }
         }
     }

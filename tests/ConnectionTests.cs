@@ -55,6 +55,21 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheExampleGoesOnPastAFlagWithoutValueAndBadCommands()
+        {
+            Play play = new Play();
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Example.Scenes.ServerPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            TextReader input = Console.In;
+            Console.SetIn(new StringReader("wait\nwait two\nkey Escpe\nwait 2\ntype login/name demo\ntype login/password demo\nclick loginButton\nwait 1\n"));
+            Example.Program.Main(new[] { "--server-version" });
+            Console.SetIn(input);
+            Assert.True(play.Shown("lobby"));
+        }
+
+        [Fact]
         public void UpgradeDownloadsSavesInstallsAndQuits()
         {
             Play play = new Play();
