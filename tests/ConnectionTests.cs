@@ -55,6 +55,21 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheExampleGoesOnPastAFlagWithoutValueAndBadCommands()
+        {
+            Play play = new Play();
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Example.Scenes.ServerPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            TextReader input = Console.In;
+            Console.SetIn(new StringReader("wait\nwait two\nkey Escpe\nwait 2\ntype login/name demo\ntype login/password demo\nclick loginButton\nwait 1\n"));
+            Example.Program.Main(new[] { "--server-version" });
+            Console.SetIn(input);
+            Assert.True(play.Shown("lobby"));
+        }
+
+        [Fact]
         public void UpgradeDownloadsSavesInstallsAndQuits()
         {
             Play play = new Play();
@@ -63,6 +78,19 @@ namespace Program.Tests
             Assert.NotEmpty(System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + Application.productName + ".apk"));
             Assert.Contains(AndroidJavaObject.Calls, c => c.Contains("startActivity"));
             Assert.True(Host.QuitRequested);
+        }
+
+        [Fact]
+        public void AFailedDownloadIsNeitherSavedNorInstalled()
+        {
+            Play play = new Play();
+            play.Server.clientVersion = "2.0";
+            play.LogIn();
+            play.Find("updateDialog").GetComponent<UpdateDialog>().url += ".gone";
+            play.Do("click upgradeButton", "wait 0.5");
+            Assert.False(File.Exists(Application.persistentDataPath + "/" + Application.productName + ".apk"));
+            Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.Contains("startActivity"));
+            Assert.False(Host.QuitRequested);
         }
 
         // logged in, RT1 open with its round cut to `seconds`

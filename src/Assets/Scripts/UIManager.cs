@@ -730,7 +730,7 @@ public class UIManager : MonoBehaviour
     public void SaveUser()
     {
         LoginController loginController = GameObject.Find("Main Camera").GetComponent<LoginController>();
-        string playerData = loginController.nameInput.text + "," + loginController.passInput.text + "," + (rememberMe ? "1" : "0");
+        string playerData = loginController.nameInput.text + "," + (rememberMe ? loginController.passInput.text : "") + "," + (rememberMe ? "1" : "0");
         Debug.Log("Saving Data : " + loginController.nameInput.text);
         PlayerPrefs.SetString(Application.identifier + Application.version, playerData);
     }
@@ -792,9 +792,9 @@ public class UIManager : MonoBehaviour
         }
 
 
-        if (Input.GetKey(KeyCode.Escape) && !isWheelSpinning)
+        if (Input.GetKeyDown(KeyCode.Escape) && !isWheelSpinning)
         {
-            if (!gameLoader.activeInHierarchy || !endLoader.activeInHierarchy)
+            if (!gameLoader.activeInHierarchy && !endLoader.activeInHierarchy)
             {
                 if (exitPopup.activeInHierarchy)
                 {
@@ -1077,8 +1077,7 @@ public class UIManager : MonoBehaviour
             case GameType.RT1:
                 game.GetComponent<GameR>().OpenPanel(b);
                 break;
-            case GameType.RT2:
-                game.GetComponent<GameR>().OpenPanel(b);
+            case GameType.RT2:     // GameR2 has no panel to open
                 break;
             case GameType.RT3:
                 game.GetComponent<GameR3>().OpenPanel(b);
@@ -1443,6 +1442,7 @@ public class UIManager : MonoBehaviour
                 game.transform.SetAsFirstSibling();
                 gameLoader.GetComponent<GenericLoader>().UpdateText("Getting Graphics...");
                 yield return new WaitForSeconds(0.5f);
+                gameLoader.SetActive(false);
                 s2wLoader.SetActive(false);
                 Instance.frontPanel.SetActive(false);
                 Instance.highlight.GetComponent<Highlight>().Reset();
@@ -1469,6 +1469,7 @@ public class UIManager : MonoBehaviour
                 game.transform.SetAsFirstSibling();
                 gameLoader.GetComponent<GenericLoader>().UpdateText("Getting Graphics...");
                 yield return new WaitForSeconds(0.5f);
+                gameLoader.SetActive(false);
                 Instance.frontPanel.SetActive(false);
                 Instance.SwitchTab(false);
                 gameController.AddListener();
@@ -1910,6 +1911,9 @@ public class UIManager : MonoBehaviour
                     break;
                 case GameType.GameS2W2:
                     game.GetComponent<GameSpin2>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();
+                    break;
+                case GameType.DOUBLE_CHANCE:
+                    game.GetComponent<GameDCPrint>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();
                     break;
                 case GameType.GameJJ:
                     game.GetComponent<GameJoker>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();

@@ -43,6 +43,11 @@ public class UpdateDialog : MonoBehaviour
         www = new WWW(url);
         StartCoroutine(ShowProgress(www));
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            text.text = www.error;
+            yield break;
+        }
         byte[] bytes = www.bytes;
         text.text = "Saving to disk...";
         WriteAllBytes(pathToDownload, bytes, 4096);
@@ -76,8 +81,8 @@ public class UpdateDialog : MonoBehaviour
         writer.Close();
         newFile.Close();
         text.text = "Saved in disk";
-        installApp(fileName);
-        Application.Quit();
+        if (installApp(fileName))
+            Application.Quit();
     }
     bool installApp(string apkPath)
     {
