@@ -43,29 +43,28 @@ namespace Program.Tests
         public void ServerVersionArgumentOfTheExampleLeadsToTheUpdateDialog()
         {
             Play play = new Play();
+            RunExample("wait 2\ntype login/name demo\ntype login/password demo\nclick loginButton\nwait 1\n", "--server-version", "2.0");
+            Assert.True(play.Shown("updateDialog"));
+        }
+
+        // the example's own start on a free port, reading these typed commands
+        static void RunExample(string commands, params string[] args)
+        {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             Example.Scenes.ServerPort = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             TextReader input = Console.In;
-            Console.SetIn(new StringReader("wait 2\ntype login/name demo\ntype login/password demo\nclick loginButton\nwait 1\n"));
-            Example.Program.Main(new[] { "--server-version", "2.0" });
+            Console.SetIn(new StringReader(commands));
+            Example.Program.Main(args);
             Console.SetIn(input);
-            Assert.True(play.Shown("updateDialog"));
         }
 
         [Fact]
         public void TheExampleGoesOnPastAFlagWithoutValueAndBadCommands()
         {
             Play play = new Play();
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            Example.Scenes.ServerPort = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            TextReader input = Console.In;
-            Console.SetIn(new StringReader("wait\nwait two\nkey Escpe\nwait 2\ntype login/name demo\ntype login/password demo\nclick loginButton\nwait 1\n"));
-            Example.Program.Main(new[] { "--server-version" });
-            Console.SetIn(input);
+            RunExample("wait\nwait two\nkey Escpe\nwait 2\ntype login/name demo\ntype login/password demo\nclick loginButton\nwait 1\n", "--server-version");
             Assert.True(play.Shown("lobby"));
         }
 
