@@ -1,717 +1,379 @@
-using Sfs2X.Entities;
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
-using System.Collections.Generic;
 using UnityEngine;
-using Sfs2X.Bitswarm;
-using Sfs2X;
-using Sfs2X.Core;
-using System;
+using UnityEngine.UI;
 
-namespace Aptitude
-{
-    public partial class GameController : MonoBehaviour
-    {
-        public void SendAllBetRequest(bool printerBet = false)
-        {
-            if (!betSent)
-            {
-                ISFSArray betArray = new SFSArray();
+namespace Aptitude {
+    public partial class GameController : MonoBehaviour {
 
-                switch (UIManager.Instance.gameType)
-                {
-                    case UIManager.GameType.GameS2W2:
-                        {
-                            ISFSObject dataObj = new SFSObject();
+        static GameController gameController;
+        public int balance { get; set; }
+        public string userName { get; set; }
+        public int inPlay { get; set; }
+        public int tripleBetTabIndex { get; set; }
+        public bool powerSpinMode { get; set; }
+        public string lastResponse { get; set; }
 
-                            if (seatBetDict.Count > 0)
-                            {
-                                UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, true);
-                                UIManager.Instance.SwitchDouble(false);
-                                UIManager.Instance.EnablePlayButton(UIManager.ButtonType.BET, false);
+        public static GameController Instance {
+            get {
+                if (gameController == null) {
+                    gameController = (GameController)FindObjectOfType(typeof(GameController));
+                }
+                return gameController;
+            }
+        }
 
-                                previousBet.Clear();
+        bool playstatus;
+        GameManager gameMan;
+        public AudioSource wheelSpinSound;
+        public GameObject[] notResBtns;
+        public Text HandIDTxt;
 
-                                foreach (KeyValuePair<string, int> item  in seatBetDict)
-                                {
-                                    previousBet.Add(item.Key, item.Value);
-                                }
-                            }
+        public int singleBetLimit;
+        public int doubleBetLimit;
+        public int tripleBetLimit;
+        public int powerSpinValue;
 
-                            foreach (KeyValuePair<string, int> item in seatBetDict)
-                            {
-                                ISFSObject bet = new SFSObject();
-                                bet.PutText("seat", item.Key);
-                                bet.PutInt("bet", item.Value);
-                                betArray.AddSFSObject(bet);
-                            }
-                            Debug.Log("Bets Placed");
-                            dataObj.PutSFSArray("bets", betArray);
-                            dataObj.PutUtfString("cmd", "bet");
-                            SFSConnect.Instance.SendExtensionRequest("PRINTER_BET", dataObj);
+        public GameObject alertBox;
+        public Text alertMsgTxt;
+
+        private float timer;
+        private int gameTime = 0;
+        private bool lagProcessed = false;
+        private bool gameStarted = false;
+        private bool wheelAnimToggle;
+
+        void Awake() {
+            SFSConnect.Instance.onPingPong += OnPingPong;
+        }
+
+        // Use this for initialization
+        void Start() {
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
+            gameMan = GameObject.Find("Canvas").GetComponent<GameManager>();
+            wheelSpinSound.Stop();
+
+            //initialize section bet table items
+            InitSec1BetSlots();
+            InitSec2BetSlots();
+            InitSec3BetSlots();
+            InitSec4BetSlots();
+        }
+
+        //RT
+        private void InitSec1BetSlots() {
+            for (int i = 0; i < 10; i++) {
+                section1Slots.Add(i.ToString());
+            }
+        }
+
+        private void InitSec2BetSlots() {
+            for (int i = 0; i < 100; i++) {
+                section2Slots.Add(i.ToString("D2"));
+            }
+        }
+
+        private void InitSec3BetSlots() {
+            for (int i = 0; i < 1000; i++) {
+                section3Slots.Add(i.ToString("D3"));
+            }
+        }
+
+        private void InitSec4BetSlots() {
+            for (int i = 0; i < 4; i++) {
+                section4Slots.Add(i.ToString("D2"));
+            }
+            for (int i = 10; i < 14; i++) {
+                section4Slots.Add(i.ToString("D2"));
+            }
+            for (int i = 20; i < 24; i++) {
+                section4Slots.Add(i.ToString("D2"));
+            }
+        }
+
+        public void AddListener() {
+            RemoveListener();
+            SFSConnect.Instance.onExtensionResponse += OnExtensionResponse;
+        }
+
+        public void RemoveListener() {
+            SFSConnect.Instance.onExtensionResponse -= OnExtensionResponse;
+        }
+
+        public void OnPingPong(int lagValue) {
+            if (gameTime > 0 && !lagProcessed) {
+                float lag = lagValue / 1000f;
+                if (gameTime - Mathf.CeilToInt(lag) > 0) {
+                    if (lag > 5) {
+                        Debug.Log("Lag greater than 5 secs");
+                        RemoveListener();
+                        ClearHistory();
+
+                        Clear(false);
+                        StopGame();
+                        StopAllCoroutines();
+                        Reset();
+                        SFSConnect.Instance.CancelInvoke();
+                        UIManager.Instance.EnableHeader(false);
+                        UIManager.Instance.RestLoginAndLobby(true, false);
+                        UIManager.Instance.frontPanel.SetActive(true);
+                        UIManager.Instance.retryConPanel.SetActive(true);
+                        UIManager.Instance.alertDialog.GetComponent<AlertDialog>().SetText("Unable to connect server...");
+                        UIManager.Instance.alertDialog.GetComponent<AlertDialog>().ButtonEnable(true);
+                        UIManager.Instance.alertDialog.SetActive(true);
+                    } else {
+                        gameTime -= Mathf.CeilToInt(lag);
+                    }
+                    lagProcessed = true;
+                }
+            }
+        }
+
+        //start countdown
+        public IEnumerator StartCountdown() {
+            print("***StartCountdown***");
+
+            while (gameTime > 0 && gameStarted) {
+                yield return new WaitForSeconds(1);
+                UpdateGameTimer(1);
+                GameUI.Instance.UpdateTimer(gameTime);
+                if (gameTime == 30 && (UIManager.Instance.gameType == UIManager.GameType.RT2)) {
+                    AudioManager.Instance.PlayEffects(AudioManager.Effects.SEC30);
+                }
+                switch (UIManager.Instance.gameType) {
+                    case UIManager.GameType.RT1:
+                    case UIManager.GameType.RT2:
+                    case UIManager.GameType.RT3:
+                    case UIManager.GameType.GameS2W:
+                        break;
+                    default:
+                        if (gameTime == 15) {
+                            AudioManager.Instance.PlayEffects(AudioManager.Effects.FINAL_CHANCE);
+                            UIManager.Instance.UpdateStatusMsg(Constants.LAST_CHANCE);
+                            UIManager.Instance.Blink();
                         }
+                        break;
+                }
+                switch (UIManager.Instance.gameType) {
+                    case UIManager.GameType.RT1:
+                    case UIManager.GameType.RT2:
+                    case UIManager.GameType.RT3:
+                    case UIManager.GameType.GameS2W:
                         break;
                     case UIManager.GameType.GameJJ:
-                        foreach (KeyValuePair<string, int> item in seatBetDict)
-                        {
-                            ISFSObject seat = new SFSObject();
-                            ISFSObject bet = new SFSObject();
-                            ISFSArray seats1 = new SFSArray();
-                            bet.PutText("group_id", "GRP1");
-                            seat.PutText("seat", item.Key);        //Straight up Bet
-                            seats1.AddSFSObject(seat);
-                            bet.PutSFSArray("seats", seats1);
-                            bet.PutInt("bet", item.Value);
-                            betArray.AddSFSObject(bet);
+                        if (gameTime == 5) {
+                            UIManager.Instance.GetJokerResult("");
+                            UIManager.Instance.wheel.GetComponent<WheelJJ>().CancelTweens();
                         }
-
-                        if (groupBetDict.Count > 0)
-                        {
-                            foreach (KeyValuePair<string, int> item in groupBetDict)
-                            {
-                                GroupButtonJJ gpButton = GameObject.Find(item.Key).GetComponent<GroupButtonJJ>();
-
-                                ISFSObject group = new SFSObject();
-                                ISFSArray betSeats = new SFSArray();
-
-                                group.PutText("group_id", "GRP" + gpButton.ConnectButtons.Length);
-
-                                foreach (string s in gpButton.ConnectButtons)
-                                {
-                                    ISFSObject sObj = new SFSObject();
-                                    sObj.PutText("seat", s);
-                                    betSeats.AddSFSObject(sObj);
-                                }
-
-                                group.PutSFSArray("seats", betSeats);
-                                group.PutInt("bet", item.Value);
-
-                                betArray.AddSFSObject(group);
-                            }
-                        }
-
-                        ISFSObject dataObjj = new SFSObject();
-                        dataObjj.PutSFSArray("bets", betArray);
-                        dataObjj.PutUtfString("cmd", "bet");
-                        SFSConnect.Instance.SendExtensionRequest("bet", dataObjj);
                         break;
-                    case UIManager.GameType.RT1:
+                    default:
+                        if (gameTime == 5) {
+                            SendClearRequest(true);
+                        }
+                        break;
+                }
+                switch (UIManager.Instance.gameType) {
+                    case UIManager.GameType.GameJJ:
+                        if (gameTime == 2) {
+                            UIManager.Instance.OpenPanel(true);
+                        }
+                        break;
+                }
+
+                if (gameTime <= 10) { //10 seconds left
+                    playstatus = false;
+                    if (gameTime == 10) { //10 seconds left
+                        DisableUI();
+                        switch (UIManager.Instance.gameType) {
+                            case UIManager.GameType.RT1:
+                            case UIManager.GameType.RT3:
+                            case UIManager.GameType.GameS2W:
+                                if (allowBetting) {
+                                    if (seatBetDict.Count > 0 || groupBetDict.Count > 0) {
+                                        SendAllBetRequest(true);
+                                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.BET, false);
+                                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REMOVE, false);
+                                    }
+                                }
+                                break;
+                            case UIManager.GameType.RT2: //oneclick bet rt 2 games
+                            case UIManager.GameType.DOUBLE_CHANCE:
+                            case UIManager.GameType.TRIPLE_CHANCE:
+                            case UIManager.GameType.GameJJ:
+                                SendAllBetRequest(false);
+                                break;
+                        }
+                    }
+                }
+
+                if (gameTime <= 0) {
+                    UIManager.Instance.EnableTimedButtons(false);
+                    if (unClaimedAmount > 0) {
+                        hideTimer = true;
+                    } 
+                    else {
+                        hideTimer = false;
+                    }
+                    gameStarted = false;
+                }
+            }
+        }
+
+        public void SlowConnStopGame() {
+            RemoveListener();
+            ClearHistory();
+
+            Clear(false);
+            StopGame();
+            StopAllCoroutines();
+            Reset();
+            SFSConnect.Instance.CancelInvoke();
+            UIManager.Instance.EnableHeader(false);
+            UIManager.Instance.RestLoginAndLobby(true, false);
+            UIManager.Instance.frontPanel.SetActive(true);
+            UIManager.Instance.retryConPanel.SetActive(true);
+            UIManager.Instance.alertDialog.GetComponent<AlertDialog>().SetText("Unable to connect server...");
+            UIManager.Instance.alertDialog.GetComponent<AlertDialog>().ButtonEnable(true);
+            UIManager.Instance.alertDialog.SetActive(true);
+        }
+
+        private void UpdateGameTimer(int sec) {
+            lock (lock_) {
+                gameTime -= sec;
+                if(gameTime < 0) {
+                    gameTime = 0;
+                }
+            }
+        }
+
+        public bool allowBetting;
+        public bool betClaimed;
+        public float unClaimedAmount;
+        public bool hideTimer;
+        public int unclaimedBetInplay;
+        [HideInInspector]
+        public string nextSpinHis;
+        [HideInInspector]
+        public string ticketID;
+        Coroutine counterCoroutine;
+
+        public bool betSent;
+
+        IEnumerator startTimerCo;
+
+        public string spinID;
+        IEnumerator waitForGame;
+        DateTime requesTime, responceTime;
+
+        void DisableUI() {
+            playstatus = false;
+
+            UIManager.Instance.CloseActiveTrays();
+            GameObject game = UIManager.Instance.game;
+
+            if (game != null) {
+                GameUI.Instance.UpdateMsg(playstatus);
+                switch (UIManager.Instance.gameType) {
+                    case UIManager.GameType.TRIPLE_CHANCE:
+                        AudioManager.Instance.PlayEffects(AudioManager.Effects.NO_MORE_BET);
+                        game.GetComponent<Game>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REMOVE, false);
+                        UIManager.Instance.RemoveMode = false;
+                        break;
+
+                    case UIManager.GameType.GameS2W2:
+                    case UIManager.GameType.GameS2W:
+                        UIManager.Instance.OnCloseInfoDialog();
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REMOVE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.ODDS, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.LOWER, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.HIGHER, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.EVENS, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.BET, false);
+                        break;
+
+                    case UIManager.GameType.DOUBLE_CHANCE:
+                        AudioManager.Instance.PlayEffects(AudioManager.Effects.NO_MORE_BET);
+                        game.GetComponent<GameDCPrint>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REMOVE, false);
+                        UIManager.Instance.RemoveMode = false;
+                        break;
+
+                    case UIManager.GameType.GameJJ:
+                        AudioManager.Instance.PlayEffects(AudioManager.Effects.NO_MORE_BET);
+                        game.GetComponent<GameJoker>().infoPanel.GetComponent<InfoPanel>().OnCloseInfoDialog();
+                        UIManager.Instance.OnCloseInfoDialog();
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, false);
+                        gameMan.DisablePlay(true);
+                        UIManager.Instance.game.GetComponent<GameJoker>().SwitchSpritePlayWin(false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REMOVE, false);
+                        UIManager.Instance.game.GetComponent<GameJoker>().RemoveMode = false;
+                        UIManager.Instance.RemoveMode = false;
+                        break;
+
+                    case UIManager.GameType.RT1: //RT game
+                        game.GetComponent<GameR>().WinNumber.text = "";
+                        game.GetComponent<GameR>().powerspinImage.GetComponent<Image>().color = new Color(255, 255, 255, 0);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, false);
+                        break;
+                    case UIManager.GameType.RT2: //RT game
+                        AudioManager.Instance.PlayEffects(AudioManager.Effects.NO_MORE_BET_2);
+                        game.GetComponent<GameR2>().powerspinImage.GetComponent<Image>().color = new Color(255, 255, 255, 0);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, false);
+                        break;
                     case UIManager.GameType.RT3:
-                        int b = 0;
-
-                        foreach (KeyValuePair<string, int> item in seatBetDict)
-                        {
-                            ISFSObject seat = new SFSObject();
-                            ISFSObject bet = new SFSObject();
-                            ISFSArray seats1 = new SFSArray();
-                            bet.PutText("group_id", "R_GRP1");
-                            seat.PutText("seat", item.Key);        //Straight up Bet
-                            seats1.AddSFSObject(seat);
-                            bet.PutSFSArray("seats", seats1);
-                            bet.PutInt("bet", item.Value);
-
-                            ISFSArray seats = new SFSArray();
-                            seats = bet.GetSFSArray("seats");
-                            b = 0;
-                            foreach (SFSObject s in seats)
-                            {
-                                b++;
-                            }
-                            betArray.AddSFSObject(bet);
-                        }
-
-                        int count;
-                        if (groupBetDict.Count > 0)
-                        {
-                            foreach (KeyValuePair<string, int> item in groupBetDict)
-                            {
-                                ButtonConnecter gpButton = GameObject.Find(item.Key).GetComponent<ButtonConnecter>();
-
-                                ISFSObject group = new SFSObject();
-                                ISFSArray betSeats = new SFSArray();
-
-                                //for GRPR12 GRPC12
-                                if (gpButton.ConnectButtons.Length == 12)
-                                {
-                                    if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.C1 || gpButton._groupBetTypes == ButtonConnecter.GroupBetType.C2 || gpButton._groupBetTypes == ButtonConnecter.GroupBetType.C3)
-                                    {
-                                        group.PutText("group_id", "R_GRPC12");
-                                    }
-                                    else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.R1 || gpButton._groupBetTypes == ButtonConnecter.GroupBetType.R2 || gpButton._groupBetTypes == ButtonConnecter.GroupBetType.R3)
-                                    {
-                                        group.PutText("group_id", "R_GRPR12");
-                                    }
-                                }
-
-                                else if (gpButton.ConnectButtons.Length == 18)
-                                {
-                                    if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.FH)
-                                    {
-                                        group.PutText("group_id", "R_GRP1-18");
-                                    }
-                                    else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.SH)
-                                    {
-                                        group.PutText("group_id", "R_GRP19-36");
-                                    }
-                                    else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.RED)
-                                    {
-                                        group.PutText("group_id", "R_GRPR");
-                                    }
-                                    else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.BLACK)
-                                    {
-                                        group.PutText("group_id", "R_GRPB");
-                                    }
-                                    else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.ODD)
-                                    {
-                                        group.PutText("group_id", "R_GRPO");
-                                    }
-                                    else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.EVEN)
-                                    {
-                                        group.PutText("group_id", "R_GRPE");
-                                    }
-                                }
-                                else
-                                {
-                                    group.PutText("group_id", "R_GRP" + gpButton.ConnectButtons.Length);
-                                }
-
-                                foreach (string s in gpButton.ConnectButtons)
-                                {
-                                    ISFSObject sObj = new SFSObject();
-                                    sObj.PutText("seat", s);
-                                    betSeats.AddSFSObject(sObj);
-                                }
-
-                                group.PutSFSArray("seats", betSeats);
-                                group.PutInt("bet", item.Value);
-
-                                ISFSArray seats = new SFSArray();
-                                seats = group.GetSFSArray("seats");
-                                count = 0;
-                                foreach (SFSObject seat in seats)
-                                {
-                                    count++;
-                                }
-
-                                betArray.AddSFSObject(group);
-                            }
-                        }
-
-                        ISFSObject dataObj1 = new SFSObject();
-                        dataObj1.PutSFSArray("bets", betArray);
-                        dataObj1.PutUtfString("cmd", "bet");
-                        SFSConnect.Instance.SendExtensionRequest("PRINTER_BET", dataObj1);
-                        Debug.Log("Printer bet");
-
-                        break;
-
-                    case UIManager.GameType.RT2:
-                        {
-                            int singleCount = 0;
-
-                            foreach (KeyValuePair<string, int> item in seatBetDict)
-                            {
-                                ISFSObject seat = new SFSObject();
-                                ISFSObject bet = new SFSObject();
-                                ISFSArray seats1 = new SFSArray();
-                                bet.PutText("group_id", "R_GRP1");
-                                seat.PutText("seat", item.Key);        //Straight up Bet
-                                seats1.AddSFSObject(seat);
-                                bet.PutSFSArray("seats", seats1);
-                                bet.PutInt("bet", item.Value);
-
-                                ISFSArray seats = bet.GetSFSArray("seats");
-                                singleCount = 0;
-                                foreach (SFSObject s in seats)
-                                {
-                                    Debug.Log(s.GetText("seat") + " " + singleCount + " single ");
-                                    singleCount++;
-                                }
-                                betArray.AddSFSObject(bet);
-                            }
-
-                            if (groupBetDict.Count > 0)
-                            {
-                                foreach (KeyValuePair<string, int> item in groupBetDict)
-                                {
-                                    ButtonConnecter gpButton = GameObject.Find(item.Key).GetComponent<ButtonConnecter>();
-
-                                    ISFSObject group = new SFSObject();
-                                    ISFSArray betSeats = new SFSArray();
-
-                                    //for GRPR12 GRPC12
-                                    if (gpButton.ConnectButtons.Length == 12)
-                                    {
-                                        if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.C1 || gpButton._groupBetTypes == ButtonConnecter.GroupBetType.C2 || gpButton._groupBetTypes == ButtonConnecter.GroupBetType.C3)
-                                        {
-                                            group.PutText("group_id", "R_GRPC12");
-                                        }
-                                        else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.R1 || gpButton._groupBetTypes == ButtonConnecter.GroupBetType.R2 || gpButton._groupBetTypes == ButtonConnecter.GroupBetType.R3)
-                                        {
-                                            group.PutText("group_id", "R_GRPR12");
-                                        }
-                                    }
-                                    else if (gpButton.ConnectButtons.Length == 18)
-                                    {
-                                        if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.FH)
-                                        {
-                                            group.PutText("group_id", "R_GRP1-18");
-                                        }
-                                        else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.SH)
-                                        {
-                                            group.PutText("group_id", "R_GRP19-36");
-                                        }
-                                        else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.RED)
-                                        {
-                                            group.PutText("group_id", "R_GRPR");
-                                        }
-                                        else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.BLACK)
-                                        {
-                                            group.PutText("group_id", "R_GRPB");
-                                        }
-                                        else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.ODD)
-                                        {
-                                            group.PutText("group_id", "R_GRPO");
-                                        }
-                                        else if (gpButton._groupBetTypes == ButtonConnecter.GroupBetType.EVEN)
-                                        {
-                                            group.PutText("group_id", "R_GRPE");
-                                        }
-                                    }
-                                    else
-                                    {
-                                        group.PutText("group_id", "R_GRP" + gpButton.ConnectButtons.Length);
-                                    }
-
-                                    Debug.Log(group.GetText("group_id"));
-
-                                    foreach (string s in gpButton.ConnectButtons)
-                                    {
-                                        ISFSObject sObj = new SFSObject();
-                                        sObj.PutText("seat", s);
-                                        betSeats.AddSFSObject(sObj);
-                                    }
-
-                                    group.PutSFSArray("seats", betSeats);
-                                    group.PutInt("bet", item.Value);
-                                    Debug.Log(group.GetInt("bet"));
-
-                                    ISFSArray seats = group.GetSFSArray("seats");
-                                    singleCount = 0;
-                                    foreach (SFSObject seat in seats)
-                                    {
-                                        singleCount++;
-                                    }
-
-                                    betArray.AddSFSObject(group);
-                                }
-                            }
-
-                            ISFSObject dataObjRT = new SFSObject();
-                            dataObjRT.PutSFSArray("bets", betArray);
-                            dataObjRT.PutUtfString("cmd", "bet");
-                            SFSConnect.Instance.SendExtensionRequest("bet", dataObjRT);
-                        }
+                        UIManager.Instance.game.GetComponent<GameR3>().DisableBetButtonAnim();
+                        game.GetComponent<GameR3>().WinNumber.text = "";
+                        game.GetComponent<GameR3>().powerspinImage.GetComponent<Image>().color = new Color(255, 255, 255, 0);
+                        game.GetComponent<GameR3>().DisableWinButtonGlow();
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, false);
                         break;
 
                     case UIManager.GameType.LC12:
-
-                        if (seatBetDict.Count > 0)
-                        {
-                            UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, true);
-                            UIManager.Instance.EnablePlayButton(UIManager.ButtonType.BET, false);
-
-                            previousBet.Clear();
-
-                            foreach (KeyValuePair<string, int> item in seatBetDict)
-                            {
-                                previousBet.Add(item.Key, item.Value);
-                            }
-                        }
-
-                        Debug.Log(seatBetDict.Count + " seat bet count");
-
-                        foreach (KeyValuePair<string, int> item in seatBetDict)
-                        {
-                            ISFSObject seat = new SFSObject();
-                            ISFSObject bet = new SFSObject();
-                            ISFSArray seats1 = new SFSArray();
-                            Debug.Log(item.Key + " seatBet");
-                            bet.PutText("group_id", "GRP1");
-                            seat.PutText("seat", item.Key);        //Straight up Bet
-                            seats1.AddSFSObject(seat);
-                            bet.PutSFSArray("seats", seats1);
-                            bet.PutInt("bet", item.Value);
-                            betArray.AddSFSObject(bet);
-                        }
-
-                        ISFSObject dataObjLC = new SFSObject();
-                        dataObjLC.PutSFSArray("bets", betArray);
-                        dataObjLC.PutUtfString("cmd", "bet");
-                        SFSConnect.Instance.SendExtensionRequest("PRINTER_BET", dataObjLC);
-                        break;
-
-                    case UIManager.GameType.TRIPLE_CHANCE:
-                    case UIManager.GameType.GameS2W:
-                    default:
-                        foreach (KeyValuePair<string, int> item in seatBetDict)
-                        {
-                            ISFSObject bet = new SFSObject();
-                            bet.PutText("seat", item.Key);
-                            bet.PutInt("bet", item.Value);
-                            betArray.AddSFSObject(bet);
-                        }
-
-                        ISFSObject logDataObj = new SFSObject();
-                        logDataObj.PutSFSArray("bets", betArray);
-                        logDataObj.PutUtfString("cmd", "bet");
-                        SFSConnect.Instance.SendExtensionRequest("PRINTER_BET", logDataObj);
+                        UIManager.Instance.OnCloseInfoDialog();
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.CLEAR, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.REPEAT, false);
+                        UIManager.Instance.EnablePlayButton(UIManager.ButtonType.BET, false);
+                        gameMan.DisablePlay(true);
+                        game.GetComponent<GameLC12>().SwitchSpritePlayWin(false);
+                        UIManager.Instance.EnableWinLabel(false);
                         break;
                 }
-
-                betSent = true;
-            }
-            else
-            {
-                Debug.Log("bet Sent Failed");
             }
         }
 
-        public void SendRandomBetRequest(int section, ISFSArray betArray, int tripleBetTabIndex, int prevRandBets, List<string> prevBetSeatList, int reqChips, int prevBet)
-        {
-            if (playstatus)
-            {
-                if (betArray.Count > 0)
-                {
-                    foreach (string seat in prevBetSeatList)
-                    {
-                        seatBetDict.Remove(seat);
-                        UpdateChipsOnSeat(seat, 0, false);
-
-                        if (seatBetDict.Count == 0)
-                        {
-                            UIManager.Instance.ResetInplayBets();
-                            UIManager.Instance.UpdateButtonControl(seat.Length, 0, true);
-                        }
-                    }
-                }
-
-                ISFSObject dataObj = new SFSObject();
-                dataObj.PutSFSArray("bets", betArray);
-                dataObj.PutInt("section", section);
-                dataObj.PutInt("tab_index", tripleBetTabIndex);
-                dataObj.PutUtfString("cmd", "randomBet");
-
-                balance += prevRandBets;
-                inPlay -= prevRandBets;
-
-                int inlineBets = 0;
-                bool greaterLimit = false;
-                if (betArray != null && betArray.Count > 0)
-                {
-                    foreach (SFSObject item in betArray)
-                    {
-                        bool flag = false;
-                        int amount = item.GetInt("bet");
-                        string name1 = item.GetText("seat");
-                        switch (name1.Length)
-                        {
-                            case 1:
-                                if (amount > singleBetLimit)
-                                {
-                                    flag = true;
-                                }
-                                break;
-                            case 2:
-                                if (amount > doubleBetLimit)
-                                {
-                                    flag = true;
-                                }
-                                break;
-                            case 3:
-                                if (amount > tripleBetLimit)
-                                {
-                                    flag = true;
-                                }
-                                break;
-                        }
-
-                        if (!flag)
-                        {
-                            seatBetDict[name1] = amount;
-                            UpdateChipsOnSeat(name1, amount, false); //SINGLE BET UPDATE**********
-                            inlineBets += amount;
-
-                            UIManager.Instance.UpdateButtonControl(section, curChip, true);
-                        }
-                        else
-                        {
-                            greaterLimit = flag;
-                        }
-                    }
-                }
-
-                balance -= inlineBets;
-                inPlay += inlineBets;
-
-                GameUI.Instance.UpdateBalance(balance);
-                GameUI.Instance.UpdateInPlayChips(inPlay);
-
-                if (UIManager.Instance.game != null)
-                {
-                    if (greaterLimit)
-                    {
-                        UIManager.Instance.alertDialog.SetActive(true);
-                        UIManager.Instance.alertDialog.GetComponent<AlertDialog>().SetText("MAXIMUN BET LIMIT REACHED");
-                        UIManager.Instance.UpdateStatusMsg(Constants.MAX_LIMIT_REACHED);
-                        UIManager.Instance.Blink();
-                    }
-                }
-            }
-        }
-
-        public void uiUpdate(ISFSObject dt)
-        {
-            int bet = dt.GetInt("bet");                                                         //retriving the bet amount
-            string seat = dt.GetText("seatno");                                                 //retriving the seat in which the bet is placed 
-            switch (UIManager.Instance.gameType)
-            {
-                case UIManager.GameType.TRIPLE_CHANCE:
-                    int section = dt.GetInt("section");
-                    balance = dt.GetInt("balance");
-                    GameUI.Instance.UpdateBalance(balance);
-                    GameUI.Instance.UpdateInPlayChips(dt.GetInt("inplay"));
-                    seatBetDict[seat] = bet;
-
-                    if (seat.Length == 3)
-                    {
-                        int curSeat = Convert.ToInt32(seat.Substring(0, 1));
-                        tripleNumberPanelSwitch tripleNumberPanelSwitch = GameObject.Find("Triple").GetComponent<tripleNumberPanelSwitch>();
-                        Transform p1Transform = tripleNumberPanelSwitch.GetTabById(curSeat).transform;
-                        UISetup uiSetup = p1Transform.Find("InnerFrame/" + seat).GetComponent<UISetup>();
-                        uiSetup.valueUpdates(bet);
-                    }
-                    else
-                    {
-                        if (GameObject.Find("Container/" + seat).GetComponent<UISetup>())
-                        {
-                            UISetup uiSetup = GameObject.Find("Container/" + seat).GetComponent<UISetup>();
-                            uiSetup.valueUpdates(bet);
-                        }
-                    }
-                    break;
-                case UIManager.GameType.DOUBLE_CHANCE:
-                    balance = dt.GetInt("balance");
-                    GameUI.Instance.UpdateBalance(balance);
-                    GameUI.Instance.UpdateInPlayChips(dt.GetInt("inplay"));
-                    seatBetDict[seat] = bet;
-
-                    if (GameObject.Find("Container/" + seat).GetComponent<ButtonDC>())
-                    {
-                        ButtonDC UISetup = GameObject.Find("Container/" + seat).GetComponent<ButtonDC>();
-                        UISetup.valueUpdates(bet);
-                    }
-                    break;
-                case UIManager.GameType.GameS2W2:
-                case UIManager.GameType.GameS2W:
-                    UISetup singleUI = GameObject.Find("BetContainer/" + seat).GetComponent<UISetup>();
-
-                    if (singleUI)
-                        singleUI.valueUpdates(bet);
-                    break;
-                case UIManager.GameType.GameJJ:
-                    break;
-            }
-        }
-
-        public void SendClearRequest(bool betClr = false)
-        {
-            switch (UIManager.Instance.gameType)
-            {
-                case UIManager.GameType.TRIPLE_CHANCE:
-                    if (playstatus)
-                    {
-                        ISFSObject dataObj = new SFSObject();
-                        dataObj.PutUtfString("cmd", "clear");
-
-                        balance += inPlay;
-                        inPlay = 0;
-                        GameUI.Instance.UpdateInPlayChips(inPlay);
-                        GameUI.Instance.UpdateBalance(balance);
-                        UIManager.Instance.ResetInplayBets();
-                        for (int i = 1; i < 4; i++)
-                        {
-                            UIManager.Instance.UpdateButtonControl(i, 0, false);
-                        }
-                        Clear();
-                    }
-                    break;
-                case UIManager.GameType.GameS2W2:
-                case UIManager.GameType.GameS2W:
-                    if (playstatus)
-                    {
-                        ISFSObject dataObj = new SFSObject();
-                        dataObj.PutUtfString("cmd", "clear");
-
-                        if (betClr)
-                        {
-                            inPlay = 0;
-                            GameUI.Instance.UpdateInPlayChips(inPlay);
-                            GameUI.Instance.UpdateBalance(balance);
-                        }
-                        else
-                        {
-                            balance += inPlay;
-                            inPlay = 0;
-                            GameUI.Instance.UpdateInPlayChips(inPlay);
-                            
-                            GameUI.Instance.UpdateBalance(balance);
-                        }
-                        Clear();
-                    }
-                    break;
-                case UIManager.GameType.DOUBLE_CHANCE:
-                    if (playstatus)
-                    {
-                        ISFSObject dataObj = new SFSObject();
-                        dataObj.PutUtfString("cmd", "clear");
-
-                        balance += inPlay;
-                        inPlay = 0;
-                        GameUI.Instance.UpdateInPlayChips(inPlay);
-                        GameUI.Instance.UpdateBalance(balance);
-                        Clear();
-                    }
-                    break;
-                case UIManager.GameType.GameJJ:
-                    if (playstatus)
-                    {
-                        ISFSObject dataObj = new SFSObject();
-                        dataObj.PutUtfString("cmd", "clear");
-
-                        balance += inPlay;
-                        inPlay = 0;
-                        GameUI.Instance.UpdateInPlayChips(inPlay);
-                        GameUI.Instance.UpdateBalance(balance);
-                        UIManager.Instance.game.GetComponent<GameJoker>().ClearGroupButtonValue();
-                        Clear();
-                    }
-                    break;
-                case UIManager.GameType.RT1:
-                case UIManager.GameType.RT2:
-                case UIManager.GameType.RT3:
-                    if (playstatus)
-                    {
-                        ISFSObject dataObj = new SFSObject();
-                        dataObj.PutUtfString("cmd", "clear");
-
-                        balance += inPlay;
-                        inPlay = 0;
-                        GameUI.Instance.UpdateInPlayChips(inPlay);
-                        GameUI.Instance.UpdateBalance(balance);
-                        Clear();
-                    }
-                    break;
-                case UIManager.GameType.LC12:
-                    if (playstatus)
-                    {
-                        ISFSObject dataObject = new SFSObject();
-                        dataObject.PutUtfString("cmd", "clear");
-
-                        if (betClr)
-                        {
-                            inPlay = 0;
-                            GameUI.Instance.UpdateInPlayChips(inPlay);
-                            GameUI.Instance.UpdateBalance(balance);
-                            UIManager.Instance.game.GetComponent<GameLC12>().ClearGroupButtonValue();
-                        }
-                        else
-                        {
-                            balance += inPlay;
-                            inPlay = 0;
-                            GameUI.Instance.UpdateInPlayChips(inPlay);
-                            GameUI.Instance.UpdateBalance(balance);
-                            UIManager.Instance.game.GetComponent<GameLC12>().ClearGroupButtonValue();
-                        }
-                        Clear();
-                    }
-                    break;
-            }
-        }
-
-        private void OnUserLeaveRoom(BaseEvent evt)
-        {
-            Debug.Log("OnUserLeaveRoom");
-        }
-
-        public void Disconnect()
-        {
-            Debug.Log("player ------------ Disconnect");
-            RemoveListener();
-            SFSConnect.Instance.OnApplicationQuit();
-        }
-
-        void OnApplicationFocus(bool isGameFocus)
-        {
-            if (isGameFocus)
-            {
-                focusCounter++;
-                GoToMaximize();
-            }
-        }
-
-        /// <summary>
-        /// Application Pause on Browser Minimize / Mobile MultyTasking
-        /// </summary>
-        void OnApplicationPause(bool isGamePause)
-        {
-            if (isGamePause)
-            {
-                pauseCounter++;
-                GoToMinimize();
-            }
-        }
-
-        /// <summary>
-        /// to get Total Time Duration of Application Paused State
-        /// </summary>
-        public void GoToMinimize()
-        {
-            lastMinimize = System.DateTime.Now;
-            print("GC: GoToMinimize ");
-        }
-
-        /// <summary>
-        /// To Calculate SpenT Time if Game Minimized
-        /// </summary>
-        public void GoToMaximize()
-        {
-            print("GC: GoToMaximize");
-            if (focusCounter >= 2)
-            {
-                TimeSpan ts = (System.DateTime.Now - lastMinimize);
-                minimizedSeconds = ts.TotalSeconds;
-                int secondsLeft = gameTime - (int)minimizedSeconds;
-                print(("GC: Total Minimized Seconds : " + (int)minimizedSeconds + ", secondsLeft: " + secondsLeft));
-                if (secondsLeft <= 0)
-                {
-                    UpdateGameTimer(0);
-                    SendReconnectRequest("reconnect");
-                }
-                else
-                {
-                    if (secondsLeft > 0 && secondsLeft <= 90)
-                    {
-                        UpdateGameTimer((int)minimizedSeconds);
-                    }
-                }
-            }
-        }
-
-        void OnApplicationQuit()
-        {
-            print("GC: OnApplicationQuit");
-            SFSConnect.Instance.OnApplicationQuit();
-        }
+        int focusCounter, pauseCounter;
+        DateTime lastMinimize;
+        double minimizedSeconds;
     }
 }
