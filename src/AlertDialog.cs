@@ -52,6 +52,6 @@ public class AlertDialog : MonoBehaviour
     public void SetText(string msg)
     {
         dialogText.text = msg;
-        dialogText.resizeTextMaxSize = (int)dialogText.fontSize;
+        dialogText.resizeTextMaxSize = dialogText.fontSize;
     }
 }
