@@ -18,7 +18,6 @@ public class Timer : MonoBehaviour
 
     public void updateImageTimer(int timer)
     {
-        float _timer = 90 - timer;
-        gameObject.GetComponent<Image>().fillAmount = _timer/ 90f;
+        gameObject.GetComponent<Image>().fillAmount = (90 - timer) / 90f;
     }
 }
