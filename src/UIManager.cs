@@ -700,28 +700,28 @@ public class UIManager : MonoBehaviour
                     game.GetComponent<Game>().gameBalTxt.text = balance;
                     break;
                 case GameType.GameS2W:
-                    game.GetComponent<GameSpinPrint>().balance.text = Convert.ToString(balance);
+                    game.GetComponent<GameSpinPrint>().balance.text = balance;
                     break;
                 case GameType.DOUBLE_CHANCE:
-                    game.GetComponent<GameDCPrint>().gameBalTxt.text = Convert.ToString(balance);
+                    game.GetComponent<GameDCPrint>().gameBalTxt.text = balance;
                     break;
                 case GameType.GameJJ:
-                    game.GetComponent<GameJoker>().UpdateBalance(Convert.ToString(balance));
+                    game.GetComponent<GameJoker>().UpdateBalance(balance);
                     break;
                 case GameType.RT1:
-                    game.GetComponent<GameR>().UpdateBalance(Convert.ToString(balance));
+                    game.GetComponent<GameR>().UpdateBalance(balance);
                     break;
                 case GameType.RT2:
-                    game.GetComponent<GameR2>().UpdateBalance(Convert.ToString(balance));
+                    game.GetComponent<GameR2>().UpdateBalance(balance);
                     break;
                 case GameType.RT3:
-                    game.GetComponent<GameR3>().UpdateBalance(Convert.ToString(balance));
+                    game.GetComponent<GameR3>().UpdateBalance(balance);
                     break;
                 case GameType.GameS2W2:
-                    game.GetComponent<GameSpin2>().UpdateBalance(Convert.ToString(balance));
+                    game.GetComponent<GameSpin2>().UpdateBalance(balance);
                     break;
                 case GameType.LC12:
-                    game.GetComponent<GameLC12>().UpdateBalance(Convert.ToString(balance));
+                    game.GetComponent<GameLC12>().UpdateBalance(balance);
                     break;
             }
         }
