@@ -550,12 +550,12 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    public void EnableTimedButtons(bool b)
+    public void EnableTimedButtons(bool enable)
     {
         switch (gameType)
         {
             case GameType.RT2:
-                game.GetComponent<GameR2>().EnableTimedButtons(b);
+                game.GetComponent<GameR2>().EnableTimedButtons(enable);
                 break;
             default:
                 break;
@@ -626,18 +626,18 @@ public class UIManager : MonoBehaviour
             return winMarker;
         }
     }
-    public void SplitIndicatorTxtUpdate(string split2)
+    public void SplitIndicatorTxtUpdate(string data)
     {
         switch (gameType)
         {
             case GameType.RT1:
-                game.GetComponent<GameR>().SplitIndicatorTxtUpdate(split2);
+                game.GetComponent<GameR>().SplitIndicatorTxtUpdate(data);
                 break;
             case GameType.RT2:
-                game.GetComponent<GameR2>().SplitIndicatorTxtUpdate(split2);
+                game.GetComponent<GameR2>().SplitIndicatorTxtUpdate(data);
                 break;
             case GameType.RT3:
-                game.GetComponent<GameR3>().SplitIndicatorTxtUpdate(split2);
+                game.GetComponent<GameR3>().SplitIndicatorTxtUpdate(data);
                 break;
         }
     }
@@ -1067,20 +1067,20 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    public void OpenPanel(bool b)
+    public void OpenPanel(bool open)
     {
         switch (gameType)
         {
             case GameType.GameJJ:
-                game.GetComponent<GameJoker>().OpenPanel(b);
+                game.GetComponent<GameJoker>().OpenPanel(open);
                 break;
             case GameType.RT1:
-                game.GetComponent<GameR>().OpenPanel(b);
+                game.GetComponent<GameR>().OpenPanel(open);
                 break;
             case GameType.RT2:     // GameR2 has no panel to open
                 break;
             case GameType.RT3:
-                game.GetComponent<GameR3>().OpenPanel(b);
+                game.GetComponent<GameR3>().OpenPanel(open);
                 break;
         }
     }
@@ -1148,19 +1148,19 @@ public class UIManager : MonoBehaviour
     {
         keyBtn.GetComponent<Button>().interactable = enable;
     }
-    public void SwitchDouble(bool s)
+    public void SwitchDouble(bool showDouble)
     {
         switch (gameType)
         {
             case GameType.TRIPLE_CHANCE:
-                game.GetComponent<Game>().SwitchDoubleBtn(s);
+                game.GetComponent<Game>().SwitchDoubleBtn(showDouble);
                 break;
 
             case GameType.DOUBLE_CHANCE:
-                game.GetComponent<GameDCPrint>().SwitchDoubleBtn(s);
+                game.GetComponent<GameDCPrint>().SwitchDoubleBtn(showDouble);
                 break;
             case GameType.GameS2W2:
-                game.GetComponent<GameSpin2>().SwitchDoubleBtn(s);
+                game.GetComponent<GameSpin2>().SwitchDoubleBtn(showDouble);
                 break;
             case GameType.GameS2W:
             case GameType.GameJJ:
@@ -1797,11 +1797,11 @@ public class UIManager : MonoBehaviour
             }
         }
     }
-    public void UpdateTxtColor(Image text, Color32 color)
+    public void UpdateTxtColor(Image image, Color32 color)
     {
-        if (text != null)
+        if (image != null)
         {
-            LeanTween.color(text.GetComponent<RectTransform>(), color, 0.3f);
+            LeanTween.color(image.GetComponent<RectTransform>(), color, 0.3f);
         }
     }
     public void UpdatePowerModeBeforeSpin(bool powerSpinMode, int powerSpinValue)
