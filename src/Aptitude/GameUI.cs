@@ -210,7 +210,7 @@ namespace Aptitude
                         seconds = Mathf.Floor(sec % 60).ToString("00");
                         temp.text = minutes + ":" + seconds;
                         float val = (180 - sec);
-                        UIManager.Instance.game.GetComponent<GameDCPrint>().UpdateTimerBar((float)val / 180);
+                        UIManager.Instance.game.GetComponent<GameDCPrint>().UpdateTimerBar(val / 180);
                         if (sec <= 15 && sec > 5)
                         {
                             temp.color = Color.yellow;
