@@ -176,89 +176,89 @@ namespace Aptitude
         //Updates the Timer
         public void UpdateTimer(int sec)
         {
-            Text temp;
+            Text txtTimer;
             string minutes, seconds;
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.TRIPLE_CHANCE:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<Game>().txtTimer : null;
-                    if (temp != null)
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<Game>().txtTimer : null;
+                    if (txtTimer != null)
                     {
-                        temp.text = sec.ToString("D2");
+                        txtTimer.text = sec.ToString("D2");
                         if (sec <= 15 && sec > 5)
-                            temp.color = new Color32(255, 157, 06, 255);
+                            txtTimer.color = new Color32(255, 157, 06, 255);
                         else if (sec <= 5)
-                            temp.color = new Color32(255, 0, 0, 255);
+                            txtTimer.color = new Color32(255, 0, 0, 255);
                         else if (sec <= 90)
-                            temp.color = new Color32(232, 232, 64, 255);
+                            txtTimer.color = new Color32(232, 232, 64, 255);
                     }
                     break;
                 case UIManager.GameType.GameS2W:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpinPrint>().txtTimer : null;
-                    if (temp != null)
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpinPrint>().txtTimer : null;
+                    if (txtTimer != null)
                     {
                         minutes = Mathf.Floor(sec / 60).ToString("00");
                         seconds = Mathf.Floor(sec % 60).ToString("00");
-                        temp.text = minutes + ":" + seconds;
+                        txtTimer.text = minutes + ":" + seconds;
                     }
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameDCPrint>().txtTimer : null;
-                    if (temp != null)
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameDCPrint>().txtTimer : null;
+                    if (txtTimer != null)
                     {
                         minutes = Mathf.Floor(sec / 60).ToString("00");
                         seconds = Mathf.Floor(sec % 60).ToString("00");
-                        temp.text = minutes + ":" + seconds;
-                        float val = (180 - sec);
-                        UIManager.Instance.game.GetComponent<GameDCPrint>().UpdateTimerBar(val / 180);
+                        txtTimer.text = minutes + ":" + seconds;
+                        float elapsed = (180 - sec);
+                        UIManager.Instance.game.GetComponent<GameDCPrint>().UpdateTimerBar(elapsed / 180);
                         if (sec <= 15 && sec > 5)
                         {
-                            temp.color = Color.yellow;
+                            txtTimer.color = Color.yellow;
                             UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.yellow;
                         }
                         else if (sec <= 5)
                         {
-                            temp.color = Color.red;
+                            txtTimer.color = Color.red;
                             UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.red;
                         }
                         else if (sec <= 180)
                         {
-                            temp.color = Color.white;
+                            txtTimer.color = Color.white;
                             UIManager.Instance.game.GetComponent<GameDCPrint>().timerBg.color = Color.green;
                         }
                     }
                     break;
                 case UIManager.GameType.GameJJ:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().txtTimer : null;
-                    if (temp != null)
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().txtTimer : null;
+                    if (txtTimer != null)
                     {
                         if (sec <= 15 && sec > 5)
                         {
-                            temp.color = Color.yellow;
+                            txtTimer.color = Color.yellow;
                         }
                         else if (sec <= 5)
                         {
-                            temp.color = Color.red;
+                            txtTimer.color = Color.red;
                         }
                         else if (sec <= 90)
                         {
-                            temp.color = Color.green;
+                            txtTimer.color = Color.green;
                         }
-                        temp.text = sec.ToString("D2");
+                        txtTimer.text = sec.ToString("D2");
                         UIManager.Instance.game.GetComponent<GameJoker>().UpdateImageTimer(sec);
                     }
                     break;
                 case UIManager.GameType.RT1:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR>().TimerTxt : null;
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR>().TimerTxt : null;
                     if (!gameController.hideTimer)
                     {
-                        if (sec == 16 && temp != null)
+                        if (sec == 16 && txtTimer != null)
                         {
                             UIManager.Instance.game.GetComponent<GameR>().EnableTimerBlink();
                         }
-                        if (temp != null)
+                        if (txtTimer != null)
                         {
-                            temp.text = sec.ToString();
+                            txtTimer.text = sec.ToString();
                             UIManager.Instance.game.GetComponent<GameR>().TimerProgress(sec);
                         }
                     }
@@ -266,7 +266,7 @@ namespace Aptitude
 
                     break;
                 case UIManager.GameType.RT2:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().TimerTxt : null;
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().TimerTxt : null;
                     Image timerImage = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().TimerImage : null;
                     if (timerImage != null)
                     {
@@ -283,17 +283,17 @@ namespace Aptitude
                             timerImage.color = new Color32(0, 255, 0, 160);
                         }
                     }
-                    if (temp != null)
+                    if (txtTimer != null)
                     {
-                        temp.text = sec.ToString();
+                        txtTimer.text = sec.ToString();
 
                         UIManager.Instance.game.GetComponent<GameR2>().TimerProgress(sec);
 
                     }
                     break;
                 case UIManager.GameType.RT3:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR3>().TimerTxt : null;
-                    if (!gameController.hideTimer && temp != null)
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR3>().TimerTxt : null;
+                    if (!gameController.hideTimer && txtTimer != null)
                     {
                         if (sec == 16)
                         {
@@ -301,38 +301,38 @@ namespace Aptitude
                         }
                         minutes = Mathf.Floor(sec / 60).ToString("0");
                         seconds = Mathf.Floor(sec % 60).ToString("0");
-                        temp.text = minutes + " : " + seconds;
+                        txtTimer.text = minutes + " : " + seconds;
                         UIManager.Instance.game.GetComponent<GameR3>().TimerProgress(sec);
                     }
 
                     break;
                 case UIManager.GameType.GameS2W2:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpin2>().txtTimer : null;
-                    if (temp != null)
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpin2>().txtTimer : null;
+                    if (txtTimer != null)
                     {
-                        temp.text = sec.ToString();
+                        txtTimer.text = sec.ToString();
 
                         UIManager.Instance.game.GetComponent<GameSpin2>().UpdateTimerBar((float)sec / 103f);
                     }
                     break;
                 case UIManager.GameType.LC12:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameLC12>().txtTimer : null;
-                    if (temp != null)
+                    txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameLC12>().txtTimer : null;
+                    if (txtTimer != null)
                     {
                         minutes = Mathf.Floor(sec / 60).ToString("00");
                         seconds = Mathf.Floor(sec % 60).ToString("00");
-                        temp.text = minutes + ":" + seconds;
+                        txtTimer.text = minutes + ":" + seconds;
                         if (sec <= 15 && sec > 5)
                         {
-                            temp.color = Color.yellow;
+                            txtTimer.color = Color.yellow;
                         }
                         else if (sec <= 5)
                         {
-                            temp.color = Color.red;
+                            txtTimer.color = Color.red;
                         }
                         else
                         {
-                            temp.color = new Color(0, 255, 255, 255);
+                            txtTimer.color = new Color(0, 255, 255, 255);
                         }
                     }
                     break;
