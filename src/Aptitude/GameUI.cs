@@ -343,58 +343,58 @@ namespace Aptitude
         //Updates the total chips placed by the user
         public void UpdateInPlayChips(int inp)
         {
-            Text temp;
+            Text txtInPlay;
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.TRIPLE_CHANCE:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<Game>().txtInPlay : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<Game>().txtInPlay : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
                     break;
                 case UIManager.GameType.GameS2W:
 
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpinPrint>().txtInPlay : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpinPrint>().txtInPlay : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
 
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameDCPrint>().txtInPlay : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameDCPrint>().txtInPlay : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
                     break;
                 case UIManager.GameType.GameJJ:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().txtInPlay0 : null;
-                    Text temp2 = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().txtInPlay1 : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
-                    if (temp2)
-                        temp2.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().txtInPlay0 : null;
+                    Text txtInPlay1 = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().txtInPlay1 : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
+                    if (txtInPlay1)
+                        txtInPlay1.text = System.Convert.ToString(inp);
                     break;
                 case UIManager.GameType.RT1:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR>().txtInPlay : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR>().txtInPlay : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
                     break;
                 case UIManager.GameType.RT2:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().txtInPlay : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().txtInPlay : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
                     break;
                 case UIManager.GameType.RT3:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR3>().txtInPlay : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR3>().txtInPlay : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
                     break;
                 case UIManager.GameType.GameS2W2:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpin2>().txtInPlay : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpin2>().txtInPlay : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
                     break;
                 case UIManager.GameType.LC12:
-                    temp = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameLC12>().txtInPlay : null;
-                    if (temp != null)
-                        temp.text = System.Convert.ToString(inp);
+                    txtInPlay = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameLC12>().txtInPlay : null;
+                    if (txtInPlay != null)
+                        txtInPlay.text = System.Convert.ToString(inp);
                     break;
 
             }
