@@ -400,10 +400,10 @@ namespace Aptitude
             }
         }
         //Updates the Message Status.. boolean, true for "Place your chips", false for "No More play"..
-        public void UpdateMsg(bool flag)
+        public void UpdateMsg(bool betsOpen)
         {
 
-            Debug.Log("UpdateMsg: " + flag);
+            Debug.Log("UpdateMsg: " + betsOpen);
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.TRIPLE_CHANCE:
@@ -411,8 +411,8 @@ namespace Aptitude
                     Text txtTimer = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<Game>().txtTimer : null;
                     Image BtnbBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<Game>().ButtonBlocker : null;
                     Image BtnbBlocker2 = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<Game>().ButtonBlocker2 : null;
-                    UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
-                    if (!flag)
+                    UIManager.Instance.UpdateStatusMsg(betsOpen ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
+                    if (!betsOpen)
                     {
                         if (txtTimer != null)
                         {
@@ -437,8 +437,8 @@ namespace Aptitude
                     break;
                 case UIManager.GameType.GameS2W:
                     Image BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpinPrint>().ButtonBlocker : null;
-                    UIManager.Instance.UpdateStatusMsg(flag ? Constants.YOUR_MIN_BET : "");
-                    if (!flag)
+                    UIManager.Instance.UpdateStatusMsg(betsOpen ? Constants.YOUR_MIN_BET : "");
+                    if (!betsOpen)
                     {
                         if (BtnBlocker != null)
                             BtnBlocker.gameObject.SetActive(true);
@@ -453,8 +453,8 @@ namespace Aptitude
                 case UIManager.GameType.DOUBLE_CHANCE:
                     BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameDCPrint>().ButtonBlocker : null;
                     BtnbBlocker2 = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameDCPrint>().ButtonBlocker2 : null;
-                    UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
-                    if (!flag)
+                    UIManager.Instance.UpdateStatusMsg(betsOpen ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
+                    if (!betsOpen)
                     {
                         if (BtnBlocker != null)
                         {
@@ -478,8 +478,8 @@ namespace Aptitude
                 case UIManager.GameType.GameJJ:
                     BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().ButtonBlocker : null;
                     BtnbBlocker2 = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameJoker>().ButtonBlocker2 : null;
-                    UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
-                    if (!flag)
+                    UIManager.Instance.UpdateStatusMsg(betsOpen ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
+                    if (!betsOpen)
                     {
                         if (BtnBlocker != null)
                         {
@@ -503,9 +503,9 @@ namespace Aptitude
                     //The status message is shown only while the flag "allowBetting" is set
                     if (gameController.allowBetting)
                     {
-                        UIManager.Instance.UpdateStatusMsg(flag ? Constants.YOUR_MIN_BET : "");
+                        UIManager.Instance.UpdateStatusMsg(betsOpen ? Constants.YOUR_MIN_BET : "");
                     }
-                    if (!flag)
+                    if (!betsOpen)
                     {
                         if (BtnBlocker != null)
                             BtnBlocker.gameObject.SetActive(true);
@@ -518,7 +518,7 @@ namespace Aptitude
                     break;
                 case UIManager.GameType.RT2:
                     BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR2>().ButtonBlocker : null;
-                    if (!flag)
+                    if (!betsOpen)
                     {
                         if (BtnBlocker != null)
                             BtnBlocker.gameObject.SetActive(true);
@@ -534,8 +534,8 @@ namespace Aptitude
                 case UIManager.GameType.RT3:
                     BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameR3>().ButtonBlocker : null;
 
-                    UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLEASE_YOUR_MIN_BET : "");
-                    if (!flag)
+                    UIManager.Instance.UpdateStatusMsg(betsOpen ? Constants.PLEASE_YOUR_MIN_BET : "");
+                    if (!betsOpen)
                     {
                         if (BtnBlocker != null)
                             BtnBlocker.gameObject.SetActive(true);
@@ -548,10 +548,10 @@ namespace Aptitude
                     break;
                 case UIManager.GameType.GameS2W2:
                     BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameSpin2>().ButtonBlocker : null;
-                    UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
+                    UIManager.Instance.UpdateStatusMsg(betsOpen ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
                     if (BtnBlocker != null)
                         UIManager.Instance.game.GetComponent<GameSpin2>().InstructionPanel.gameObject.SetActive(true);
-                    if (!flag)
+                    if (!betsOpen)
                     {
                         if (BtnBlocker != null)
                             BtnBlocker.gameObject.SetActive(true);
@@ -566,8 +566,8 @@ namespace Aptitude
                 case UIManager.GameType.LC12:
                     BtnBlocker = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameLC12>().ButtonBlocker : null;
                     BtnbBlocker2 = UIManager.Instance.game != null && UIManager.Instance.game.activeSelf ? UIManager.Instance.game.GetComponent<GameLC12>().buttonBlocker2 : null;
-                    UIManager.Instance.UpdateStatusMsg(flag ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
-                    if (!flag)
+                    UIManager.Instance.UpdateStatusMsg(betsOpen ? Constants.PLACE_YOUR_CHIPS : Constants.NO_MORE_PLAY);
+                    if (!betsOpen)
                     {
                         if (BtnBlocker != null)
                         {
