@@ -24,9 +24,9 @@ public class Header : MonoBehaviour {
 	public void CloseTripleChance(){
 		Debug.Log("Closing Game");
 		UIManager.Instance.GameActive = false;
-		ISFSObject c=new SFSObject();
-		c.PutUtfString("cmd", "close_game");
-		SFSConnect.Instance.SendExtensionRequest("close_game",c);
+		ISFSObject data=new SFSObject();
+		data.PutUtfString("cmd", "close_game");
+		SFSConnect.Instance.SendExtensionRequest("close_game",data);
 		GameController.Instance.RemoveListener();
 		GameController.Instance.Clear(false);
 		UIManager.Instance.frontPanel.SetActive(true);
