@@ -16,9 +16,9 @@ public class LobbyCS : MonoBehaviour
 
     void Start()
     {
-        foreach (var x in gameButtons)
+        foreach (var gameButton in gameButtons)
         {
-            x.gameObject.SetActive(false);
+            gameButton.gameObject.SetActive(false);
         }
 
         foreach (var item in GameController.Instance.assginedGames)
@@ -36,18 +36,18 @@ public class LobbyCS : MonoBehaviour
     void EnableTabAt(int index,bool enable)
     {
         int counter = 0;
-        foreach (var x in tabs)
+        foreach (var tab in tabs)
         {
             
             if (counter == index)
             {
-                x.SetActive(true);
+                tab.SetActive(true);
                 tabTitle[counter].gameObject.SetActive(true);
-                for (int i = 0; i < x.transform.childCount; i++)
+                for (int i = 0; i < tab.transform.childCount; i++)
                 {
-                    Image image = x.transform.GetChild(i).GetComponent<Image>();
-                    x.transform.GetChild(i).localScale = new Vector3(0f, 0f, 0f);
-                    Sprite sprite = x.transform.GetChild(i).GetComponent<ImageHover>().normalSprite;
+                    Image image = tab.transform.GetChild(i).GetComponent<Image>();
+                    tab.transform.GetChild(i).localScale = new Vector3(0f, 0f, 0f);
+                    Sprite sprite = tab.transform.GetChild(i).GetComponent<ImageHover>().normalSprite;
                     if (sprite != null)
                     {
                         image.sprite = sprite;
@@ -55,22 +55,22 @@ public class LobbyCS : MonoBehaviour
               
                 }
 
-                for (int i = 0; i < x.transform.childCount; i++)
+                for (int i = 0; i < tab.transform.childCount; i++)
                 {
-                    x.transform.GetChild(i).GetComponent<ImageHover>().onClick -= OnClickGame;
-                    x.transform.GetChild(i).GetComponent<ImageHover>().onClick += OnClickGame;
-                    LeanTween.scale(x.transform.GetChild(i).GetComponent<RectTransform>(),new Vector3(1f,1f,1f),0.3f).setDelay((float)i/((float)x.transform.childCount*2)).setEaseInOutBack();
+                    tab.transform.GetChild(i).GetComponent<ImageHover>().onClick -= OnClickGame;
+                    tab.transform.GetChild(i).GetComponent<ImageHover>().onClick += OnClickGame;
+                    LeanTween.scale(tab.transform.GetChild(i).GetComponent<RectTransform>(),new Vector3(1f,1f,1f),0.3f).setDelay((float)i/((float)tab.transform.childCount*2)).setEaseInOutBack();
                 }
             }
     
             else
             {
                 tabTitle[counter].gameObject.SetActive(false);
-                for (int i = 0; i < x.transform.childCount; i++)
+                for (int i = 0; i < tab.transform.childCount; i++)
                 {
-                    x.transform.GetChild(i).GetComponent<ImageHover>().onClick -= OnClickGame;
+                    tab.transform.GetChild(i).GetComponent<ImageHover>().onClick -= OnClickGame;
                 }
-                x.SetActive(false);
+                tab.SetActive(false);
             }
             counter++;
         }
