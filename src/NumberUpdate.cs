@@ -9,14 +9,14 @@ public class NumberUpdate : MonoBehaviour {
     void Start()
     {
 
-        WithForLoop();
+        NumberChildren();
     }
 
     void Update()
     {
     }
 
-    void WithForLoop()
+    void NumberChildren()
     {
         int childrenCount = this.transform.childCount;
         for (int i = 0; i < childrenCount; i++)
