@@ -19,7 +19,7 @@ namespace Aptitude {
 			try {
 				switch (cmd) {
 				case "current_time":
-					int timeSeconds = (int)dt.GetInt("sec");
+					int timeSeconds = dt.GetInt("sec");
 					gameTime = timeSeconds;
 					Debug.Log("current time : " + timeSeconds);
 					GameUI.Instance.UpdateTimer(timeSeconds);
@@ -32,15 +32,15 @@ namespace Aptitude {
 					lastResponse = cmd;
 
 					HandleInstantiatePlayer(dt);
-					int serverBalance = (int)dt.GetInt("balance");
-					singleBetLimit = (int)dt.GetInt("single_bet_limit");
-					doubleBetLimit = (int)dt.GetInt("double_bet_limit");
-					tripleBetLimit = (int)dt.GetInt("triple_bet_limit");
-					powerSpinMode = (bool)dt.GetBool("power_spin_mode");
-					nextSpinHis = (string)dt.GetText("next_spin");
+					int serverBalance = dt.GetInt("balance");
+					singleBetLimit = dt.GetInt("single_bet_limit");
+					doubleBetLimit = dt.GetInt("double_bet_limit");
+					tripleBetLimit = dt.GetInt("triple_bet_limit");
+					powerSpinMode = dt.GetBool("power_spin_mode");
+					nextSpinHis = dt.GetText("next_spin");
 
 
-					UIManager.Instance.AutoClaim = (bool)dt.GetBool("auto_claim");
+					UIManager.Instance.AutoClaim = dt.GetBool("auto_claim");
 
 					Debug.Log("next spin "+ nextSpinHis + " reseted "+UIManager.Instance.AutoClaim);
 
@@ -61,9 +61,9 @@ namespace Aptitude {
 					UIManager.Instance.UpdateNextSpinTxt(nextSpinHis);
 
 					if (dt.ContainsKey("game_id")){
-						spinID = ((long)dt.GetLong("game_id")).ToString();
+						spinID = dt.GetLong("game_id").ToString();
 
-						int numCountSpin = (int)(spinID.Length/2);
+						int numCountSpin = spinID.Length/2;
 						string half1 = spinID.Substring(0,numCountSpin);
 						string half2 = spinID.Substring(numCountSpin,(spinID.Length-numCountSpin));
 
@@ -97,7 +97,7 @@ namespace Aptitude {
 
 					}
 					if (powerSpinMode){
-						powerSpinValue = (int)dt.GetInt("power_spin_value");
+						powerSpinValue = dt.GetInt("power_spin_value");
 					} else {
 						powerSpinValue = 1;
 					}
@@ -106,18 +106,18 @@ namespace Aptitude {
 
 					this.balance = serverBalance;
 					GameUI.Instance.UpdateBalance(serverBalance);
-					var priceArray = (ISFSArray)dt.GetSFSArray("prize_chips");
+					var priceArray = dt.GetSFSArray("prize_chips");
 
 					if (priceArray != null && priceArray.Count > 0) {
 						foreach (SFSObject j in priceArray) {
-							int prize = (int)j.GetInt("prize");
-							int secID = (int)j.GetInt("section");
+							int prize = j.GetInt("prize");
+							int secID = j.GetInt("section");
 							if (!this.betPriceMap.ContainsKey (secID)) {
 								this.betPriceMap.Add (secID, prize);
 							}
 						}
 					}
-					this.gameStarted = (bool)dt.GetBool("started");
+					this.gameStarted = dt.GetBool("started");
 
 					if (serverBalance <= 0)
 					{
@@ -142,10 +142,10 @@ namespace Aptitude {
 						StopCoroutine(counterCoroutine);
 					}
 					HandleInstantiatePlayer(dt);
-					serverBalance = (int)dt.GetInt("balance");
+					serverBalance = dt.GetInt("balance");
 					this.balance = serverBalance;
 					GameUI.Instance.UpdateBalance(serverBalance);
-					this.gameStarted = (bool)dt.GetBool("started");
+					this.gameStarted = dt.GetBool("started");
 
 					if (serverBalance <= 0)
 					{
@@ -157,7 +157,7 @@ namespace Aptitude {
 					print("*** case reconnect* end ***");
 					break;
 				case "timer":
-					timeSeconds = (int)dt.GetInt("sec");
+					timeSeconds = dt.GetInt("sec");
 					break;
 				case "check_network_delay":
 					ISFSObject obj = new SFSObject();
@@ -172,7 +172,7 @@ namespace Aptitude {
 						SlowConnStopGame ();
 					}
 
-					this.powerSpinValue = (int)dt.GetInt("psv");
+					this.powerSpinValue = dt.GetInt("psv");
 					Debug.Log(powerSpinValue + " psv");
 
 					if (this.powerSpinValue > 1) {
@@ -185,7 +185,7 @@ namespace Aptitude {
 
 
 					if (dt.ContainsKey ("balance")) { 
-						this.balance = (int)dt.GetInt("balance");
+						this.balance = dt.GetInt("balance");
 					}
 
 					UpdateSpinHistory (dt);
@@ -207,19 +207,19 @@ namespace Aptitude {
 					uiUpdate(dt);
 
 					//Update Player Balance and In-play
-					balance = (int)dt.GetInt("balance");
+					balance = dt.GetInt("balance");
 
 					GameUI.Instance.UpdateBalance(this.balance);
-					GameUI.Instance.UpdateInPlayChips ((int)dt.GetInt ("inplay"));
+					GameUI.Instance.UpdateInPlayChips (dt.GetInt ("inplay"));
 
 					break;
 				case "double":
-					var seats = (ISFSArray)dt.GetSFSArray("seats");
+					var seats = dt.GetSFSArray("seats");
 					if (seats!=null && seats.Count>0) {
 						foreach (SFSObject j in seats) {
 							string seat = j.GetKeys()[0];
 
-							int doubleBet = (int)j.GetInt (seat);
+							int doubleBet = j.GetInt (seat);
 							UpdateChipsOnSeat (seat, doubleBet, false, false);
 
 							seatBetDict.Remove (seat);
@@ -227,18 +227,18 @@ namespace Aptitude {
 						}
 					} 			
 					if (dt.ContainsKey ("balance")) {
-						this.balance = (int)dt.GetInt("balance");
+						this.balance = dt.GetInt("balance");
 					}
 
 					GameUI.Instance.UpdateBalance(balance);
-					GameUI.Instance.UpdateInPlayChips((int)dt.GetInt("inplay"));
+					GameUI.Instance.UpdateInPlayChips(dt.GetInt("inplay"));
 
 					break;
 				case "clear":
-					GameUI.Instance.UpdateInPlayChips((int)dt.GetInt ("inplay"));
+					GameUI.Instance.UpdateInPlayChips(dt.GetInt ("inplay"));
 					UIManager.Instance.ResetInplayBets ();
 
-					this.balance = (int)dt.GetInt("balance");
+					this.balance = dt.GetInt("balance");
 					GameUI.Instance.UpdateBalance(this.balance);
 
 					Clear (false);
@@ -281,10 +281,10 @@ namespace Aptitude {
 					GameUI.Instance.UpdateBalance(this.balance);
 					nextSpinHis = dt.GetText("next_spin");
 
-					string numSpin = ((int)dt.GetInt ("spin_no")).ToString ();
-					spinID = ((long)dt.GetLong ("game_id")).ToString ();
+					string numSpin = dt.GetInt ("spin_no").ToString ();
+					spinID = dt.GetLong ("game_id").ToString ();
 
-					int numCount = (int)(spinID.Length/2);
+					int numCount = spinID.Length/2;
 					string half1 = spinID.Substring(0,numCount);
 					string half2 = spinID.Substring(numCount,(spinID.Length-numCount));
 
@@ -365,9 +365,9 @@ namespace Aptitude {
 						playstatus = true;
 						GameUI.Instance.UpdateMsg(playstatus);
 
-						singleBetLimit = (int)dt.GetInt("single_bet_limit");
-						doubleBetLimit = (int)dt.GetInt("double_bet_limit");
-						tripleBetLimit = (int)dt.GetInt("triple_bet_limit");
+						singleBetLimit = dt.GetInt("single_bet_limit");
+						doubleBetLimit = dt.GetInt("double_bet_limit");
+						tripleBetLimit = dt.GetInt("triple_bet_limit");
 
 						gameCurrentObj.GetComponent<Game>().frameSparkle.Play("FrameWinIdle");
 						gameCurrentObj.GetComponent<Game>().highlightAnimator.Play("HighLightSparkleIdle");
@@ -379,7 +379,7 @@ namespace Aptitude {
 							gameCurrentObj.GetComponent<Game>().rightPanel.GetComponent<tripleNumberPanelSwitch>().Reset();
 						}
 
-						ISFSArray prizeAndSections = (ISFSArray)dt.GetSFSArray("prize_chips");
+						ISFSArray prizeAndSections = dt.GetSFSArray("prize_chips");
 						if (prizeAndSections != null && prizeAndSections.Count > 0) {
 							
 							foreach (SFSObject obj1 in prizeAndSections) {
@@ -388,12 +388,12 @@ namespace Aptitude {
 							}
 						}
 
-						numSpin = ((int)dt.GetInt ("spin_no")).ToString();
+						numSpin = dt.GetInt ("spin_no").ToString();
 						GameUI.Instance.UpdateRoomID (numSpin);
 
 						gameStarted = true;
 
-						gameTime = (int)dt.GetInt("sec");
+						gameTime = dt.GetInt("sec");
 						GameUI.Instance.UpdateTimer(gameTime);
 						lagProcessed = false;
 
@@ -434,13 +434,13 @@ namespace Aptitude {
 						playstatus = true;
 						GameUI.Instance.UpdateMsg(playstatus);
 
-						singleBetLimit = (int)dt.GetInt("single_bet_limit");
-						doubleBetLimit = (int)dt.GetInt("double_bet_limit");
-						tripleBetLimit = (int)dt.GetInt("triple_bet_limit");
+						singleBetLimit = dt.GetInt("single_bet_limit");
+						doubleBetLimit = dt.GetInt("double_bet_limit");
+						tripleBetLimit = dt.GetInt("triple_bet_limit");
 						UIManager.Instance.UpdatePowerModeOnRest(powerSpinMode, powerSpinValue);
 						gameMan.clrAction (false);
 
-						prizeAndSections = (ISFSArray)dt.GetSFSArray("prize_chips");
+						prizeAndSections = dt.GetSFSArray("prize_chips");
 						if (prizeAndSections != null && prizeAndSections.Count > 0) {
 
 							foreach (SFSObject obj1 in prizeAndSections) {
@@ -449,12 +449,12 @@ namespace Aptitude {
 							}
 						}
 
-						numSpin = ((int)dt.GetInt ("spin_no")).ToString();
+						numSpin = dt.GetInt ("spin_no").ToString();
 						GameUI.Instance.UpdateRoomID (numSpin);
 
 						gameStarted = true;
 
-						gameTime = (int)dt.GetInt("sec");
+						gameTime = dt.GetInt("sec");
 						GameUI.Instance.UpdateTimer(gameTime);
 						lagProcessed = false;
 
@@ -496,15 +496,15 @@ namespace Aptitude {
 						Debug.Log(previousBet.Count + " pr bet gr " + previousGroupBet.Count);
 						playstatus = true;
 						GameUI.Instance.UpdateMsg(playstatus);
-						var rulesMultiplier = (string)dt.GetText("rules");
+						var rulesMultiplier = dt.GetText("rules");
 
-						singleBetLimit = (int)dt.GetInt("single_bet_limit");
-						doubleBetLimit = (int)dt.GetInt("double_bet_limit");
-						tripleBetLimit = (int)dt.GetInt("triple_bet_limit");
+						singleBetLimit = dt.GetInt("single_bet_limit");
+						doubleBetLimit = dt.GetInt("double_bet_limit");
+						tripleBetLimit = dt.GetInt("triple_bet_limit");
 						UIManager.Instance.UpdatePowerModeOnRest(powerSpinMode, powerSpinValue);
 						gameMan.clrAction (false);
 
-						prizeAndSections = (ISFSArray)dt.GetSFSArray("prize_chips");
+						prizeAndSections = dt.GetSFSArray("prize_chips");
 						if (prizeAndSections != null && prizeAndSections.Count > 0) {
 
 							foreach (SFSObject obj1 in prizeAndSections) {
@@ -513,12 +513,12 @@ namespace Aptitude {
 							}
 						}
 
-						numSpin = ((int)dt.GetInt ("spin_no")).ToString();
+						numSpin = dt.GetInt ("spin_no").ToString();
 						GameUI.Instance.UpdateRoomID (numSpin);
 
 						gameStarted = true;
 
-						gameTime = (int)dt.GetInt("sec");
+						gameTime = dt.GetInt("sec");
 						GameUI.Instance.UpdateTimer(gameTime);
 						lagProcessed = false;
 
@@ -561,13 +561,13 @@ namespace Aptitude {
 						playstatus = true;
 						GameUI.Instance.UpdateMsg(playstatus);
 
-						singleBetLimit = (int)dt.GetInt("single_bet_limit");
-						doubleBetLimit = (int)dt.GetInt("double_bet_limit");
-						tripleBetLimit = (int)dt.GetInt("triple_bet_limit");
+						singleBetLimit = dt.GetInt("single_bet_limit");
+						doubleBetLimit = dt.GetInt("double_bet_limit");
+						tripleBetLimit = dt.GetInt("triple_bet_limit");
 
 						UIManager.Instance.UpdatePowerModeOnRest(powerSpinMode, powerSpinValue);
 
-						prizeAndSections = (ISFSArray)dt.GetSFSArray("prize_chips");
+						prizeAndSections = dt.GetSFSArray("prize_chips");
 						if (prizeAndSections != null && prizeAndSections.Count > 0) {
 							foreach (SFSObject obj1 in prizeAndSections) {
 								obj1.GetInt ("prize");
@@ -575,13 +575,13 @@ namespace Aptitude {
 							}
 						}
 
-						numSpin = ((int)dt.GetInt ("spin_no")).ToString();
+						numSpin = dt.GetInt ("spin_no").ToString();
 						GameUI.Instance.UpdateRoomID (numSpin);
 						UIManager.Instance.UpdateNextSpinTxt(nextSpinHis);
 
 						gameStarted = true;
 
-						gameTime = (int)dt.GetInt("sec");
+						gameTime = dt.GetInt("sec");
 						GameUI.Instance.UpdateTimer(gameTime);
 						lagProcessed = false;
 
@@ -635,11 +635,11 @@ namespace Aptitude {
 						UIManager.Instance.startG = true;
 						GameUI.Instance.UpdateMsg(playstatus);
 
-						var ruleset = (string)dt.GetText("rules");
+						var ruleset = dt.GetText("rules");
 
-						singleBetLimit = (int)dt.GetInt("single_bet_limit");
-						doubleBetLimit = (int)dt.GetInt("double_bet_limit");
-						tripleBetLimit = (int)dt.GetInt("triple_bet_limit");
+						singleBetLimit = dt.GetInt("single_bet_limit");
+						doubleBetLimit = dt.GetInt("double_bet_limit");
+						tripleBetLimit = dt.GetInt("triple_bet_limit");
 
 						UIManager.Instance.UpdatePowerModeOnRest(powerSpinMode, powerSpinValue);
 
@@ -648,7 +648,7 @@ namespace Aptitude {
 							UIManager.Instance.winMarker.SetActive(false);
 						}
 
-						prizeAndSections = (ISFSArray)dt.GetSFSArray("prize_chips");
+						prizeAndSections = dt.GetSFSArray("prize_chips");
 						if (prizeAndSections != null && prizeAndSections.Count > 0) {
 							foreach (SFSObject obj1 in prizeAndSections) {
 								obj1.GetInt ("prize");
@@ -656,12 +656,12 @@ namespace Aptitude {
 							}
 						}
 
-						numSpin = ((int)dt.GetInt ("spin_no")).ToString();
+						numSpin = dt.GetInt ("spin_no").ToString();
 						GameUI.Instance.UpdateRoomID (numSpin);
 
 						gameStarted = true;
 
-						gameTime = (int)dt.GetInt("sec");
+						gameTime = dt.GetInt("sec");
 
 					UIManager.Instance.winMarker.SetActive(false);
 
@@ -709,11 +709,11 @@ namespace Aptitude {
 					playstatus = true;
 					GameUI.Instance.UpdateMsg(playstatus);
 
-					ruleset = (string)dt.GetText("rules");
+					ruleset = dt.GetText("rules");
 
-					singleBetLimit = (int)dt.GetInt("single_bet_limit");
-					doubleBetLimit = (int)dt.GetInt("double_bet_limit");
-					tripleBetLimit = (int)dt.GetInt("triple_bet_limit");
+					singleBetLimit = dt.GetInt("single_bet_limit");
+					doubleBetLimit = dt.GetInt("double_bet_limit");
+					tripleBetLimit = dt.GetInt("triple_bet_limit");
 
 					UIManager.Instance.UpdatePowerModeOnRest(powerSpinMode, powerSpinValue);
 
@@ -721,7 +721,7 @@ namespace Aptitude {
 
 					UIManager.Instance.UpdateNextSpinTxt(nextSpinHis);
 
-					prizeAndSections = (ISFSArray)dt.GetSFSArray("prize_chips");
+					prizeAndSections = dt.GetSFSArray("prize_chips");
 					if (prizeAndSections != null && prizeAndSections.Count > 0) {
 						
 						foreach (SFSObject obj1 in prizeAndSections) {
@@ -730,12 +730,12 @@ namespace Aptitude {
 						}
 					}
 
-					numSpin = ((int)dt.GetInt ("spin_no")).ToString();
+					numSpin = dt.GetInt ("spin_no").ToString();
 					GameUI.Instance.UpdateRoomID (numSpin);
 
 					gameStarted = true;
 
-					gameTime = (int)dt.GetInt("sec");
+					gameTime = dt.GetInt("sec");
 					Debug.Log(gameTime);
 
                         lagProcessed = false;
@@ -754,7 +754,7 @@ namespace Aptitude {
 				case UIManager.GameType.LC12:
 						inPlay = 0;
 
-						nextSpinHis = (string)dt.GetText("next_spin");
+						nextSpinHis = dt.GetText("next_spin");
 						
 						if (UIManager.Instance.game.GetComponent<GameLC12>().FirstGame){
 							UIManager.Instance.game.GetComponent<GameLC12>().FirstGame = false;
@@ -762,11 +762,11 @@ namespace Aptitude {
 					playstatus = true;
 					GameUI.Instance.UpdateMsg(playstatus);
 
-					ruleset = (string)dt.GetText("rules");
+					ruleset = dt.GetText("rules");
 
-					singleBetLimit = (int)dt.GetInt("single_bet_limit");
-					doubleBetLimit = (int)dt.GetInt("double_bet_limit");
-					tripleBetLimit = (int)dt.GetInt("triple_bet_limit");
+					singleBetLimit = dt.GetInt("single_bet_limit");
+					doubleBetLimit = dt.GetInt("double_bet_limit");
+					tripleBetLimit = dt.GetInt("triple_bet_limit");
 
 					UIManager.Instance.EnablePlayButton(UIManager.ButtonType.INFO, true);
 						
@@ -778,7 +778,7 @@ namespace Aptitude {
 							gameCurrentObj.GetComponent<GameLC12>().UpdateNextSpinTxt(nextSpinHis);
 						}
 
-						prizeAndSections = (ISFSArray)dt.GetSFSArray("prize_chips");
+						prizeAndSections = dt.GetSFSArray("prize_chips");
 						if (prizeAndSections != null && prizeAndSections.Count > 0) {
 							foreach (SFSObject obj1 in prizeAndSections) {
 								obj1.GetInt ("prize");
@@ -786,12 +786,12 @@ namespace Aptitude {
 							}
 						}
 
-						numSpin = ((int)dt.GetInt ("spin_no")).ToString();
+						numSpin = dt.GetInt ("spin_no").ToString();
 						GameUI.Instance.UpdateRoomID (numSpin);
 
 						gameStarted = true;
 
-						gameTime = (int)dt.GetInt("sec");
+						gameTime = dt.GetInt("sec");
 						GameUI.Instance.UpdateTimer(gameTime);
 						lagProcessed = false;
 
@@ -821,11 +821,11 @@ namespace Aptitude {
 				break;
 			case "bet_saved":
 					betSent = false;
-					this.ticketID = ((long)dt.GetLong ("ticket_id")).ToString ();
+					this.ticketID = dt.GetLong ("ticket_id").ToString ();
 					Debug.Log(ticketID + " bet saved");
-					nextSpinHis = (string)dt.GetText("next_spin");
+					nextSpinHis = dt.GetText("next_spin");
 
-					if ((long)dt.GetLong ("ticket_id") == 0) {
+					if (dt.GetLong ("ticket_id") == 0) {
 							UIManager.Instance.UpdateStatusMsg(Constants.TICKET_SAVED_FAILED);
 					} else {
 							switch (UIManager.Instance.gameType) {
@@ -842,9 +842,9 @@ namespace Aptitude {
 									Debug.Log(additionalData);
 
 									//New GameID
-									var gameIDorigNumber = ((int)additionalData.GetInt("game_id")).ToString();
+									var gameIDorigNumber = additionalData.GetInt("game_id").ToString();
 									
-									int numCountSpin = (int)(gameIDorigNumber.Length/2);
+									int numCountSpin = gameIDorigNumber.Length/2;
 									string half1 = gameIDorigNumber.Substring(0,numCountSpin);
 									string half2 = gameIDorigNumber.Substring(numCountSpin,(gameIDorigNumber.Length-numCountSpin));
 									
@@ -953,8 +953,8 @@ namespace Aptitude {
 				UIManager.Instance.EnablePlayButton (UIManager.ButtonType.TAKE, true);
 				break;
 			case "claim_ticket":
-				this.ticketID = ((long)dt.GetLong ("ticket_id")).ToString ();
-				if ((long)dt.GetLong ("ticket_id") == 0) {
+				this.ticketID = dt.GetLong ("ticket_id").ToString ();
+				if (dt.GetLong ("ticket_id") == 0) {
 					UIManager.Instance.UpdateStatusMsg (Constants.INVALID_CLAIM);
 				} else {
 					UIManager.Instance.UpdateStatusMsg (Constants.TICKET_CLAIMED);
@@ -972,7 +972,7 @@ namespace Aptitude {
 				}
 				break;
 			case "auto_claim":
-				UIManager.Instance.AutoClaim = (bool)dt.GetBool("auto_claim");
+				UIManager.Instance.AutoClaim = dt.GetBool("auto_claim");
 
 				Debug.Log ("res AutoClaim: "+UIManager.Instance.AutoClaim);
 				if (UIManager.Instance.AutoClaim){
@@ -982,7 +982,7 @@ namespace Aptitude {
 				}
 					switch (UIManager.Instance.gameType) {
                        case UIManager.GameType.LC12:
-							UIManager.Instance.AutoClaim = (bool)dt.GetBool("auto_claim");
+							UIManager.Instance.AutoClaim = dt.GetBool("auto_claim");
 							UIManager.Instance.game.GetComponent<GameLC12>().autoClaim.interactable = true;
 							break;
 					default:
@@ -1051,7 +1051,7 @@ namespace Aptitude {
 					balance = (int)dt.GetLong("balance");
 					GameUI.Instance.UpdateBalance(this.balance);
 
-				if ((long)dt.GetLong ("ticket_id") == 0) {
+				if (dt.GetLong ("ticket_id") == 0) {
 					UIManager.Instance.UpdateStatusMsg (Constants.TICKET_CANCEL_FAILED);
 				} else {
 					UIManager.Instance.UpdateStatusMsg (Constants.TICKET_CANCELED);
@@ -1062,9 +1062,9 @@ namespace Aptitude {
 
 				UIManager.Instance.Blink ();
 				Debug.Log(balance);
-				Debug.Log(((long)dt.GetLong ("ticket_id")).ToString () + " delete ticket");
+				Debug.Log(dt.GetLong ("ticket_id").ToString () + " delete ticket");
 
-				string delTicketID = ((long)dt.GetLong ("ticket_id")).ToString ();
+				string delTicketID = dt.GetLong ("ticket_id").ToString ();
 				MultiBet objectToRemove = null;
 
 				foreach (MultiBet st in multiBetHistory) {
@@ -1076,7 +1076,7 @@ namespace Aptitude {
 				multiBetHistory.Remove (objectToRemove);
 				break;
 			case "reBet":
-					var arr = (ISFSArray)dt.GetSFSArray("seats");
+					var arr = dt.GetSFSArray("seats");
 					if (arr!=null && arr.Count>0) {
 						foreach (SFSObject j in arr) {
 							string seatNo = j.GetText("seat");
@@ -1086,20 +1086,20 @@ namespace Aptitude {
 							seatBetDict.Add(seatNo, utarik);
 						}
 					}   
-					this.balance = (int)dt.GetInt("balance");
+					this.balance = dt.GetInt("balance");
 					GameUI.Instance.UpdateBalance(this.balance);
-					GameUI.Instance.UpdateInPlayChips((int)dt.GetInt("inplay"));
+					GameUI.Instance.UpdateInPlayChips(dt.GetInt("inplay"));
 					break;
 			case "clrsb":
-					this.balance = (int)dt.GetInt("balance");
-					string seatNumber = (string)dt.GetText("seatno");
-					int seatBet = (int)dt.GetInt("bet");
+					this.balance = dt.GetInt("balance");
+					string seatNumber = dt.GetText("seatno");
+					int seatBet = dt.GetInt("bet");
 					if (seatBet <= 0){
 						revertUISelectionSystem(seatNumber);
 					}
 
 					GameUI.Instance.UpdateBalance(this.balance);
-					GameUI.Instance.UpdateInPlayChips((int)dt.GetInt("inplay"));
+					GameUI.Instance.UpdateInPlayChips(dt.GetInt("inplay"));
 
 					if(seatBetDict.ContainsKey(seatNumber) && seatBet <= 0) {
 						seatBetDict.Remove(seatNumber);
@@ -1113,12 +1113,12 @@ namespace Aptitude {
 					break;
 			case "betarr":
 
-				var barr = (ISFSArray)dt.GetSFSArray("bets");
+				var barr = dt.GetSFSArray("bets");
 				if (barr!=null && barr.Count>0) {
 					foreach (SFSObject j in barr) {
 						
-						int utarik = (int)j.GetInt("bet");
-						string seatNo = (string)j.GetText("seat");
+						int utarik = j.GetInt("bet");
+						string seatNo = j.GetText("seat");
 
 						UpdateChipsOnSeat(seatNo, utarik, false, false);
 						seatBetDict.Remove(seatNo);
@@ -1126,19 +1126,19 @@ namespace Aptitude {
 					}
 				}
 
-				this.balance = (int)dt.GetInt("balance");
+				this.balance = dt.GetInt("balance");
 				GameUI.Instance.UpdateBalance(this.balance);
-				GameUI.Instance.UpdateInPlayChips((int)dt.GetInt("inplay"));
+				GameUI.Instance.UpdateInPlayChips(dt.GetInt("inplay"));
 
 				GroupBtnScript.RefreshInfoUI ();
 				break;
 			case "clrmb":
-					var arrmb = (ISFSArray)dt.GetSFSArray("bets");
+					var arrmb = dt.GetSFSArray("bets");
 					if (arrmb!=null && arrmb.Count>0) {
 						foreach (SFSObject j in arrmb) {
 							
-							int utarik = (int)j.GetInt("bet");
-							string seatNo = (string)j.GetText("seat");
+							int utarik = j.GetInt("bet");
+							string seatNo = j.GetText("seat");
 							UpdateChipsOnSeat(seatNo, utarik, false, false);
 							seatBetDict.Remove(seatNo);
 						
@@ -1146,10 +1146,10 @@ namespace Aptitude {
 								seatBetDict.Add(seatNo, utarik);
 						}
 					}   
-					this.balance = (int)dt.GetInt("balance");
-					Debug.Log("OnExtensionResponse : clrmb Ack..... " + (int)dt.GetInt("inplay"));
+					this.balance = dt.GetInt("balance");
+					Debug.Log("OnExtensionResponse : clrmb Ack..... " + dt.GetInt("inplay"));
 					GameUI.Instance.UpdateBalance(this.balance);
-					GameUI.Instance.UpdateInPlayChips((int)dt.GetInt("inplay"));
+					GameUI.Instance.UpdateInPlayChips(dt.GetInt("inplay"));
 					GroupBtnScript.RefreshInfoUI ();
 
 					if (gameController.seatBetDict.Count > 0) {
@@ -1163,33 +1163,33 @@ namespace Aptitude {
 					break;
 			case "randomBet":
 					
-					var arr1 = (ISFSArray)dt.GetSFSArray("bets");
+					var arr1 = dt.GetSFSArray("bets");
 					if (arr1!=null && arr1.Count>0) {
 						foreach (SFSObject j in arr1) {
 							
-							int utarik = (int)j.GetInt("bet");
-							string seatNo = (string)j.GetText("seat");
+							int utarik = j.GetInt("bet");
+							string seatNo = j.GetText("seat");
 							UpdateChipsOnSeat(seatNo, utarik, false, false);
 							seatBetDict.Remove(seatNo);
 							seatBetDict.Add(seatNo, utarik);
 						}
 					}   
-					this.balance = (int)dt.GetInt("balance");
+					this.balance = dt.GetInt("balance");
 					GameUI.Instance.UpdateBalance(this.balance);
-					GameUI.Instance.UpdateInPlayChips((int)dt.GetInt("inplay"));
+					GameUI.Instance.UpdateInPlayChips(dt.GetInt("inplay"));
 					break;
 			case "paySlip":
-					var sbReq = (ISFSArray)dt.GetSFSArray("sb_pay_slip");
-					var dbReq = (ISFSArray)dt.GetSFSArray("db_pay_slip");
-					var tbReq = (ISFSArray)dt.GetSFSArray("tb_pay_slip");
+					var sbReq = dt.GetSFSArray("sb_pay_slip");
+					var dbReq = dt.GetSFSArray("db_pay_slip");
+					var tbReq = dt.GetSFSArray("tb_pay_slip");
 
 					UIManager.Instance.PopulatePaySlip(sbReq, 1);
 					UIManager.Instance.PopulatePaySlip(dbReq, 2);
 					UIManager.Instance.PopulatePaySlip(tbReq, 3);
 					break;
 			case "bet":
-					Debug.Log("balkance: " +(int)dt.GetInt("balance"));
-					Debug.Log("inplay: " + (int)dt.GetInt("inplay"));
+					Debug.Log("balkance: " +dt.GetInt("balance"));
+					Debug.Log("inplay: " + dt.GetInt("inplay"));
 					break;
 
 				case "stop_betting":
