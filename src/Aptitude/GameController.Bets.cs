@@ -118,7 +118,7 @@ namespace Aptitude {
 							for (int i = 0; i < 10; i++)
 							{
 								if (i % 2 != 0) continue;
-								seatKey = ((int)i).ToString();
+								seatKey = i.ToString();
 								seatList.Add(seatKey);
 							}
 
@@ -129,7 +129,7 @@ namespace Aptitude {
 							for (int i = 0; i < 10; i++)
 							{
 								if (i % 2 == 0) continue;
-								seatKey = ((int)i).ToString();
+								seatKey = i.ToString();
 								seatList.Add(seatKey);
 							}
 						}
@@ -140,7 +140,7 @@ namespace Aptitude {
 							{
 								if (i < 5 && i>=0)
 								{
-									seatKey = ((int)i).ToString();
+									seatKey = i.ToString();
 									seatList.Add(seatKey);
 								}
 							}
@@ -152,7 +152,7 @@ namespace Aptitude {
 							{
 								if (i >= 5 && i <= 9)
 								{
-									seatKey = ((int)i).ToString();
+									seatKey = i.ToString();
 									seatList.Add(seatKey);
 								}
 							}
