@@ -163,10 +163,9 @@ namespace Aptitude {
 			}
 
 			foreach (string seat in seatList){
-				int bet = curChip;
 				try
 				{
-					ValidateSingleBet(bet, seat);
+					ValidateSingleBet(curChip, seat);
 				}
 				catch (System.Exception exception)
 				{
