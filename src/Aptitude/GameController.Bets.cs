@@ -71,14 +71,14 @@ namespace Aptitude {
 			string seatKey = null;
 			switch (UIManager.Instance.gameType) {
 				case UIManager.GameType.LC12:
-					GameLC12 gameS2W2 = UIManager.Instance.game.GetComponent<GameLC12>();
+					GameLC12 gameLC12 = UIManager.Instance.game.GetComponent<GameLC12>();
 					switch (name)
 					{
 						case "E":
 							for (int i = 0; i < 12; i++)
 							{
 								if (i % 2 != 0) { 
-									seatKey = gameS2W2.betButtonKeys[i];
+									seatKey = gameLC12.betButtonKeys[i];
 									seatList.Add(seatKey);
 								}
 							}
@@ -88,22 +88,22 @@ namespace Aptitude {
 							{
 								if (i % 2 == 0)
 								{
-									seatKey = gameS2W2.betButtonKeys[i];
+									seatKey = gameLC12.betButtonKeys[i];
 									seatList.Add(seatKey);
 								}
 							}
 							break;
 						case "R":
-							for (int i = 0; i < gameS2W2.redButtonKeys.Length; i++)
+							for (int i = 0; i < gameLC12.redButtonKeys.Length; i++)
                             {
-								seatKey = gameS2W2.redButtonKeys[i];
+								seatKey = gameLC12.redButtonKeys[i];
 								seatList.Add(seatKey);
 							}
 							break;
 						case "B":
-							for (int i = 0; i < gameS2W2.blackButtonKeys.Length; i++)
+							for (int i = 0; i < gameLC12.blackButtonKeys.Length; i++)
 							{
-								seatKey = gameS2W2.blackButtonKeys[i];
+								seatKey = gameLC12.blackButtonKeys[i];
 								seatList.Add(seatKey);
 							}
 							break;
@@ -785,14 +785,14 @@ namespace Aptitude {
 						break;
 					case UIManager.GameType.LC12:
 						seat = null;
-						GameLC12 gameS2W2 = UIManager.Instance.game.GetComponent<GameLC12>();
+						GameLC12 gameLC12 = UIManager.Instance.game.GetComponent<GameLC12>();
 						switch (name)
 						{
 							case "R":
 								ValidateOEBet(section, row, tab, name);
-								for (int i = 0; i < gameS2W2.redButtonKeys.Length; i++)
+								for (int i = 0; i < gameLC12.redButtonKeys.Length; i++)
 								{
-									seat = gameS2W2.redButtonKeys[i];
+									seat = gameLC12.redButtonKeys[i];
 									d = curChip;
 
 									if (seatBetDict.ContainsKey(seat))
@@ -807,9 +807,9 @@ namespace Aptitude {
 								break;
 							case "B":
 								ValidateOEBet(section, row, tab, name);
-								for (int i = 0; i < gameS2W2.blackButtonKeys.Length; i++)
+								for (int i = 0; i < gameLC12.blackButtonKeys.Length; i++)
 								{
-									seat = gameS2W2.blackButtonKeys[i];
+									seat = gameLC12.blackButtonKeys[i];
 									d = curChip;
 
 									if (seatBetDict.ContainsKey(seat))
@@ -824,11 +824,11 @@ namespace Aptitude {
 								break;
 							case "E":
 								ValidateOEBet(section, row, tab, name);
-								for (int i = 0; i < gameS2W2.betButtonKeys.Length; i++)
+								for (int i = 0; i < gameLC12.betButtonKeys.Length; i++)
 								{
 									if (i % 2 != 0)
 									{
-										seat = gameS2W2.betButtonKeys[i];
+										seat = gameLC12.betButtonKeys[i];
 										d = curChip;
 
 										if (seatBetDict.ContainsKey(seat))
@@ -844,11 +844,11 @@ namespace Aptitude {
 								break;
 							case "O":
 								ValidateOEBet(section, row, tab, name);
-								for (int i = 0; i < gameS2W2.betButtonKeys.Length; i++)
+								for (int i = 0; i < gameLC12.betButtonKeys.Length; i++)
 								{
 									if (i % 2 == 0)
 									{
-										seat = gameS2W2.betButtonKeys[i];
+										seat = gameLC12.betButtonKeys[i];
 										d = curChip;
 
 										if (seatBetDict.ContainsKey(seat))
