@@ -513,7 +513,7 @@ namespace Aptitude {
 				int bet = 0;
 				SFSArray betData = new SFSArray();
 				string seat = null;
-				int d = 0;
+				int seatTotal = 0;
 
 				switch (UIManager.Instance.gameType)
 				{
@@ -550,22 +550,22 @@ namespace Aptitude {
 									seat = tipBetCalc.ToString("D3");
 								}
 							}
-							d = 0;
+							seatTotal = 0;
 							if (removalMode)
 							{
 								continue;
 							}
 
-							d = curChip;
+							seatTotal = curChip;
 
 							if (seatBetDict.ContainsKey(seat))
 							{
-								d += seatBetDict[seat];
+								seatTotal += seatBetDict[seat];
 							}
 
-							UpdateChipsOnSeat(seat, d);
+							UpdateChipsOnSeat(seat, seatTotal);
 
-							seatBetDict[seat] = d;
+							seatBetDict[seat] = seatTotal;
 							bet += curChip;
 							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, enable: true);
 						}
@@ -609,22 +609,22 @@ namespace Aptitude {
 									seat = tipBetCalc.ToString("D3");
 								}
 							}
-							d = 0;
+							seatTotal = 0;
 							if (removalMode_DC)
 							{
 								continue;
 							}
 
-							d = curChip;
+							seatTotal = curChip;
 
 							if (seatBetDict.ContainsKey(seat))
 							{
-								d += seatBetDict[seat];
+								seatTotal += seatBetDict[seat];
 							}
 
-							UpdateChipsOnSeat(seat, d);
+							UpdateChipsOnSeat(seat, seatTotal);
 
-							seatBetDict[seat] = d;
+							seatBetDict[seat] = seatTotal;
 							bet += curChip;
 							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, enable: true);
 						}
@@ -642,15 +642,15 @@ namespace Aptitude {
 								seat = null;
 								if (i % 2 == 0) { 
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 								}
 							}
@@ -658,15 +658,15 @@ namespace Aptitude {
 								seat = null;
 								if (i % 2 != 0) { 
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 								}
 							}
@@ -696,14 +696,14 @@ namespace Aptitude {
 							else { 
 								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(temp_class.name.Substring(1, 1))]++;
 							} 
-							d = curChip;
+							seatTotal = curChip;
 							if (seatBetDict.ContainsKey(s))
 							{
-								d += seatBetDict[s];
+								seatTotal += seatBetDict[s];
 							}
 
-							UpdateChipsOnSeat(s, d);
-							seatBetDict[s] = d;
+							UpdateChipsOnSeat(s, seatTotal);
+							seatBetDict[s] = seatTotal;
 							bet += curChip;
 						}
 						balance -= bet;
@@ -721,57 +721,57 @@ namespace Aptitude {
 								case "L":
 									if (i >= 5 || i < 0) continue;
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 									break;
 								case "H":
 									if (i < 5 || i > 9) continue;
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 									break;
 								case "E":
 									if (i % 2 != 0) continue;
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 									break;
 								case "O":
 									if (i % 2 != 0) { 
 										seat = i.ToString();
-										d = curChip;
+										seatTotal = curChip;
 										
 										if (seatBetDict.ContainsKey(seat))
 										{
-											d += seatBetDict[seat];
+											seatTotal += seatBetDict[seat];
 										}
 
-										UpdateChipsOnSeat(seat, d);
-										seatBetDict[seat] = d;
+										UpdateChipsOnSeat(seat, seatTotal);
+										seatBetDict[seat] = seatTotal;
 										bet += curChip;
 									}
 									break;
@@ -793,15 +793,15 @@ namespace Aptitude {
 								for (int i = 0; i < gameLC12.redButtonKeys.Length; i++)
 								{
 									seat = gameLC12.redButtonKeys[i];
-									d = curChip;
+									seatTotal = curChip;
 
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 								}
 								break;
@@ -810,15 +810,15 @@ namespace Aptitude {
 								for (int i = 0; i < gameLC12.blackButtonKeys.Length; i++)
 								{
 									seat = gameLC12.blackButtonKeys[i];
-									d = curChip;
+									seatTotal = curChip;
 
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 								}
 								break;
@@ -829,15 +829,15 @@ namespace Aptitude {
 									if (i % 2 != 0)
 									{
 										seat = gameLC12.betButtonKeys[i];
-										d = curChip;
+										seatTotal = curChip;
 
 										if (seatBetDict.ContainsKey(seat))
 										{
-											d += seatBetDict[seat];
+											seatTotal += seatBetDict[seat];
 										}
 
-										UpdateChipsOnSeat(seat, d);
-										seatBetDict[seat] = d;
+										UpdateChipsOnSeat(seat, seatTotal);
+										seatBetDict[seat] = seatTotal;
 										bet += curChip;
 									}
 								}
@@ -849,15 +849,15 @@ namespace Aptitude {
 									if (i % 2 == 0)
 									{
 										seat = gameLC12.betButtonKeys[i];
-										d = curChip;
+										seatTotal = curChip;
 
 										if (seatBetDict.ContainsKey(seat))
 										{
-											d += seatBetDict[seat];
+											seatTotal += seatBetDict[seat];
 										}
 
-										UpdateChipsOnSeat(seat, d);
-										seatBetDict[seat] = d;
+										UpdateChipsOnSeat(seat, seatTotal);
+										seatBetDict[seat] = seatTotal;
 										bet += curChip;
 									}
 								}
@@ -885,14 +885,14 @@ namespace Aptitude {
 									else { 
 										GameObject.Find(temp_class.parentName[temp_class.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(temp_class.name.Substring(1, 1))]++;
 									} 
-									d = curChip;
+									seatTotal = curChip;
 									if (seatBetDict.ContainsKey(s2))
 									{
-										d += seatBetDict[s2];
+										seatTotal += seatBetDict[s2];
 									}
 
-									UpdateChipsOnSeat(s2, d);
-									seatBetDict[s2] = d;
+									UpdateChipsOnSeat(s2, seatTotal);
+									seatBetDict[s2] = seatTotal;
 									bet += curChip;
 								}
 								break;
