@@ -680,21 +680,21 @@ namespace Aptitude {
 					case UIManager.GameType.GameJJ:
 						ValidateMultiBet(section, row, tab, name);
 						seat = null;
-						GroupButtonJJ temp_group_class = GameObject.Find(name).GetComponent<GroupButtonJJ>();
-						temp_group_class.chipValueHistory.Add(gameController.curChip);
-						temp_group_class.GroupbetCount++;
-						string[] cnct = temp_group_class.ConnectButtons;
-						for (var i = 0; i < cnct.Length; i++)
+						GroupButtonJJ groupButtonJJ = GameObject.Find(name).GetComponent<GroupButtonJJ>();
+						groupButtonJJ.chipValueHistory.Add(gameController.curChip);
+						groupButtonJJ.GroupbetCount++;
+						string[] connectButtonsJJ = groupButtonJJ.ConnectButtons;
+						for (var i = 0; i < connectButtonsJJ.Length; i++)
 						{
-							string s = cnct[i];
-							ButtonJJ temp_class = GameObject.Find(s).GetComponent<ButtonJJ>();
-							temp_class.groupBetCount++;
-							temp_class.parentName.Add(name);
+							string s = connectButtonsJJ[i];
+							ButtonJJ seatButton = GameObject.Find(s).GetComponent<ButtonJJ>();
+							seatButton.groupBetCount++;
+							seatButton.parentName.Add(name);
 							if (GameObject.Find(name).GetComponent<GroupButtonJJ>().row) { 
-								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(temp_class.name.Substring(0, 1))]++;
+								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(seatButton.name.Substring(0, 1))]++;
 							}
 							else { 
-								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(temp_class.name.Substring(1, 1))]++;
+								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(seatButton.name.Substring(1, 1))]++;
 							} 
 							seatTotal = curChip;
 							if (seatBetDict.ContainsKey(s))
@@ -867,23 +867,23 @@ namespace Aptitude {
 							case "R3":
 								ValidateMultiBet(section, row, tab, name);
 								seat = null;
-								GroupBtnLC temp_group_class2 = GameObject.Find(name).GetComponent<GroupBtnLC>();
-								temp_group_class2.GroupbetCount++;
-								temp_group_class2.chipValueHistory.Add(curChip);
-								string[] cnct2 = temp_group_class2.ConnectButtons;
-								for (var i = 0; i < cnct2.Length; i++)
+								GroupBtnLC groupButtonLC = GameObject.Find(name).GetComponent<GroupBtnLC>();
+								groupButtonLC.GroupbetCount++;
+								groupButtonLC.chipValueHistory.Add(curChip);
+								string[] connectButtonsLC = groupButtonLC.ConnectButtons;
+								for (var i = 0; i < connectButtonsLC.Length; i++)
 								{
-									string s2 = cnct2[i];
-									ButtonLC12 temp_class = GameObject.Find(s2).GetComponent<ButtonLC12>();
-									temp_class.groupBetCount++;
-									temp_class.parentName.Add(name);
-									temp_class.lastbetGroup = row;
+									string s2 = connectButtonsLC[i];
+									ButtonLC12 seatButton = GameObject.Find(s2).GetComponent<ButtonLC12>();
+									seatButton.groupBetCount++;
+									seatButton.parentName.Add(name);
+									seatButton.lastbetGroup = row;
 
-									if (temp_class.lastbetGroup) { 
-										GameObject.Find(temp_class.parentName[temp_class.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(temp_class.name.Substring(0, 1))]++;
+									if (seatButton.lastbetGroup) { 
+										GameObject.Find(seatButton.parentName[seatButton.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(seatButton.name.Substring(0, 1))]++;
 									}
 									else { 
-										GameObject.Find(temp_class.parentName[temp_class.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(temp_class.name.Substring(1, 1))]++;
+										GameObject.Find(seatButton.parentName[seatButton.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(seatButton.name.Substring(1, 1))]++;
 									} 
 									seatTotal = curChip;
 									if (seatBetDict.ContainsKey(s2))
