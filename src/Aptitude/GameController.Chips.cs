@@ -209,7 +209,7 @@ namespace Aptitude
 
             sfsObject.PutUtfString("cmd", "clrsb");
 
-            var previousInPlayChips = curChip;
+            var chip = curChip;
 
             balance += lastBet;
             inPlay -= lastBet;
@@ -235,7 +235,7 @@ namespace Aptitude
 
             }
 
-            UIManager.Instance.UpdateButtonControl(seat.Length, previousInPlayChips, true);
+            UIManager.Instance.UpdateButtonControl(seat.Length, chip, true);
         }
         
         public void SendUndoGroupBetRequest(ISFSArray betArray)
