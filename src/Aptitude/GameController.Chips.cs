@@ -406,24 +406,24 @@ namespace Aptitude
 
                     sfsObject.PutUtfString("cmd", "clrmb");
 
-                    var removedChipsRT=0;
-                    int curBetOnRT;
+                    var removedChipsLC=0;
+                    int curBetOnLC;
                     if (betArray != null && betArray.Count > 0)
                     {
                         foreach (ISFSObject item in betArray)
                         {
                             int bet=item.GetInt("bet");
                             string seat=item.GetText("seat");
-                            removedChipsRT += bet;
-                            curBetOnRT = seatBetDict[seat];
-                            curBetOnRT -= bet;
-                            seatBetDict[seat] = curBetOnRT;
-                            OnUndo(seat, curBetOnRT);
+                            removedChipsLC += bet;
+                            curBetOnLC = seatBetDict[seat];
+                            curBetOnLC -= bet;
+                            seatBetDict[seat] = curBetOnLC;
+                            OnUndo(seat, curBetOnLC);
                         }
                     }
 
-                    balance += removedChipsRT;
-                    inPlay -= removedChipsRT;
+                    balance += removedChipsLC;
+                    inPlay -= removedChipsLC;
                     GameUI.Instance.UpdateBalance(balance);
                     GameUI.Instance.UpdateInPlayChips(inPlay);
 
