@@ -97,7 +97,7 @@ namespace Aptitude
                         break;
                     case UIManager.GameType.RT1:
                     case UIManager.GameType.RT3:
-                        int b = 0;
+                        int seatCount = 0;
 
                         foreach (KeyValuePair<string, int> item in seatBetDict)
                         {
@@ -112,10 +112,10 @@ namespace Aptitude
 
                             ISFSArray seats = new SFSArray();
                             seats = bet.GetSFSArray("seats");
-                            b = 0;
+                            seatCount = 0;
                             foreach (SFSObject s in seats)
                             {
-                                b++;
+                                seatCount++;
                             }
                             betArray.AddSFSObject(bet);
                         }
