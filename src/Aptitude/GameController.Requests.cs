@@ -411,42 +411,42 @@ namespace Aptitude
                 {
                     foreach (SFSObject item in betArray)
                     {
-                        bool flag = false;
+                        bool overLimit = false;
                         int amount = item.GetInt("bet");
-                        string name1 = item.GetText("seat");
-                        switch (name1.Length)
+                        string seat = item.GetText("seat");
+                        switch (seat.Length)
                         {
                             case 1:
                                 if (amount > singleBetLimit)
                                 {
-                                    flag = true;
+                                    overLimit = true;
                                 }
                                 break;
                             case 2:
                                 if (amount > doubleBetLimit)
                                 {
-                                    flag = true;
+                                    overLimit = true;
                                 }
                                 break;
                             case 3:
                                 if (amount > tripleBetLimit)
                                 {
-                                    flag = true;
+                                    overLimit = true;
                                 }
                                 break;
                         }
 
-                        if (!flag)
+                        if (!overLimit)
                         {
-                            seatBetDict[name1] = amount;
-                            UpdateChipsOnSeat(name1, amount, false); //SINGLE BET UPDATE**********
+                            seatBetDict[seat] = amount;
+                            UpdateChipsOnSeat(seat, amount, false); //SINGLE BET UPDATE**********
                             inlineBets += amount;
 
                             UIManager.Instance.UpdateButtonControl(section, curChip, true);
                         }
                         else
                         {
-                            greaterLimit = flag;
+                            greaterLimit = overLimit;
                         }
                     }
                 }
