@@ -485,10 +485,10 @@ namespace Aptitude
 
                     if (seat.Length == 3)
                     {
-                        int curSeat = Convert.ToInt32(seat.Substring(0, 1));
+                        int tabId = Convert.ToInt32(seat.Substring(0, 1));
                         tripleNumberPanelSwitch tripleNumberPanelSwitch = GameObject.Find("Triple").GetComponent<tripleNumberPanelSwitch>();
-                        Transform p1Transform = tripleNumberPanelSwitch.GetTabById(curSeat).transform;
-                        UISetup uiSetup = p1Transform.Find("InnerFrame/" + seat).GetComponent<UISetup>();
+                        Transform tabTransform = tripleNumberPanelSwitch.GetTabById(tabId).transform;
+                        UISetup uiSetup = tabTransform.Find("InnerFrame/" + seat).GetComponent<UISetup>();
                         uiSetup.valueUpdates(bet);
                     }
                     else
@@ -508,8 +508,8 @@ namespace Aptitude
 
                     if (GameObject.Find("Container/" + seat).GetComponent<ButtonDC>())
                     {
-                        ButtonDC UISetup = GameObject.Find("Container/" + seat).GetComponent<ButtonDC>();
-                        UISetup.valueUpdates(bet);
+                        ButtonDC buttonDC = GameObject.Find("Container/" + seat).GetComponent<ButtonDC>();
+                        buttonDC.valueUpdates(bet);
                     }
                     break;
                 case UIManager.GameType.GameS2W2:
