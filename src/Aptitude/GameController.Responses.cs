@@ -1080,10 +1080,10 @@ namespace Aptitude {
 					if (arr!=null && arr.Count>0) {
 						foreach (SFSObject j in arr) {
 							string seatNo = j.GetText("seat");
-							int utarik = j.GetInt("bet");
-							UpdateChipsOnSeat(seatNo, utarik, false, false);
+							int bet = j.GetInt("bet");
+							UpdateChipsOnSeat(seatNo, bet, false, false);
 							seatBetDict.Remove(seatNo);
-							seatBetDict.Add(seatNo, utarik);
+							seatBetDict.Add(seatNo, bet);
 						}
 					}   
 					this.balance = dt.GetInt("balance");
@@ -1117,12 +1117,12 @@ namespace Aptitude {
 				if (barr!=null && barr.Count>0) {
 					foreach (SFSObject j in barr) {
 						
-						int utarik = j.GetInt("bet");
+						int bet = j.GetInt("bet");
 						string seatNo = j.GetText("seat");
 
-						UpdateChipsOnSeat(seatNo, utarik, false, false);
+						UpdateChipsOnSeat(seatNo, bet, false, false);
 						seatBetDict.Remove(seatNo);
-						seatBetDict.Add(seatNo, utarik);
+						seatBetDict.Add(seatNo, bet);
 					}
 				}
 
@@ -1137,13 +1137,13 @@ namespace Aptitude {
 					if (arrmb!=null && arrmb.Count>0) {
 						foreach (SFSObject j in arrmb) {
 							
-							int utarik = j.GetInt("bet");
+							int bet = j.GetInt("bet");
 							string seatNo = j.GetText("seat");
-							UpdateChipsOnSeat(seatNo, utarik, false, false);
+							UpdateChipsOnSeat(seatNo, bet, false, false);
 							seatBetDict.Remove(seatNo);
 						
-							if (utarik>0)
-								seatBetDict.Add(seatNo, utarik);
+							if (bet>0)
+								seatBetDict.Add(seatNo, bet);
 						}
 					}   
 					this.balance = dt.GetInt("balance");
@@ -1167,11 +1167,11 @@ namespace Aptitude {
 					if (arr1!=null && arr1.Count>0) {
 						foreach (SFSObject j in arr1) {
 							
-							int utarik = j.GetInt("bet");
+							int bet = j.GetInt("bet");
 							string seatNo = j.GetText("seat");
-							UpdateChipsOnSeat(seatNo, utarik, false, false);
+							UpdateChipsOnSeat(seatNo, bet, false, false);
 							seatBetDict.Remove(seatNo);
-							seatBetDict.Add(seatNo, utarik);
+							seatBetDict.Add(seatNo, bet);
 						}
 					}   
 					this.balance = dt.GetInt("balance");
