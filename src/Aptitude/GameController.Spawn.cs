@@ -39,9 +39,9 @@ namespace Aptitude
             {
                 gameTime = gameTime - (int)passTime.TotalSeconds;
             }
-            var spinID = dt.GetInt("spin_no");
+            var spinNo = dt.GetInt("spin_no");
             string spinNumber;
-            spinNumber = spinID.ToString();
+            spinNumber = spinNo.ToString();
 
             if (gameTime > 10)
             {
