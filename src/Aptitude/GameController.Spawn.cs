@@ -63,7 +63,7 @@ namespace Aptitude
           
             ISFSArray resultArray = new SFSArray();
 
-            var gamex = 0;
+            var resultIndex = 0;
 
             switch (UIManager.Instance.gameType)
             {
@@ -72,14 +72,14 @@ namespace Aptitude
                     spinHistoryDict.Clear();
                     resultArray = dt.GetSFSArray("result");
 
-                    gamex = 0;
+                    resultIndex = 0;
                     foreach (SFSObject resultObject in resultArray)
                     {
                         string spinResult = resultObject.GetText("lucky_no");
 
-                        spinHistoryDict.Add(gamex, resultObject);
+                        spinHistoryDict.Add(resultIndex, resultObject);
 
-                        if (gamex == 0)
+                        if (resultIndex == 0)
                         {
                             SpinWheelnew scriptC1 = UIManager.Instance.game.GetComponent<Game>().spinScriptCS;
                             SpinWheelnew scriptC2 = UIManager.Instance.game.GetComponent<Game>().spinScriptCS2;
@@ -98,7 +98,7 @@ namespace Aptitude
                             scriptC3.startRotationImmediate(spinResult.Substring(2, 1), 3);
                         }
 
-                        gamex = gamex + 1;
+                        resultIndex = resultIndex + 1;
 
                     }
                     ShowSpinHistory();
@@ -108,12 +108,12 @@ namespace Aptitude
               
                     spinHistoryDict.Clear();
                     resultArray = dt.GetSFSArray("result");
-                    gamex = 0;
+                    resultIndex = 0;
                     foreach (SFSObject resultObject in resultArray)
                     {
                         string spinResult = resultObject.GetText("lucky_no");
-                        spinHistoryDict.Add(gamex, resultObject);
-                        if (gamex == 0)
+                        spinHistoryDict.Add(resultIndex, resultObject);
+                        if (resultIndex == 0)
                         {
                             SpinWheelnew scriptC1 = UIManager.Instance.game.GetComponent<GameDCPrint>().spinScriptCS2;
                             SpinWheelnew scriptC2 = UIManager.Instance.game.GetComponent<GameDCPrint>().spinScriptCS3;
@@ -127,7 +127,7 @@ namespace Aptitude
                             scriptC1.startRotationImmediate(spinResult.Substring(0, 1), 2);
                             scriptC2.startRotationImmediate(spinResult.Substring(1, 1), 3);
                         }
-                        gamex = gamex + 1;
+                        resultIndex = resultIndex + 1;
 
                     }
 
@@ -138,14 +138,14 @@ namespace Aptitude
                     spinHistoryDict.Clear();
                     spinBonusHistoryDict.Clear();
                     resultArray = dt.GetSFSArray("result");
-                    gamex = 0;
+                    resultIndex = 0;
                     foreach (SFSObject resultObject in resultArray)
                     {
                         string spinResult = resultObject.GetText("lucky_no");
                         int bonusResult = resultObject.GetInt("bonus");
-                        spinHistoryDict.Add(gamex, resultObject);
-                        spinBonusHistoryDict.Add(gamex, bonusResult);
-                        if (gamex == 0)
+                        spinHistoryDict.Add(resultIndex, resultObject);
+                        spinBonusHistoryDict.Add(resultIndex, bonusResult);
+                        if (resultIndex == 0)
                         {
                             if (UIManager.Instance.gameType == UIManager.GameType.GameS2W)
                             {
@@ -163,7 +163,7 @@ namespace Aptitude
                             }
 
                         }
-                        gamex = gamex + 1;
+                        resultIndex = resultIndex + 1;
 
                     }
                     ShowSpinHistory();
@@ -172,7 +172,7 @@ namespace Aptitude
                 case UIManager.GameType.GameJJ:
                  
                     spinHistoryDict.Clear();
-                    gamex = 0;
+                    resultIndex = 0;
 
                     resultArray = dt.GetSFSArray("result");
 
@@ -182,9 +182,9 @@ namespace Aptitude
                     {
                         string spinResult = resultObject.GetText("lucky_no");
                         Debug.Log(spinResult);
-                        spinHistoryDict.Add(gamex, resultObject);
+                        spinHistoryDict.Add(resultIndex, resultObject);
 
-                        if (gamex == 0)
+                        if (resultIndex == 0)
                         {
                             SpinWheelnew scriptC1 = UIManager.Instance.game.GetComponent<GameJoker>().spinScriptCS0;
                             SpinWheelnew scriptC2 = UIManager.Instance.game.GetComponent<GameJoker>().spinScriptCS1;
@@ -201,7 +201,7 @@ namespace Aptitude
                             scriptC2.startRotationImmediate(spinResult.Substring(1, 1), 2);
                         }
 
-                        gamex = gamex + 1;
+                        resultIndex = resultIndex + 1;
 
                     }
                     ShowSpinHistory();
@@ -216,7 +216,7 @@ namespace Aptitude
 
                     previousBet.Clear();
                     previousGroupBet.Clear();
-                    gamex = 0;
+                    resultIndex = 0;
 
                     resultArray = dt.GetSFSArray("result");
 
@@ -226,7 +226,7 @@ namespace Aptitude
                         string spinResult = resultObject.GetText("lucky_no");
                         
 
-                        if (gamex == 0)
+                        if (resultIndex == 0)
                         {
                             switch (UIManager.Instance.gameType)
                             {
@@ -244,9 +244,9 @@ namespace Aptitude
                             }
                         }
 
-                        spinHistoryDict.Add(gamex, resultObject);
+                        spinHistoryDict.Add(resultIndex, resultObject);
 
-                        gamex = gamex + 1;
+                        resultIndex = resultIndex + 1;
                     }
 
                     ShowSpinHistory();
@@ -255,7 +255,7 @@ namespace Aptitude
                 case UIManager.GameType.LC12:
                    
                     spinHistoryDict.Clear();
-                    gamex = 0;
+                    resultIndex = 0;
 
                     resultArray = dt.GetSFSArray("result");
 
@@ -263,15 +263,15 @@ namespace Aptitude
                     {
                      
                         string spinResult = resultObject.GetText("lucky_no");
-                        spinHistoryDict.Add(gamex, resultObject);
+                        spinHistoryDict.Add(resultIndex, resultObject);
 
                         var bonus = resultObject.GetInt("bonus");
 
-                        if (gamex == 0)
+                        if (resultIndex == 0)
                         {
                             UIManager.Instance.game.GetComponent<GameLC12>().UpdateResult(spinResult, bonus);
                         }
-                        gamex = gamex + 1;
+                        resultIndex = resultIndex + 1;
                     }
                     ShowSpinHistory();
                     break;
@@ -606,18 +606,18 @@ namespace Aptitude
         {
             spinHistoryDict.Clear();
             spinBonusHistoryDict.Clear();
-            var gamex = 0;
+            var resultIndex = 0;
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.TRIPLE_CHANCE:
                    
                     ISFSArray resultArray = dt.GetSFSArray("lucky_nos");
 
-                    gamex = 0;
+                    resultIndex = 0;
                     foreach (SFSObject resultObject in resultArray)
                     {
-                        spinHistoryDict.Add(gamex, resultObject);
-                        gamex = gamex + 1;
+                        spinHistoryDict.Add(resultIndex, resultObject);
+                        resultIndex = resultIndex + 1;
                     }
 
                     break;
@@ -626,11 +626,11 @@ namespace Aptitude
                   
                     ISFSArray resultArray1 = dt.GetSFSArray("lucky_nos");
 
-                    gamex = 0;
+                    resultIndex = 0;
                     foreach (SFSObject resultObject in resultArray1)
                     {
-                        spinHistoryDict.Add(gamex, resultObject);
-                        gamex = gamex + 1;
+                        spinHistoryDict.Add(resultIndex, resultObject);
+                        resultIndex = resultIndex + 1;
                     }
 
                     break;
@@ -639,25 +639,25 @@ namespace Aptitude
                 case UIManager.GameType.GameS2W:
 
                     ISFSArray spinArray = dt.GetSFSArray("lucky_nos");
-                    gamex = 0;
+                    resultIndex = 0;
                     foreach (SFSObject resultObject in spinArray)
                     {
                         int bonus = resultObject.GetInt("bonus");
-                        spinHistoryDict.Add(gamex, resultObject);
-                        spinBonusHistoryDict.Add(gamex, bonus);
-                        gamex = gamex + 1;
+                        spinHistoryDict.Add(resultIndex, resultObject);
+                        spinBonusHistoryDict.Add(resultIndex, bonus);
+                        resultIndex = resultIndex + 1;
                     }
                     break;
 
                 case UIManager.GameType.GameJJ:
                     
                     ISFSArray spinArrayJJ = dt.GetSFSArray("lucky_nos");
-                    gamex = 0;
+                    resultIndex = 0;
                     foreach (SFSObject resultObject in spinArrayJJ)
                     {
                         Debug.Log(resultObject.GetText("lucky_no") + " lucky");
-                        spinHistoryDict.Add(gamex, resultObject);
-                        gamex = gamex + 1;
+                        spinHistoryDict.Add(resultIndex, resultObject);
+                        resultIndex = resultIndex + 1;
                     }
                     break;
 
@@ -665,25 +665,25 @@ namespace Aptitude
                 case UIManager.GameType.RT2:
                 case UIManager.GameType.RT3:
                     spinHistoryDict.Clear();
-                    gamex = 0;
+                    resultIndex = 0;
 
                     ISFSArray spinArray1 = dt.GetSFSArray("lucky_nos");
                     foreach (SFSObject resultObject in spinArray1)
                     {
-                        spinHistoryDict.Add(gamex, resultObject);
-                        gamex = gamex + 1;
+                        spinHistoryDict.Add(resultIndex, resultObject);
+                        resultIndex = resultIndex + 1;
                     }
                     break;
 
                 case UIManager.GameType.LC12:
                     ISFSArray spinArray3 = dt.GetSFSArray("lucky_nos");
-                    gamex = 0;
+                    resultIndex = 0;
                     foreach (SFSObject resultObject in spinArray3)
                     {
                         var bonus = resultObject.GetInt("bonus");
-                        spinHistoryDict.Add(gamex, resultObject);
-                        spinBonusHistoryDict.Add(gamex, bonus);
-                        gamex = gamex + 1;
+                        spinHistoryDict.Add(resultIndex, resultObject);
+                        spinBonusHistoryDict.Add(resultIndex, bonus);
+                        resultIndex = resultIndex + 1;
                     }
                     break;
             }
