@@ -624,10 +624,10 @@ namespace Aptitude
 
                 case UIManager.GameType.DOUBLE_CHANCE:
                   
-                    ISFSArray resultArray1 = dt.GetSFSArray("lucky_nos");
+                    ISFSArray resultArrayDC = dt.GetSFSArray("lucky_nos");
 
                     resultIndex = 0;
-                    foreach (SFSObject resultObject in resultArray1)
+                    foreach (SFSObject resultObject in resultArrayDC)
                     {
                         spinHistoryDict.Add(resultIndex, resultObject);
                         resultIndex = resultIndex + 1;
@@ -667,8 +667,8 @@ namespace Aptitude
                     spinHistoryDict.Clear();
                     resultIndex = 0;
 
-                    ISFSArray spinArray1 = dt.GetSFSArray("lucky_nos");
-                    foreach (SFSObject resultObject in spinArray1)
+                    ISFSArray spinArrayRT = dt.GetSFSArray("lucky_nos");
+                    foreach (SFSObject resultObject in spinArrayRT)
                     {
                         spinHistoryDict.Add(resultIndex, resultObject);
                         resultIndex = resultIndex + 1;
@@ -676,9 +676,9 @@ namespace Aptitude
                     break;
 
                 case UIManager.GameType.LC12:
-                    ISFSArray spinArray3 = dt.GetSFSArray("lucky_nos");
+                    ISFSArray spinArrayLC = dt.GetSFSArray("lucky_nos");
                     resultIndex = 0;
-                    foreach (SFSObject resultObject in spinArray3)
+                    foreach (SFSObject resultObject in spinArrayLC)
                     {
                         var bonus = resultObject.GetInt("bonus");
                         spinHistoryDict.Add(resultIndex, resultObject);
