@@ -1053,9 +1053,9 @@ namespace Aptitude
         {
             print("GC: SendReconnectRequest");
 
-            ISFSObject spawnObj = new SFSObject();
-            spawnObj.PutUtfString("cmd", cmd);
-            SFSConnect.Instance.SendExtensionRequest(cmd, spawnObj);
+            ISFSObject reconnectObj = new SFSObject();
+            reconnectObj.PutUtfString("cmd", cmd);
+            SFSConnect.Instance.SendExtensionRequest(cmd, reconnectObj);
         }
     }
 }
