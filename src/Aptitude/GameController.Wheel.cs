@@ -227,8 +227,8 @@ namespace Aptitude
                     foreach (KeyValuePair<string, int> item in seatBetDict) previousBet.Add(item.Key, item.Value);    //this round's bets, for REPEAT after a loss
                     foreach (KeyValuePair<string, int> item in groupBetDict) previousGroupBet.Add(item.Key, item.Value);
 
-                    int iZero11;
-                    iZero11 = int.Parse(luckyNo_forNumber);
+                    int luckyNumber;
+                    luckyNumber = int.Parse(luckyNo_forNumber);
 
                     unClaimedAmount = totalWon;
                     if (totalWon > 0)
@@ -257,8 +257,8 @@ namespace Aptitude
                     uiManager.game.GetComponent<GameR>().pillerAnim.Play("Knob");
 
                     wheelAnimToggle = !wheelAnimToggle;
-                    StopCoroutine(Highlight(iZero11.ToString(), "", "", totalWon, single, doubleW, triple));
-                    StartCoroutine(Highlight(iZero11.ToString(), "", "", totalWon, single, doubleW, triple));
+                    StopCoroutine(Highlight(luckyNumber.ToString(), "", "", totalWon, single, doubleW, triple));
+                    StartCoroutine(Highlight(luckyNumber.ToString(), "", "", totalWon, single, doubleW, triple));
                     break;
 
                 case UIManager.GameType.RT2:
@@ -270,9 +270,9 @@ namespace Aptitude
                         luckyNo_forNumber_RT2 = "37";
                     }
 
-                    int iZero12;
-                    iZero12 = int.Parse(luckyNo_forNumber_RT2);
-                    uiManager.game.GetComponent<GameR2>().secondSpinWheel.StartSpin(iZero12);
+                    int luckyNumberRT2;
+                    luckyNumberRT2 = int.Parse(luckyNo_forNumber_RT2);
+                    uiManager.game.GetComponent<GameR2>().secondSpinWheel.StartSpin(luckyNumberRT2);
 
                     uiManager.wheel.GetComponent<WheelR2>().SpinWheel(luckyNo, totalWon);
                     wheelSpinSound.Play();
@@ -281,8 +281,8 @@ namespace Aptitude
                     showResultTxt(luckyNo_forNumber_RT2, totalWon, powerSpinValue);
 
                     wheelAnimToggle = !wheelAnimToggle;
-                    StopCoroutine(Highlight(iZero12.ToString(), "", "", totalWon, single, doubleW, triple));
-                    StartCoroutine(Highlight(iZero12.ToString(), "", "", totalWon, single, doubleW, triple));
+                    StopCoroutine(Highlight(luckyNumberRT2.ToString(), "", "", totalWon, single, doubleW, triple));
+                    StartCoroutine(Highlight(luckyNumberRT2.ToString(), "", "", totalWon, single, doubleW, triple));
                     break;
 
                 case UIManager.GameType.RT3:
@@ -296,8 +296,8 @@ namespace Aptitude
                         luckyNo_forNumber_RT3 = "37";
                     }
 
-                    int iZero2;
-                    iZero2 = int.Parse(luckyNo_forNumber_RT3);
+                    int luckyNumberRT3;
+                    luckyNumberRT3 = int.Parse(luckyNo_forNumber_RT3);
 
                     previousBet.Clear();
                     previousGroupBet.Clear();
@@ -331,8 +331,8 @@ namespace Aptitude
                     uiManager.game.GetComponent<GameR3>().pillerAnim.Play("Diamond");
 
                     wheelAnimToggle = !wheelAnimToggle;
-                    StopCoroutine(Highlight(iZero2.ToString(), "", "", totalWon, single, doubleW, triple));
-                    StartCoroutine(Highlight(iZero2.ToString(), "", "", totalWon, single, doubleW, triple));
+                    StopCoroutine(Highlight(luckyNumberRT3.ToString(), "", "", totalWon, single, doubleW, triple));
+                    StartCoroutine(Highlight(luckyNumberRT3.ToString(), "", "", totalWon, single, doubleW, triple));
                     break;
 
                 case UIManager.GameType.LC12:
