@@ -233,13 +233,13 @@ namespace Aptitude {
 				case UIManager.GameType.LC12:
                     if (row)
 					{
-						foreach (string seat2 in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
+						foreach (string connectedSeat in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
 						{
 							if (curChip * 3 > balance)
 							{
 								throw new NotEnoughCoinsException();
 							}
-							seat = seat2;
+							seat = connectedSeat;
 							try
 							{
 								ValidateSingleBet(curChip, seat);
@@ -254,13 +254,13 @@ namespace Aptitude {
 					}
 					else
                     {
-						foreach (string seat2 in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
+						foreach (string connectedSeat in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
 						{
 							if (curChip * 4 > balance)
 							{
 								throw new NotEnoughCoinsException();
 							}
-							seat = seat2;
+							seat = connectedSeat;
 							try
 							{
 								ValidateSingleBet(curChip, seat);
@@ -686,8 +686,8 @@ namespace Aptitude {
 						string[] connectButtonsJJ = groupButtonJJ.ConnectButtons;
 						for (var i = 0; i < connectButtonsJJ.Length; i++)
 						{
-							string s = connectButtonsJJ[i];
-							ButtonJJ seatButton = GameObject.Find(s).GetComponent<ButtonJJ>();
+							string connectedSeat = connectButtonsJJ[i];
+							ButtonJJ seatButton = GameObject.Find(connectedSeat).GetComponent<ButtonJJ>();
 							seatButton.groupBetCount++;
 							seatButton.parentName.Add(name);
 							if (GameObject.Find(name).GetComponent<GroupButtonJJ>().row) { 
@@ -697,13 +697,13 @@ namespace Aptitude {
 								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(seatButton.name.Substring(1, 1))]++;
 							} 
 							seatTotal = curChip;
-							if (seatBetDict.ContainsKey(s))
+							if (seatBetDict.ContainsKey(connectedSeat))
 							{
-								seatTotal += seatBetDict[s];
+								seatTotal += seatBetDict[connectedSeat];
 							}
 
-							UpdateChipsOnSeat(s, seatTotal);
-							seatBetDict[s] = seatTotal;
+							UpdateChipsOnSeat(connectedSeat, seatTotal);
+							seatBetDict[connectedSeat] = seatTotal;
 							bet += curChip;
 						}
 						balance -= bet;
@@ -873,8 +873,8 @@ namespace Aptitude {
 								string[] connectButtonsLC = groupButtonLC.ConnectButtons;
 								for (var i = 0; i < connectButtonsLC.Length; i++)
 								{
-									string s2 = connectButtonsLC[i];
-									ButtonLC12 seatButton = GameObject.Find(s2).GetComponent<ButtonLC12>();
+									string connectedSeat = connectButtonsLC[i];
+									ButtonLC12 seatButton = GameObject.Find(connectedSeat).GetComponent<ButtonLC12>();
 									seatButton.groupBetCount++;
 									seatButton.parentName.Add(name);
 									seatButton.lastbetGroup = row;
@@ -886,13 +886,13 @@ namespace Aptitude {
 										GameObject.Find(seatButton.parentName[seatButton.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(seatButton.name.Substring(1, 1))]++;
 									} 
 									seatTotal = curChip;
-									if (seatBetDict.ContainsKey(s2))
+									if (seatBetDict.ContainsKey(connectedSeat))
 									{
-										seatTotal += seatBetDict[s2];
+										seatTotal += seatBetDict[connectedSeat];
 									}
 
-									UpdateChipsOnSeat(s2, seatTotal);
-									seatBetDict[s2] = seatTotal;
+									UpdateChipsOnSeat(connectedSeat, seatTotal);
+									seatBetDict[connectedSeat] = seatTotal;
 									bet += curChip;
 								}
 								break;
