@@ -689,8 +689,7 @@ namespace Aptitude
             print("GC: GoToMaximize");
             if (focusCounter >= 2)
             {
-                TimeSpan ts = (System.DateTime.Now - lastMinimize);
-                minimizedSeconds = ts.TotalSeconds;
+                minimizedSeconds = (System.DateTime.Now - lastMinimize).TotalSeconds;
                 int secondsLeft = gameTime - (int)minimizedSeconds;
                 print(("GC: Total Minimized Seconds : " + (int)minimizedSeconds + ", secondsLeft: " + secondsLeft));
                 if (secondsLeft <= 0)

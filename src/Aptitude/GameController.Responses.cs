@@ -939,8 +939,7 @@ namespace Aptitude {
 						UIManager.Instance.Blink ();
 
 
-				DateTime myDateTime = DateTime.Now; 
-				string sqlFormattedDate = myDateTime.ToString("MM-dd-yyyy hh:mm tt");
+				string sqlFormattedDate = DateTime.Now.ToString("MM-dd-yyyy hh:mm tt");
 
 						if (dt.ContainsKey("balance")) {
 							balance = (int)dt.GetLong("balance");
