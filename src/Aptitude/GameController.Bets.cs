@@ -71,14 +71,14 @@ namespace Aptitude {
 			string seatKey = null;
 			switch (UIManager.Instance.gameType) {
 				case UIManager.GameType.LC12:
-					GameLC12 gameS2W2 = UIManager.Instance.game.GetComponent<GameLC12>();
+					GameLC12 gameLC12 = UIManager.Instance.game.GetComponent<GameLC12>();
 					switch (name)
 					{
 						case "E":
 							for (int i = 0; i < 12; i++)
 							{
 								if (i % 2 != 0) { 
-									seatKey = gameS2W2.betButtonKeys[i];
+									seatKey = gameLC12.betButtonKeys[i];
 									seatList.Add(seatKey);
 								}
 							}
@@ -88,22 +88,22 @@ namespace Aptitude {
 							{
 								if (i % 2 == 0)
 								{
-									seatKey = gameS2W2.betButtonKeys[i];
+									seatKey = gameLC12.betButtonKeys[i];
 									seatList.Add(seatKey);
 								}
 							}
 							break;
 						case "R":
-							for (int i = 0; i < gameS2W2.redButtonKeys.Length; i++)
+							for (int i = 0; i < gameLC12.redButtonKeys.Length; i++)
                             {
-								seatKey = gameS2W2.redButtonKeys[i];
+								seatKey = gameLC12.redButtonKeys[i];
 								seatList.Add(seatKey);
 							}
 							break;
 						case "B":
-							for (int i = 0; i < gameS2W2.blackButtonKeys.Length; i++)
+							for (int i = 0; i < gameLC12.blackButtonKeys.Length; i++)
 							{
-								seatKey = gameS2W2.blackButtonKeys[i];
+								seatKey = gameLC12.blackButtonKeys[i];
 								seatList.Add(seatKey);
 							}
 							break;
@@ -118,7 +118,7 @@ namespace Aptitude {
 							for (int i = 0; i < 10; i++)
 							{
 								if (i % 2 != 0) continue;
-								seatKey = ((int)i).ToString();
+								seatKey = i.ToString();
 								seatList.Add(seatKey);
 							}
 
@@ -129,7 +129,7 @@ namespace Aptitude {
 							for (int i = 0; i < 10; i++)
 							{
 								if (i % 2 == 0) continue;
-								seatKey = ((int)i).ToString();
+								seatKey = i.ToString();
 								seatList.Add(seatKey);
 							}
 						}
@@ -140,7 +140,7 @@ namespace Aptitude {
 							{
 								if (i < 5 && i>=0)
 								{
-									seatKey = ((int)i).ToString();
+									seatKey = i.ToString();
 									seatList.Add(seatKey);
 								}
 							}
@@ -152,7 +152,7 @@ namespace Aptitude {
 							{
 								if (i >= 5 && i <= 9)
 								{
-									seatKey = ((int)i).ToString();
+									seatKey = i.ToString();
 									seatList.Add(seatKey);
 								}
 							}
@@ -163,10 +163,9 @@ namespace Aptitude {
 			}
 
 			foreach (string seat in seatList){
-				int bet = curChip;
 				try
 				{
-					ValidateSingleBet(bet, seat);
+					ValidateSingleBet(curChip, seat);
 				}
 				catch (System.Exception exception)
 				{
@@ -234,13 +233,13 @@ namespace Aptitude {
 				case UIManager.GameType.LC12:
                     if (row)
 					{
-						foreach (string seat2 in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
+						foreach (string connectedSeat in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
 						{
 							if (curChip * 3 > balance)
 							{
 								throw new NotEnoughCoinsException();
 							}
-							seat = seat2;
+							seat = connectedSeat;
 							try
 							{
 								ValidateSingleBet(curChip, seat);
@@ -255,13 +254,13 @@ namespace Aptitude {
 					}
 					else
                     {
-						foreach (string seat2 in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
+						foreach (string connectedSeat in GameObject.Find(name).GetComponent<GroupBtnLC>().ConnectButtons)
 						{
 							if (curChip * 4 > balance)
 							{
 								throw new NotEnoughCoinsException();
 							}
-							seat = seat2;
+							seat = connectedSeat;
 							try
 							{
 								ValidateSingleBet(curChip, seat);
@@ -514,7 +513,7 @@ namespace Aptitude {
 				int bet = 0;
 				SFSArray betData = new SFSArray();
 				string seat = null;
-				int d = 0;
+				int seatTotal = 0;
 
 				switch (UIManager.Instance.gameType)
 				{
@@ -551,22 +550,22 @@ namespace Aptitude {
 									seat = tipBetCalc.ToString("D3");
 								}
 							}
-							d = 0;
+							seatTotal = 0;
 							if (removalMode)
 							{
 								continue;
 							}
 
-							d = curChip;
+							seatTotal = curChip;
 
 							if (seatBetDict.ContainsKey(seat))
 							{
-								d += seatBetDict[seat];
+								seatTotal += seatBetDict[seat];
 							}
 
-							UpdateChipsOnSeat(seat, d);
+							UpdateChipsOnSeat(seat, seatTotal);
 
-							seatBetDict[seat] = d;
+							seatBetDict[seat] = seatTotal;
 							bet += curChip;
 							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, enable: true);
 						}
@@ -610,22 +609,22 @@ namespace Aptitude {
 									seat = tipBetCalc.ToString("D3");
 								}
 							}
-							d = 0;
+							seatTotal = 0;
 							if (removalMode_DC)
 							{
 								continue;
 							}
 
-							d = curChip;
+							seatTotal = curChip;
 
 							if (seatBetDict.ContainsKey(seat))
 							{
-								d += seatBetDict[seat];
+								seatTotal += seatBetDict[seat];
 							}
 
-							UpdateChipsOnSeat(seat, d);
+							UpdateChipsOnSeat(seat, seatTotal);
 
-							seatBetDict[seat] = d;
+							seatBetDict[seat] = seatTotal;
 							bet += curChip;
 							UIManager.Instance.UpdateButtonControl(seat.Length, curChip, enable: true);
 						}
@@ -643,15 +642,15 @@ namespace Aptitude {
 								seat = null;
 								if (i % 2 == 0) { 
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 								}
 							}
@@ -659,15 +658,15 @@ namespace Aptitude {
 								seat = null;
 								if (i % 2 != 0) { 
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 								}
 							}
@@ -681,30 +680,30 @@ namespace Aptitude {
 					case UIManager.GameType.GameJJ:
 						ValidateMultiBet(section, row, tab, name);
 						seat = null;
-						GroupButtonJJ temp_group_class = GameObject.Find(name).GetComponent<GroupButtonJJ>();
-						temp_group_class.chipValueHistory.Add(gameController.curChip);
-						temp_group_class.GroupbetCount++;
-						string[] cnct = temp_group_class.ConnectButtons;
-						for (var i = 0; i < cnct.Length; i++)
+						GroupButtonJJ groupButtonJJ = GameObject.Find(name).GetComponent<GroupButtonJJ>();
+						groupButtonJJ.chipValueHistory.Add(gameController.curChip);
+						groupButtonJJ.GroupbetCount++;
+						string[] connectButtonsJJ = groupButtonJJ.ConnectButtons;
+						for (var i = 0; i < connectButtonsJJ.Length; i++)
 						{
-							string s = cnct[i];
-							ButtonJJ temp_class = GameObject.Find(s).GetComponent<ButtonJJ>();
-							temp_class.groupBetCount++;
-							temp_class.parentName.Add(name);
+							string connectedSeat = connectButtonsJJ[i];
+							ButtonJJ seatButton = GameObject.Find(connectedSeat).GetComponent<ButtonJJ>();
+							seatButton.groupBetCount++;
+							seatButton.parentName.Add(name);
 							if (GameObject.Find(name).GetComponent<GroupButtonJJ>().row) { 
-								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(temp_class.name.Substring(0, 1))]++;
+								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(seatButton.name.Substring(0, 1))]++;
 							}
 							else { 
-								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(temp_class.name.Substring(1, 1))]++;
+								GameObject.Find(name).GetComponent<GroupButtonJJ>().childBetValue[System.Int32.Parse(seatButton.name.Substring(1, 1))]++;
 							} 
-							d = curChip;
-							if (seatBetDict.ContainsKey(s))
+							seatTotal = curChip;
+							if (seatBetDict.ContainsKey(connectedSeat))
 							{
-								d += seatBetDict[s];
+								seatTotal += seatBetDict[connectedSeat];
 							}
 
-							UpdateChipsOnSeat(s, d);
-							seatBetDict[s] = d;
+							UpdateChipsOnSeat(connectedSeat, seatTotal);
+							seatBetDict[connectedSeat] = seatTotal;
 							bet += curChip;
 						}
 						balance -= bet;
@@ -722,57 +721,57 @@ namespace Aptitude {
 								case "L":
 									if (i >= 5 || i < 0) continue;
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 									break;
 								case "H":
 									if (i < 5 || i > 9) continue;
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 									break;
 								case "E":
 									if (i % 2 != 0) continue;
 									seat = i.ToString();
-									d = curChip;
+									seatTotal = curChip;
 									
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 									break;
 								case "O":
 									if (i % 2 != 0) { 
 										seat = i.ToString();
-										d = curChip;
+										seatTotal = curChip;
 										
 										if (seatBetDict.ContainsKey(seat))
 										{
-											d += seatBetDict[seat];
+											seatTotal += seatBetDict[seat];
 										}
 
-										UpdateChipsOnSeat(seat, d);
-										seatBetDict[seat] = d;
+										UpdateChipsOnSeat(seat, seatTotal);
+										seatBetDict[seat] = seatTotal;
 										bet += curChip;
 									}
 									break;
@@ -786,79 +785,79 @@ namespace Aptitude {
 						break;
 					case UIManager.GameType.LC12:
 						seat = null;
-						GameLC12 gameS2W2 = UIManager.Instance.game.GetComponent<GameLC12>();
+						GameLC12 gameLC12 = UIManager.Instance.game.GetComponent<GameLC12>();
 						switch (name)
 						{
 							case "R":
 								ValidateOEBet(section, row, tab, name);
-								for (int i = 0; i < gameS2W2.redButtonKeys.Length; i++)
+								for (int i = 0; i < gameLC12.redButtonKeys.Length; i++)
 								{
-									seat = gameS2W2.redButtonKeys[i];
-									d = curChip;
+									seat = gameLC12.redButtonKeys[i];
+									seatTotal = curChip;
 
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 								}
 								break;
 							case "B":
 								ValidateOEBet(section, row, tab, name);
-								for (int i = 0; i < gameS2W2.blackButtonKeys.Length; i++)
+								for (int i = 0; i < gameLC12.blackButtonKeys.Length; i++)
 								{
-									seat = gameS2W2.blackButtonKeys[i];
-									d = curChip;
+									seat = gameLC12.blackButtonKeys[i];
+									seatTotal = curChip;
 
 									if (seatBetDict.ContainsKey(seat))
 									{
-										d += seatBetDict[seat];
+										seatTotal += seatBetDict[seat];
 									}
 
-									UpdateChipsOnSeat(seat, d);
-									seatBetDict[seat] = d;
+									UpdateChipsOnSeat(seat, seatTotal);
+									seatBetDict[seat] = seatTotal;
 									bet += curChip;
 								}
 								break;
 							case "E":
 								ValidateOEBet(section, row, tab, name);
-								for (int i = 0; i < gameS2W2.betButtonKeys.Length; i++)
+								for (int i = 0; i < gameLC12.betButtonKeys.Length; i++)
 								{
 									if (i % 2 != 0)
 									{
-										seat = gameS2W2.betButtonKeys[i];
-										d = curChip;
+										seat = gameLC12.betButtonKeys[i];
+										seatTotal = curChip;
 
 										if (seatBetDict.ContainsKey(seat))
 										{
-											d += seatBetDict[seat];
+											seatTotal += seatBetDict[seat];
 										}
 
-										UpdateChipsOnSeat(seat, d);
-										seatBetDict[seat] = d;
+										UpdateChipsOnSeat(seat, seatTotal);
+										seatBetDict[seat] = seatTotal;
 										bet += curChip;
 									}
 								}
 								break;
 							case "O":
 								ValidateOEBet(section, row, tab, name);
-								for (int i = 0; i < gameS2W2.betButtonKeys.Length; i++)
+								for (int i = 0; i < gameLC12.betButtonKeys.Length; i++)
 								{
 									if (i % 2 == 0)
 									{
-										seat = gameS2W2.betButtonKeys[i];
-										d = curChip;
+										seat = gameLC12.betButtonKeys[i];
+										seatTotal = curChip;
 
 										if (seatBetDict.ContainsKey(seat))
 										{
-											d += seatBetDict[seat];
+											seatTotal += seatBetDict[seat];
 										}
 
-										UpdateChipsOnSeat(seat, d);
-										seatBetDict[seat] = d;
+										UpdateChipsOnSeat(seat, seatTotal);
+										seatBetDict[seat] = seatTotal;
 										bet += curChip;
 									}
 								}
@@ -868,32 +867,32 @@ namespace Aptitude {
 							case "R3":
 								ValidateMultiBet(section, row, tab, name);
 								seat = null;
-								GroupBtnLC temp_group_class2 = GameObject.Find(name).GetComponent<GroupBtnLC>();
-								temp_group_class2.GroupbetCount++;
-								temp_group_class2.chipValueHistory.Add(curChip);
-								string[] cnct2 = temp_group_class2.ConnectButtons;
-								for (var i = 0; i < cnct2.Length; i++)
+								GroupBtnLC groupButtonLC = GameObject.Find(name).GetComponent<GroupBtnLC>();
+								groupButtonLC.GroupbetCount++;
+								groupButtonLC.chipValueHistory.Add(curChip);
+								string[] connectButtonsLC = groupButtonLC.ConnectButtons;
+								for (var i = 0; i < connectButtonsLC.Length; i++)
 								{
-									string s2 = cnct2[i];
-									ButtonLC12 temp_class = GameObject.Find(s2).GetComponent<ButtonLC12>();
-									temp_class.groupBetCount++;
-									temp_class.parentName.Add(name);
-									temp_class.lastbetGroup = row;
+									string connectedSeat = connectButtonsLC[i];
+									ButtonLC12 seatButton = GameObject.Find(connectedSeat).GetComponent<ButtonLC12>();
+									seatButton.groupBetCount++;
+									seatButton.parentName.Add(name);
+									seatButton.lastbetGroup = row;
 
-									if (temp_class.lastbetGroup) { 
-										GameObject.Find(temp_class.parentName[temp_class.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(temp_class.name.Substring(0, 1))]++;
+									if (seatButton.lastbetGroup) { 
+										GameObject.Find(seatButton.parentName[seatButton.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(seatButton.name.Substring(0, 1))]++;
 									}
 									else { 
-										GameObject.Find(temp_class.parentName[temp_class.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(temp_class.name.Substring(1, 1))]++;
+										GameObject.Find(seatButton.parentName[seatButton.parentName.Count - 1]).GetComponent<GroupBtnLC>().childBetValue[System.Int32.Parse(seatButton.name.Substring(1, 1))]++;
 									} 
-									d = curChip;
-									if (seatBetDict.ContainsKey(s2))
+									seatTotal = curChip;
+									if (seatBetDict.ContainsKey(connectedSeat))
 									{
-										d += seatBetDict[s2];
+										seatTotal += seatBetDict[connectedSeat];
 									}
 
-									UpdateChipsOnSeat(s2, d);
-									seatBetDict[s2] = d;
+									UpdateChipsOnSeat(connectedSeat, seatTotal);
+									seatBetDict[connectedSeat] = seatTotal;
 									bet += curChip;
 								}
 								break;

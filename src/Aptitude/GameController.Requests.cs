@@ -97,7 +97,7 @@ namespace Aptitude
                         break;
                     case UIManager.GameType.RT1:
                     case UIManager.GameType.RT3:
-                        int b = 0;
+                        int seatCount = 0;
 
                         foreach (KeyValuePair<string, int> item in seatBetDict)
                         {
@@ -112,10 +112,10 @@ namespace Aptitude
 
                             ISFSArray seats = new SFSArray();
                             seats = bet.GetSFSArray("seats");
-                            b = 0;
+                            seatCount = 0;
                             foreach (SFSObject s in seats)
                             {
-                                b++;
+                                seatCount++;
                             }
                             betArray.AddSFSObject(bet);
                         }
@@ -411,42 +411,42 @@ namespace Aptitude
                 {
                     foreach (SFSObject item in betArray)
                     {
-                        bool flag = false;
+                        bool overLimit = false;
                         int amount = item.GetInt("bet");
-                        string name1 = item.GetText("seat");
-                        switch (name1.Length)
+                        string seat = item.GetText("seat");
+                        switch (seat.Length)
                         {
                             case 1:
                                 if (amount > singleBetLimit)
                                 {
-                                    flag = true;
+                                    overLimit = true;
                                 }
                                 break;
                             case 2:
                                 if (amount > doubleBetLimit)
                                 {
-                                    flag = true;
+                                    overLimit = true;
                                 }
                                 break;
                             case 3:
                                 if (amount > tripleBetLimit)
                                 {
-                                    flag = true;
+                                    overLimit = true;
                                 }
                                 break;
                         }
 
-                        if (!flag)
+                        if (!overLimit)
                         {
-                            seatBetDict[name1] = amount;
-                            UpdateChipsOnSeat(name1, amount, false); //SINGLE BET UPDATE**********
+                            seatBetDict[seat] = amount;
+                            UpdateChipsOnSeat(seat, amount, false); //SINGLE BET UPDATE**********
                             inlineBets += amount;
 
                             UIManager.Instance.UpdateButtonControl(section, curChip, true);
                         }
                         else
                         {
-                            greaterLimit = flag;
+                            greaterLimit = overLimit;
                         }
                     }
                 }
@@ -485,10 +485,10 @@ namespace Aptitude
 
                     if (seat.Length == 3)
                     {
-                        int curSeat = Convert.ToInt32(seat.Substring(0, 1));
+                        int tabId = Convert.ToInt32(seat.Substring(0, 1));
                         tripleNumberPanelSwitch tripleNumberPanelSwitch = GameObject.Find("Triple").GetComponent<tripleNumberPanelSwitch>();
-                        Transform p1Transform = tripleNumberPanelSwitch.GetTabById(curSeat).transform;
-                        UISetup uiSetup = p1Transform.Find("InnerFrame/" + seat).GetComponent<UISetup>();
+                        Transform tabTransform = tripleNumberPanelSwitch.GetTabById(tabId).transform;
+                        UISetup uiSetup = tabTransform.Find("InnerFrame/" + seat).GetComponent<UISetup>();
                         uiSetup.valueUpdates(bet);
                     }
                     else
@@ -508,8 +508,8 @@ namespace Aptitude
 
                     if (GameObject.Find("Container/" + seat).GetComponent<ButtonDC>())
                     {
-                        ButtonDC UISetup = GameObject.Find("Container/" + seat).GetComponent<ButtonDC>();
-                        UISetup.valueUpdates(bet);
+                        ButtonDC buttonDC = GameObject.Find("Container/" + seat).GetComponent<ButtonDC>();
+                        buttonDC.valueUpdates(bet);
                     }
                     break;
                 case UIManager.GameType.GameS2W2:
@@ -689,8 +689,7 @@ namespace Aptitude
             print("GC: GoToMaximize");
             if (focusCounter >= 2)
             {
-                TimeSpan ts = (System.DateTime.Now - lastMinimize);
-                minimizedSeconds = ts.TotalSeconds;
+                minimizedSeconds = (System.DateTime.Now - lastMinimize).TotalSeconds;
                 int secondsLeft = gameTime - (int)minimizedSeconds;
                 print(("GC: Total Minimized Seconds : " + (int)minimizedSeconds + ", secondsLeft: " + secondsLeft));
                 if (secondsLeft <= 0)
