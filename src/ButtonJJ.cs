@@ -51,7 +51,6 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
     }
     public virtual void UndoBet()
     {
-        int chip = 0;
         if (betHistory.Count > 0)
         {
             if (parentName.Count>0 && groupBetCount > 0)
@@ -90,8 +89,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
                 }
                 parentName.RemoveAt(groupBetCount);
             }
-            chip = betHistory.LastOrDefault();
-            gameController.SendClearSingleBetRequest(chip, seat);
+            gameController.SendClearSingleBetRequest(betHistory.LastOrDefault(), seat);
         }
 
     }
@@ -187,8 +185,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
             wheelButton.GetChild(1).GetComponent<SpriteChangeJJ>().currentSprite = game.betSprite;
             if (undo == false)
             {
-                int tempChip = chip - lastBet;
-                betHistory.AddLast(tempChip);
+                betHistory.AddLast(chip - lastBet);
                 lastBet = chip;
             }
             UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, true);
