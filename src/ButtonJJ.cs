@@ -143,15 +143,15 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
     }
     public void Undo()
     {
-        int undo = 0;
-        foreach (var h in betHistory)
+        int total = 0;
+        foreach (var value in betHistory)
         {
-            undo = undo + h;
+            total = total + value;
         }
-        lastBet = lastBet - undo;
-        valueUpdates(undo, true);
+        lastBet = lastBet - total;
+        valueUpdates(total, true);
         clear();
-        gameController.inPlay = gameController.inPlay - undo;
+        gameController.inPlay = gameController.inPlay - total;
         GameUI.Instance.UpdateInPlayChips(gameController.inPlay);
     }
     public void OnUndo(int chip)
