@@ -212,55 +212,55 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler
     private void betButtonChipUpdate()
     {
         int value = chipValue;
-        var gameS = UIManager.Instance.game.GetComponent<GameJoker>();
-        if (value >= gameS.selectedChip[0].GetComponent<HoverButton>().chips && value < gameS.selectedChip[1].GetComponent<HoverButton>().chips)
+        var game = UIManager.Instance.game.GetComponent<GameJoker>();
+        if (value >= game.selectedChip[0].GetComponent<HoverButton>().chips && value < game.selectedChip[1].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameS.chipSprite[0];
-            transform.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[0];
-            wheelButton.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[0];
-            value = value - gameS.selectedChip[0].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[0];
+            transform.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[0];
+            wheelButton.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[0];
+            value = value - game.selectedChip[0].GetComponent<HoverButton>().chips;
         }
-        else if (value >= gameS.selectedChip[1].GetComponent<HoverButton>().chips && value < gameS.selectedChip[2].GetComponent<HoverButton>().chips)
+        else if (value >= game.selectedChip[1].GetComponent<HoverButton>().chips && value < game.selectedChip[2].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameS.chipSprite[1];
-            transform.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[1];
-            wheelButton.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[1];
-            value = value - gameS.selectedChip[1].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[1];
+            transform.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[1];
+            wheelButton.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[1];
+            value = value - game.selectedChip[1].GetComponent<HoverButton>().chips;
         }
-        else if (value >= gameS.selectedChip[2].GetComponent<HoverButton>().chips && value < gameS.selectedChip[3].GetComponent<HoverButton>().chips)
+        else if (value >= game.selectedChip[2].GetComponent<HoverButton>().chips && value < game.selectedChip[3].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameS.chipSprite[2];
-            transform.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[2];
-            wheelButton.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[2];
-            value = value - gameS.selectedChip[2].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[2];
+            transform.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[2];
+            wheelButton.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[2];
+            value = value - game.selectedChip[2].GetComponent<HoverButton>().chips;
         }
-        else if (value >= gameS.selectedChip[3].GetComponent<HoverButton>().chips && value < gameS.selectedChip[4].GetComponent<HoverButton>().chips)
+        else if (value >= game.selectedChip[3].GetComponent<HoverButton>().chips && value < game.selectedChip[4].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameS.chipSprite[3];
-            transform.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[3];
-            wheelButton.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[3];
-            value = value - gameS.selectedChip[3].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[3];
+            transform.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[3];
+            wheelButton.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[3];
+            value = value - game.selectedChip[3].GetComponent<HoverButton>().chips;
         }
-        else if (value >= gameS.selectedChip[4].GetComponent<HoverButton>().chips && value < gameS.selectedChip[5].GetComponent<HoverButton>().chips)
+        else if (value >= game.selectedChip[4].GetComponent<HoverButton>().chips && value < game.selectedChip[5].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameS.chipSprite[4];
-            transform.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[4];
-            wheelButton.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[4];
-            value = value - gameS.selectedChip[4].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[4];
+            transform.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[4];
+            wheelButton.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[4];
+            value = value - game.selectedChip[4].GetComponent<HoverButton>().chips;
         }
-        else if (value >= gameS.selectedChip[5].GetComponent<HoverButton>().chips && value < gameS.selectedChip[6].GetComponent<HoverButton>().chips)
+        else if (value >= game.selectedChip[5].GetComponent<HoverButton>().chips && value < game.selectedChip[6].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameS.chipSprite[5];
-            transform.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[5];
-            wheelButton.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[5];
-            value = value - gameS.selectedChip[5].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[5];
+            transform.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[5];
+            wheelButton.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[5];
+            value = value - game.selectedChip[5].GetComponent<HoverButton>().chips;
         }
-        else if (value >= gameS.selectedChip[6].GetComponent<HoverButton>().chips)
+        else if (value >= game.selectedChip[6].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameS.chipSprite[6];
-            transform.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[6];
-            wheelButton.GetChild(3).GetComponent<Image>().sprite = gameS.chipSprite[6];
-            value = value - gameS.selectedChip[6].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[6];
+            transform.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[6];
+            wheelButton.GetChild(3).GetComponent<Image>().sprite = game.chipSprite[6];
+            value = value - game.selectedChip[6].GetComponent<HoverButton>().chips;
         }
     }
     private void OnDestroy()
