@@ -238,8 +238,7 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
         {
             if (!undo)                                         // If the action is not an undo operation
             {
-                int value = chip - lastBet;                       
-                betHistory.AddLast(value);                    // Update the betHistory stack with the chip value
+                betHistory.AddLast(chip - lastBet);           // Update the betHistory stack with the chip value
                 lastBet = chip;                               // update the lastBet value with chip value
             }
             switch (UIManager.Instance.gameType)

@@ -212,8 +212,7 @@ public class ButtonConnecter : MonoBehaviour,IPointerEnterHandler,IPointerExitHa
             {
                 if (!undo)                                          
                 {
-                    int value = chip - lastBet;
-                    betHistory.AddLast(value);                     
+                    betHistory.AddLast(chip - lastBet);                     
                     lastBet = chip;                                
                 }
             }

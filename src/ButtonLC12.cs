@@ -27,8 +27,7 @@ public class ButtonLC12 : ButtonJJ
             transform.GetChild(1).GetChild(0).GetComponent<Text>().text = chip.ToString();
             if (undo == false)
             {
-                int tempChip = chip - lastBet;
-                betHistory.AddLast(tempChip);
+                betHistory.AddLast(chip - lastBet);
                 lastBet = chip;
             }
             UIManager.Instance.EnablePlayButton(UIManager.ButtonType.DOUBLE, true);

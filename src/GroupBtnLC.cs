@@ -249,8 +249,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
             betButtonChipUpdate();
             if (!undo)
             {
-                int num = chip - lastBet;
-                betHistory.AddLast(num);
+                betHistory.AddLast(chip - lastBet);
                 lastBet = chip;
             }
 

@@ -284,8 +284,7 @@ public class GroupButtonJJ : MonoBehaviour
             betButtonChipUpdate();
             if (!undo)
             {
-                int chipBet = chip - lastBet;
-                betHistory.AddLast(chipBet);
+                betHistory.AddLast(chip - lastBet);
                 lastBet = chip;
             }
 
