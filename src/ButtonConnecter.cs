@@ -222,8 +222,7 @@ public class ButtonConnecter : MonoBehaviour,IPointerEnterHandler,IPointerExitHa
                 UIManager.Instance.game.GetComponent<GameR3>().DisableBetButtonAnim();
             }
 
-            UIManager.GameType gameType = UIManager.Instance.gameType;
-            switch (gameType)
+            switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.RT2:
                     for (int i = 0; i < UIManager.Instance.game.GetComponent<GameR2>().selectedChip.Length; i++)
