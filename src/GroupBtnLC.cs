@@ -286,35 +286,35 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
     void betButtonChipUpdate()
     {
-        int num = GetTotalWinAmt();
-        GameLC12 gameJoker = UIManager.Instance.game.GetComponent<GameLC12>();
-        if (num >= gameJoker.selectedChip[0].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[1].GetComponent<HoverButton>().chips)
+        int bet = GetTotalWinAmt();
+        GameLC12 game = UIManager.Instance.game.GetComponent<GameLC12>();
+        if (bet >= game.selectedChip[0].GetComponent<HoverButton>().chips && bet < game.selectedChip[1].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[0];
-            num -= gameJoker.selectedChip[0].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[0];
+            bet -= game.selectedChip[0].GetComponent<HoverButton>().chips;
         }
 
-        else if (num >= gameJoker.selectedChip[1].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[2].GetComponent<HoverButton>().chips)
+        else if (bet >= game.selectedChip[1].GetComponent<HoverButton>().chips && bet < game.selectedChip[2].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[1];
-            num -= gameJoker.selectedChip[1].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[1];
+            bet -= game.selectedChip[1].GetComponent<HoverButton>().chips;
         }
 
-        else if (num >= gameJoker.selectedChip[2].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[3].GetComponent<HoverButton>().chips)
+        else if (bet >= game.selectedChip[2].GetComponent<HoverButton>().chips && bet < game.selectedChip[3].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[2];
-            num -= gameJoker.selectedChip[2].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[2];
+            bet -= game.selectedChip[2].GetComponent<HoverButton>().chips;
         }
 
-        else if (num >= gameJoker.selectedChip[3].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[4].GetComponent<HoverButton>().chips)
+        else if (bet >= game.selectedChip[3].GetComponent<HoverButton>().chips && bet < game.selectedChip[4].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[3];
-            num -= gameJoker.selectedChip[3].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[3];
+            bet -= game.selectedChip[3].GetComponent<HoverButton>().chips;
         }
-        else if (num >= gameJoker.selectedChip[4].GetComponent<HoverButton>().chips)
+        else if (bet >= game.selectedChip[4].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[4];
-            num -= gameJoker.selectedChip[4].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[4];
+            bet -= game.selectedChip[4].GetComponent<HoverButton>().chips;
         }
     }
 
