@@ -223,9 +223,9 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
     public void OnUndo(int chip)
     {
-        int num = betHistory.LastOrDefault();
+        int undoValue = betHistory.LastOrDefault();
         betHistory.RemoveLast();
-        lastBet -= num;
+        lastBet -= undoValue;
         valueUpdates(chip, true);
 
         if(betHistory.Count<=0)
