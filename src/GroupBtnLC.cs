@@ -46,7 +46,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
     public int GroupbetCount;
 
-    int[] a;
+    int[] childValues;
 
     public int temp;
 
@@ -336,12 +336,12 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
     {
         totalWinAmt = 0;
 
-       a = childBetValue;
-       temp = a[0];
-        foreach (int j in a)
+       childValues = childBetValue;
+       temp = childValues[0];
+        foreach (int value in childValues)
         {
-            if (j < temp)
-                temp = j;
+            if (value < temp)
+                temp = value;
         }
       
         if (hasAllConnectbuttons())
