@@ -122,23 +122,20 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
         if (chipValueHistory.Count > 0)
         {
-            string temp = null;
-            foreach (string b in ConnectButtons)
+            foreach (string seatNo in ConnectButtons)
             {
-                temp = null;
-                temp = b;
-                if (gameController.seatBetDict.ContainsKey(temp))
+                if (gameController.seatBetDict.ContainsKey(seatNo))
                 {
-                    if (GameObject.Find(temp).GetComponent<ButtonLC12>())
+                    if (GameObject.Find(seatNo).GetComponent<ButtonLC12>())
                     {
-                        GameObject.Find(temp).GetComponent<ButtonLC12>().groupBetCount--;
-                        GameObject.Find(temp).GetComponent<ButtonLC12>().parentName.Remove(_groupType.ToString());
+                        GameObject.Find(seatNo).GetComponent<ButtonLC12>().groupBetCount--;
+                        GameObject.Find(seatNo).GetComponent<ButtonLC12>().parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
                     }
 
                     int chipValue = chipValueHistory[chipValueHistory.Count - 1];
                     ISFSObject sfsBet = new SFSObject();
-                    sfsBet.PutText("seat", temp);
+                    sfsBet.PutText("seat", seatNo);
                     sfsBet.PutInt("bet", chipValue);
                     sfsArray.AddSFSObject(sfsBet);
                 }
@@ -148,18 +145,15 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
         }
         else
         {
-            string temp = null;
-            foreach (string b in ConnectButtons)
+            foreach (string seatNo in ConnectButtons)
             {
-                temp = null;
-                temp = b;
-                if (gameController.seatBetDict.ContainsKey(temp))
+                if (gameController.seatBetDict.ContainsKey(seatNo))
                 {
                     ButtonLC12 btn12 = null;
 
-                    if (GameObject.Find(temp).GetComponent<ButtonLC12>())
+                    if (GameObject.Find(seatNo).GetComponent<ButtonLC12>())
                     {
-                        btn12 = GameObject.Find(temp).GetComponent<ButtonLC12>();
+                        btn12 = GameObject.Find(seatNo).GetComponent<ButtonLC12>();
                       btn12.groupBetCount--;
                         btn12.parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
@@ -168,7 +162,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
                     int chipValue = btn12.betHistory.LastOrDefault();
                     ISFSObject sfsBet = new SFSObject();
-                    sfsBet.PutText("seat", temp);
+                    sfsBet.PutText("seat", seatNo);
                     sfsBet.PutInt("bet", chipValue);
                     sfsArray.AddSFSObject(sfsBet);
                 }
