@@ -97,7 +97,6 @@ public class GroupButtonJJ : MonoBehaviour
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    seat = null;
                     seat = i + tab.ToString();
                     if (GameController.Instance.seatBetDict.ContainsKey(seat))
                     {
@@ -120,7 +119,6 @@ public class GroupButtonJJ : MonoBehaviour
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    seat = null;
                     seat = tab + i.ToString();
                     if (GameController.Instance.seatBetDict.ContainsKey(seat))
                     {
@@ -147,7 +145,6 @@ public class GroupButtonJJ : MonoBehaviour
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    seat = null;
                     seat = i + tab.ToString();
                     if (GameController.Instance.seatBetDict.ContainsKey(seat))
                     {
@@ -172,7 +169,6 @@ public class GroupButtonJJ : MonoBehaviour
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    seat = null;
                     seat = tab + i.ToString();
                     if (GameController.Instance.seatBetDict.ContainsKey(seat))
                     {
