@@ -107,10 +107,10 @@ public class GroupButtonJJ : MonoBehaviour
                             UpdateTotalAmount();
                         }
 
-                        int ChipValue = chipValueHistory[chipValueHistory.Count - 1];
+                        int chipValue = chipValueHistory[chipValueHistory.Count - 1];
                         var obj = new SFSObject();
                         obj.PutText("seat", seat);
-                        obj.PutInt("bet", ChipValue);
+                        obj.PutInt("bet", chipValue);
                         seats.AddSFSObject(obj);
                     }
                 }
@@ -128,10 +128,10 @@ public class GroupButtonJJ : MonoBehaviour
                             GameObject.Find(seat).GetComponent<ButtonJJ>().parentName.Remove(name);
                             UpdateTotalAmount();
                         }
-                        int ChipValue = chipValueHistory[chipValueHistory.Count - 1];
+                        int chipValue = chipValueHistory[chipValueHistory.Count - 1];
                         var obj = new SFSObject();
                         obj.PutText("seat", seat);
-                        obj.PutInt("bet", ChipValue);
+                        obj.PutInt("bet", chipValue);
                         seats.AddSFSObject(obj);
                     }
                 }
@@ -157,10 +157,10 @@ public class GroupButtonJJ : MonoBehaviour
                             UpdateTotalAmount();
                         }
                         if (betBtn == null) continue;
-                        int ChipValue = betBtn.betHistory.LastOrDefault();
+                        int chipValue = betBtn.betHistory.LastOrDefault();
                         var obj = new SFSObject();
                         obj.PutText("seat", seat);
-                        obj.PutInt("bet", ChipValue);
+                        obj.PutInt("bet", chipValue);
                         seats.AddSFSObject(obj);
                     }
                 }
@@ -181,10 +181,10 @@ public class GroupButtonJJ : MonoBehaviour
                             UpdateTotalAmount();
                         }
                         if (betBtn == null) continue;
-                        int ChipValue = betBtn.betHistory.LastOrDefault();
+                        int chipValue = betBtn.betHistory.LastOrDefault();
                         var obj = new SFSObject();
                         obj.PutText("seat", seat);
-                        obj.PutInt("bet", ChipValue);
+                        obj.PutInt("bet", chipValue);
                         seats.AddSFSObject(obj);
                     }
                 }
