@@ -108,10 +108,10 @@ public class GroupButtonJJ : MonoBehaviour
                         }
 
                         int chipValue = chipValueHistory[chipValueHistory.Count - 1];
-                        var obj = new SFSObject();
-                        obj.PutText("seat", seat);
-                        obj.PutInt("bet", chipValue);
-                        seats.AddSFSObject(obj);
+                        var seatBet = new SFSObject();
+                        seatBet.PutText("seat", seat);
+                        seatBet.PutInt("bet", chipValue);
+                        seats.AddSFSObject(seatBet);
                     }
                 }
             }
@@ -129,10 +129,10 @@ public class GroupButtonJJ : MonoBehaviour
                             UpdateTotalAmount();
                         }
                         int chipValue = chipValueHistory[chipValueHistory.Count - 1];
-                        var obj = new SFSObject();
-                        obj.PutText("seat", seat);
-                        obj.PutInt("bet", chipValue);
-                        seats.AddSFSObject(obj);
+                        var seatBet = new SFSObject();
+                        seatBet.PutText("seat", seat);
+                        seatBet.PutInt("bet", chipValue);
+                        seats.AddSFSObject(seatBet);
                     }
                 }
             }
@@ -158,10 +158,10 @@ public class GroupButtonJJ : MonoBehaviour
                         }
                         if (betBtn == null) continue;
                         int chipValue = betBtn.betHistory.LastOrDefault();
-                        var obj = new SFSObject();
-                        obj.PutText("seat", seat);
-                        obj.PutInt("bet", chipValue);
-                        seats.AddSFSObject(obj);
+                        var seatBet = new SFSObject();
+                        seatBet.PutText("seat", seat);
+                        seatBet.PutInt("bet", chipValue);
+                        seats.AddSFSObject(seatBet);
                     }
                 }
             }
@@ -182,10 +182,10 @@ public class GroupButtonJJ : MonoBehaviour
                         }
                         if (betBtn == null) continue;
                         int chipValue = betBtn.betHistory.LastOrDefault();
-                        var obj = new SFSObject();
-                        obj.PutText("seat", seat);
-                        obj.PutInt("bet", chipValue);
-                        seats.AddSFSObject(obj);
+                        var seatBet = new SFSObject();
+                        seatBet.PutText("seat", seat);
+                        seatBet.PutInt("bet", chipValue);
+                        seats.AddSFSObject(seatBet);
                     }
                 }
             }
