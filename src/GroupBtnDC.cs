@@ -93,7 +93,7 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                 if(gameController.seatBetDict.ContainsKey(seatRC))
                 {
                     ButtonDC buttonInfo = null;
-                        if ((bool)GameObject.Find(seatRC).GetComponent<ButtonDC>())
+                        if (GameObject.Find(seatRC).GetComponent<ButtonDC>())
                         {
                             buttonInfo = GameObject.Find(seatRC).GetComponent<ButtonDC>();
                         }
@@ -137,7 +137,7 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
             if (gameController.seatBetDict.ContainsKey(seatNumber))
             {
                 ButtonDC buttonInfo = null;
-                if ((bool) GameObject.Find(seatNumber).GetComponent<ButtonDC>())
+                if (GameObject.Find(seatNumber).GetComponent<ButtonDC>())
                 {
                     buttonInfo = GameObject.Find(seatNumber).GetComponent<ButtonDC>();
                 }
