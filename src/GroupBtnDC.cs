@@ -69,7 +69,7 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
         if(eventData.button == PointerEventData.InputButton.Right)
         {
             AudioManager.Instance.PlayMusic(AudioManager.Music.UNDO);
-            ISFSArray undoBytes = new SFSArray();
+            ISFSArray seatBetArray = new SFSArray();
 
             string seatRC = null;
             for (int i = 0; i < 10; i++)
@@ -103,18 +103,18 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                     UndoItem.PutText ("seat", seatRC);
                     UndoItem.PutInt ("bet", betAmt);
 
-                    undoBytes.AddSFSObject(UndoItem);
+                    seatBetArray.AddSFSObject(UndoItem);
                 }
             }
            
-            gameController.SendUndoGroupBetRequest(undoBytes);
+            gameController.SendUndoGroupBetRequest(seatBetArray);
         }
     } 
 
     void Undo()
     {
         AudioManager.Instance.PlayMusic(AudioManager.Music.UNDO);
-        ISFSArray undoBytes = new SFSArray();
+        ISFSArray seatBetArray = new SFSArray();
 
         for (int i = 0; i < 10; i++)
         {
@@ -148,11 +148,11 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                 UndoItem.PutText("seat", seatNumber);
                 UndoItem.PutInt("bet", betAmt);
 
-                undoBytes.AddSFSObject(UndoItem);
+                seatBetArray.AddSFSObject(UndoItem);
             }
         }
         
-        gameController.SendUndoGroupBetRequest(undoBytes);
+        gameController.SendUndoGroupBetRequest(seatBetArray);
     } 
 
     public int GetTotalWinAmt()
