@@ -18,7 +18,7 @@ public class HoverButton : HandCursorButton,IPointerEnterHandler,IPointerExitHan
 		switch (UIManager.Instance.gameType) {
 		case UIManager.GameType.GameJJ :
 			if (selected) {
-				UIManager.Instance.game.GetComponent<GameJoker>().chipHighlight.localPosition = (Vector3)transform.localPosition;
+				UIManager.Instance.game.GetComponent<GameJoker>().chipHighlight.localPosition = transform.localPosition;
 			}
 			break;
 		}
@@ -132,7 +132,7 @@ public class HoverButton : HandCursorButton,IPointerEnterHandler,IPointerExitHan
 				GameController.Instance.curChip= chip;
 				transform.localScale = new Vector3 (1f, 1.0f, 1f);
 				UIManager.Instance.game.GetComponent<GameJoker>().chipHighlight.gameObject.SetActive(true);
-				UIManager.Instance.game.GetComponent<GameJoker>().chipHighlight.position = (Vector3)transform.position;
+				UIManager.Instance.game.GetComponent<GameJoker>().chipHighlight.position = transform.position;
 				selected = true;	// set current selectedchip to true
 			break;
 
