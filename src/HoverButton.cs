@@ -151,8 +151,8 @@ public class HoverButton : HandCursorButton,IPointerEnterHandler,IPointerExitHan
 				UIManager.Instance.RemoveMode = false;
 				GameController.Instance.curChip= chip;
 
-				foreach (GameObject r in UIManager.Instance.game.GetComponent<GameR3>().selectedChip) {
-						r.transform.localScale = new Vector3(1f, 1f, 1f);
+				foreach (GameObject chipButton in UIManager.Instance.game.GetComponent<GameR3>().selectedChip) {
+						chipButton.transform.localScale = new Vector3(1f, 1f, 1f);
 					}
 
 				transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
