@@ -19,14 +19,14 @@ public class buttonTray : MonoBehaviour {
     }
 
 
-    public void EnableWinHightlight(bool s)
+    public void EnableWinHightlight(bool enable)
     {
-        winHightlight.SetActive(s);
+        winHightlight.SetActive(enable);
 
     }
-    public void EnablePlayHightlight(bool s)
+    public void EnablePlayHightlight(bool enable)
     {
-        playHightlight.SetActive(s);
+        playHightlight.SetActive(enable);
 
     }
 }
