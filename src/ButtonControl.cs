@@ -309,27 +309,27 @@ public class ButtonControl : MonoBehaviour
 
     }
 
-    public void SingleTextUpdate(bool s)
+    public void SingleTextUpdate(bool enable)
     {
         single.UpdatePlay(singleInPlay.ToString());
-        single.EnablePlayHightlight(s);
+        single.EnablePlayHightlight(enable);
     }
 
-    public void DoubleTextUpdate(bool s)
+    public void DoubleTextUpdate(bool enable)
     {
         for(int i = 0; i < doubles.Length; i++)
         {
             doubles[i].UpdatePlay(doubleInplay.ToString());
-            doubles[i].EnablePlayHightlight(s);
+            doubles[i].EnablePlayHightlight(enable);
         }
         
     }
-    public void TripleTextUpdate(bool s)
+    public void TripleTextUpdate(bool enable)
     {
         for (int i = 0; i < triple.Length; i++)
         {
             triple[i].UpdatePlay(tripleInplay.ToString());
-            triple[i].EnablePlayHightlight(s);
+            triple[i].EnablePlayHightlight(enable);
         }
 
     }
