@@ -73,17 +73,17 @@ public class ButtonControl : MonoBehaviour
         return tripleInplay;
     }
 
-    public void ResetSingleTray(int a)
+    public void ResetSingleTray(int seat)
     {
 
-        if(a == 1)
+        if(seat == 1)
             singleInPlay = 0;
-        else if (a == 2)
+        else if (seat == 2)
             doubleInplay = 0;
         else
             tripleInplay = 0;
         HighLightValueCheck();
-        Inplay(a, 0, false);
+        Inplay(seat, 0, false);
     }
 
     public void HighLightValueCheck()
