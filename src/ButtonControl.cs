@@ -296,16 +296,16 @@ public class ButtonControl : MonoBehaviour
 
     protected virtual GameObject currentBC(int ID)
     {
-        GameObject obj = null;
+        GameObject tray = null;
 
         if (ID == 0)
-            obj = UIManager.Instance.game.GetComponent<Game>().singleBetContainer.transform.parent.gameObject;
+            tray = UIManager.Instance.game.GetComponent<Game>().singleBetContainer.transform.parent.gameObject;
         else if (ID == 1)
-            obj = UIManager.Instance.game.GetComponent<Game>().doubleBetContainer.transform.parent.gameObject;
+            tray = UIManager.Instance.game.GetComponent<Game>().doubleBetContainer.transform.parent.gameObject;
         else
-            obj = UIManager.Instance.game.GetComponent<Game>().tripleBetContainer;
+            tray = UIManager.Instance.game.GetComponent<Game>().tripleBetContainer;
 
-        return obj;
+        return tray;
 
     }
 
