@@ -498,18 +498,18 @@ public class ButtonControl : MonoBehaviour
         isTrayOpen = true;
     }
 
-    IEnumerator setActive(GameObject objs, bool active,int ID)
+    IEnumerator setActive(GameObject tray, bool active,int ID)
     {
 
 
 
-        while (LeanTween.isTweening(objs))
+        while (LeanTween.isTweening(tray))
         {
             yield return new WaitForFixedUpdate();
 
         }
         buttonActivateC(ID);
-        objs.transform.position = (defaultLeftPos.position);
+        tray.transform.position = (defaultLeftPos.position);
         
     }
     void CancelTwean()
