@@ -28,12 +28,12 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
             transform.GetChild(0).GetComponent<RectTransform>().offsetMax = new Vector2(0, 0); //Resetting the Min and Max Scale of Image
             seat = name;                                                                       //Get the name to seat
 
-            WheelMarker[] objects = FindObjectsOfType<WheelMarker>();                          //Find the all WheelMarker Script (Wheel Number)
-            for (var i = 0; i < objects.Length; i++)
+            WheelMarker[] markers = FindObjectsOfType<WheelMarker>();                          //Find the all WheelMarker Script (Wheel Number)
+            for (var i = 0; i < markers.Length; i++)
             {
-                if (objects[i].name == seat + "WP")                                            //Finding the Number Marker Prefab and Assigning it to the gameobject
+                if (markers[i].name == seat + "WP")                                            //Finding the Number Marker Prefab and Assigning it to the gameobject
                 {
-                    wheelPlaceHolder = objects[i].gameObject;
+                    wheelPlaceHolder = markers[i].gameObject;
                 }
             }
             if (UIManager.Instance.game)                                              //If the game is not null
