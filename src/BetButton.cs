@@ -28,12 +28,12 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
             transform.GetChild(0).GetComponent<RectTransform>().offsetMax = new Vector2(0, 0); //Resetting the Min and Max Scale of Image
             seat = name;                                                                       //Get the name to seat
 
-            WheelMarker[] objects = FindObjectsOfType<WheelMarker>();                          //Find the all WheelMarker Script (Wheel Number)
-            for (var i = 0; i < objects.Length; i++)
+            WheelMarker[] markers = FindObjectsOfType<WheelMarker>();                          //Find the all WheelMarker Script (Wheel Number)
+            for (var i = 0; i < markers.Length; i++)
             {
-                if (objects[i].name == seat + "WP")                                            //Finding the Number Marker Prefab and Assigning it to the gameobject
+                if (markers[i].name == seat + "WP")                                            //Finding the Number Marker Prefab and Assigning it to the gameobject
                 {
-                    wheelPlaceHolder = objects[i].gameObject;
+                    wheelPlaceHolder = markers[i].gameObject;
                 }
             }
             if (UIManager.Instance.game)                                              //If the game is not null
@@ -238,8 +238,7 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
         {
             if (!undo)                                         // If the action is not an undo operation
             {
-                int value = chip - lastBet;                       
-                betHistory.AddLast(value);                    // Update the betHistory stack with the chip value
+                betHistory.AddLast(chip - lastBet);           // Update the betHistory stack with the chip value
                 lastBet = chip;                               // update the lastBet value with chip value
             }
             switch (UIManager.Instance.gameType)

@@ -73,17 +73,17 @@ public class ButtonControl : MonoBehaviour
         return tripleInplay;
     }
 
-    public void ResetSingleTray(int a)
+    public void ResetSingleTray(int seat)
     {
 
-        if(a == 1)
+        if(seat == 1)
             singleInPlay = 0;
-        else if (a == 2)
+        else if (seat == 2)
             doubleInplay = 0;
         else
             tripleInplay = 0;
         HighLightValueCheck();
-        Inplay(a, 0, false);
+        Inplay(seat, 0, false);
     }
 
     public void HighLightValueCheck()
@@ -296,40 +296,40 @@ public class ButtonControl : MonoBehaviour
 
     protected virtual GameObject currentBC(int ID)
     {
-        GameObject obj = null;
+        GameObject tray = null;
 
         if (ID == 0)
-            obj = UIManager.Instance.game.GetComponent<Game>().singleBetContainer.transform.parent.gameObject;
+            tray = UIManager.Instance.game.GetComponent<Game>().singleBetContainer.transform.parent.gameObject;
         else if (ID == 1)
-            obj = UIManager.Instance.game.GetComponent<Game>().doubleBetContainer.transform.parent.gameObject;
+            tray = UIManager.Instance.game.GetComponent<Game>().doubleBetContainer.transform.parent.gameObject;
         else
-            obj = UIManager.Instance.game.GetComponent<Game>().tripleBetContainer;
+            tray = UIManager.Instance.game.GetComponent<Game>().tripleBetContainer;
 
-        return obj;
+        return tray;
 
     }
 
-    public void SingleTextUpdate(bool s)
+    public void SingleTextUpdate(bool enable)
     {
         single.UpdatePlay(singleInPlay.ToString());
-        single.EnablePlayHightlight(s);
+        single.EnablePlayHightlight(enable);
     }
 
-    public void DoubleTextUpdate(bool s)
+    public void DoubleTextUpdate(bool enable)
     {
         for(int i = 0; i < doubles.Length; i++)
         {
             doubles[i].UpdatePlay(doubleInplay.ToString());
-            doubles[i].EnablePlayHightlight(s);
+            doubles[i].EnablePlayHightlight(enable);
         }
         
     }
-    public void TripleTextUpdate(bool s)
+    public void TripleTextUpdate(bool enable)
     {
         for (int i = 0; i < triple.Length; i++)
         {
             triple[i].UpdatePlay(tripleInplay.ToString());
-            triple[i].EnablePlayHightlight(s);
+            triple[i].EnablePlayHightlight(enable);
         }
 
     }
@@ -498,18 +498,18 @@ public class ButtonControl : MonoBehaviour
         isTrayOpen = true;
     }
 
-    IEnumerator setActive(GameObject objs, bool active,int ID)
+    IEnumerator setActive(GameObject tray, bool active,int ID)
     {
 
 
 
-        while (LeanTween.isTweening(objs))
+        while (LeanTween.isTweening(tray))
         {
             yield return new WaitForFixedUpdate();
 
         }
         buttonActivateC(ID);
-        objs.transform.position = (defaultLeftPos.position);
+        tray.transform.position = (defaultLeftPos.position);
         
     }
     void CancelTwean()

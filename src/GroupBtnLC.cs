@@ -46,7 +46,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
     public int GroupbetCount;
 
-    int[] a;
+    int[] childValues;
 
     public int temp;
 
@@ -122,23 +122,20 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
         if (chipValueHistory.Count > 0)
         {
-            string temp = null;
-            foreach (string b in ConnectButtons)
+            foreach (string seatNo in ConnectButtons)
             {
-                temp = null;
-                temp = b;
-                if (gameController.seatBetDict.ContainsKey(temp))
+                if (gameController.seatBetDict.ContainsKey(seatNo))
                 {
-                    if (GameObject.Find(temp).GetComponent<ButtonLC12>())
+                    if (GameObject.Find(seatNo).GetComponent<ButtonLC12>())
                     {
-                        GameObject.Find(temp).GetComponent<ButtonLC12>().groupBetCount--;
-                        GameObject.Find(temp).GetComponent<ButtonLC12>().parentName.Remove(_groupType.ToString());
+                        GameObject.Find(seatNo).GetComponent<ButtonLC12>().groupBetCount--;
+                        GameObject.Find(seatNo).GetComponent<ButtonLC12>().parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
                     }
 
                     int chipValue = chipValueHistory[chipValueHistory.Count - 1];
                     ISFSObject sfsBet = new SFSObject();
-                    sfsBet.PutText("seat", temp);
+                    sfsBet.PutText("seat", seatNo);
                     sfsBet.PutInt("bet", chipValue);
                     sfsArray.AddSFSObject(sfsBet);
                 }
@@ -148,18 +145,15 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
         }
         else
         {
-            string temp = null;
-            foreach (string b in ConnectButtons)
+            foreach (string seatNo in ConnectButtons)
             {
-                temp = null;
-                temp = b;
-                if (gameController.seatBetDict.ContainsKey(temp))
+                if (gameController.seatBetDict.ContainsKey(seatNo))
                 {
                     ButtonLC12 btn12 = null;
 
-                    if (GameObject.Find(temp).GetComponent<ButtonLC12>())
+                    if (GameObject.Find(seatNo).GetComponent<ButtonLC12>())
                     {
-                        btn12 = GameObject.Find(temp).GetComponent<ButtonLC12>();
+                        btn12 = GameObject.Find(seatNo).GetComponent<ButtonLC12>();
                       btn12.groupBetCount--;
                         btn12.parentName.Remove(_groupType.ToString());
                         UpdateTotalAmount();
@@ -168,7 +162,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
                     int chipValue = btn12.betHistory.LastOrDefault();
                     ISFSObject sfsBet = new SFSObject();
-                    sfsBet.PutText("seat", temp);
+                    sfsBet.PutText("seat", seatNo);
                     sfsBet.PutInt("bet", chipValue);
                     sfsArray.AddSFSObject(sfsBet);
                 }
@@ -223,9 +217,9 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
     public void OnUndo(int chip)
     {
-        int num = betHistory.LastOrDefault();
+        int undoValue = betHistory.LastOrDefault();
         betHistory.RemoveLast();
-        lastBet -= num;
+        lastBet -= undoValue;
         valueUpdates(chip, true);
 
         if(betHistory.Count<=0)
@@ -249,8 +243,7 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
             betButtonChipUpdate();
             if (!undo)
             {
-                int num = chip - lastBet;
-                betHistory.AddLast(num);
+                betHistory.AddLast(chip - lastBet);
                 lastBet = chip;
             }
 
@@ -287,35 +280,35 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
 
     void betButtonChipUpdate()
     {
-        int num = GetTotalWinAmt();
-        GameLC12 gameJoker = UIManager.Instance.game.GetComponent<GameLC12>();
-        if (num >= gameJoker.selectedChip[0].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[1].GetComponent<HoverButton>().chips)
+        int bet = GetTotalWinAmt();
+        GameLC12 game = UIManager.Instance.game.GetComponent<GameLC12>();
+        if (bet >= game.selectedChip[0].GetComponent<HoverButton>().chips && bet < game.selectedChip[1].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[0];
-            num -= gameJoker.selectedChip[0].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[0];
+            bet -= game.selectedChip[0].GetComponent<HoverButton>().chips;
         }
 
-        else if (num >= gameJoker.selectedChip[1].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[2].GetComponent<HoverButton>().chips)
+        else if (bet >= game.selectedChip[1].GetComponent<HoverButton>().chips && bet < game.selectedChip[2].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[1];
-            num -= gameJoker.selectedChip[1].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[1];
+            bet -= game.selectedChip[1].GetComponent<HoverButton>().chips;
         }
 
-        else if (num >= gameJoker.selectedChip[2].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[3].GetComponent<HoverButton>().chips)
+        else if (bet >= game.selectedChip[2].GetComponent<HoverButton>().chips && bet < game.selectedChip[3].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[2];
-            num -= gameJoker.selectedChip[2].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[2];
+            bet -= game.selectedChip[2].GetComponent<HoverButton>().chips;
         }
 
-        else if (num >= gameJoker.selectedChip[3].GetComponent<HoverButton>().chips && num < gameJoker.selectedChip[4].GetComponent<HoverButton>().chips)
+        else if (bet >= game.selectedChip[3].GetComponent<HoverButton>().chips && bet < game.selectedChip[4].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[3];
-            num -= gameJoker.selectedChip[3].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[3];
+            bet -= game.selectedChip[3].GetComponent<HoverButton>().chips;
         }
-        else if (num >= gameJoker.selectedChip[4].GetComponent<HoverButton>().chips)
+        else if (bet >= game.selectedChip[4].GetComponent<HoverButton>().chips)
         {
-            valueChipG.GetComponent<Image>().sprite = gameJoker.chipSprite[4];
-            num -= gameJoker.selectedChip[4].GetComponent<HoverButton>().chips;
+            valueChipG.GetComponent<Image>().sprite = game.chipSprite[4];
+            bet -= game.selectedChip[4].GetComponent<HoverButton>().chips;
         }
     }
 
@@ -337,12 +330,12 @@ public class GroupBtnLC : MonoBehaviour,IPointerClickHandler
     {
         totalWinAmt = 0;
 
-       a = childBetValue;
-       temp = a[0];
-        foreach (int j in a)
+       childValues = childBetValue;
+       temp = childValues[0];
+        foreach (int value in childValues)
         {
-            if (j < temp)
-                temp = j;
+            if (value < temp)
+                temp = value;
         }
       
         if (hasAllConnectbuttons())

@@ -97,7 +97,6 @@ public class GroupButtonJJ : MonoBehaviour
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    seat = null;
                     seat = i + tab.ToString();
                     if (GameController.Instance.seatBetDict.ContainsKey(seat))
                     {
@@ -108,11 +107,11 @@ public class GroupButtonJJ : MonoBehaviour
                             UpdateTotalAmount();
                         }
 
-                        int ChipValue = chipValueHistory[chipValueHistory.Count - 1];
-                        var obj = new SFSObject();
-                        obj.PutText("seat", seat);
-                        obj.PutInt("bet", ChipValue);
-                        seats.AddSFSObject(obj);
+                        int chipValue = chipValueHistory[chipValueHistory.Count - 1];
+                        var seatBet = new SFSObject();
+                        seatBet.PutText("seat", seat);
+                        seatBet.PutInt("bet", chipValue);
+                        seats.AddSFSObject(seatBet);
                     }
                 }
             }
@@ -120,7 +119,6 @@ public class GroupButtonJJ : MonoBehaviour
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    seat = null;
                     seat = tab + i.ToString();
                     if (GameController.Instance.seatBetDict.ContainsKey(seat))
                     {
@@ -130,11 +128,11 @@ public class GroupButtonJJ : MonoBehaviour
                             GameObject.Find(seat).GetComponent<ButtonJJ>().parentName.Remove(name);
                             UpdateTotalAmount();
                         }
-                        int ChipValue = chipValueHistory[chipValueHistory.Count - 1];
-                        var obj = new SFSObject();
-                        obj.PutText("seat", seat);
-                        obj.PutInt("bet", ChipValue);
-                        seats.AddSFSObject(obj);
+                        int chipValue = chipValueHistory[chipValueHistory.Count - 1];
+                        var seatBet = new SFSObject();
+                        seatBet.PutText("seat", seat);
+                        seatBet.PutInt("bet", chipValue);
+                        seats.AddSFSObject(seatBet);
                     }
                 }
             }
@@ -147,7 +145,6 @@ public class GroupButtonJJ : MonoBehaviour
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    seat = null;
                     seat = i + tab.ToString();
                     if (GameController.Instance.seatBetDict.ContainsKey(seat))
                     {
@@ -160,11 +157,11 @@ public class GroupButtonJJ : MonoBehaviour
                             UpdateTotalAmount();
                         }
                         if (betBtn == null) continue;
-                        int ChipValue = betBtn.betHistory.LastOrDefault();
-                        var obj = new SFSObject();
-                        obj.PutText("seat", seat);
-                        obj.PutInt("bet", ChipValue);
-                        seats.AddSFSObject(obj);
+                        int chipValue = betBtn.betHistory.LastOrDefault();
+                        var seatBet = new SFSObject();
+                        seatBet.PutText("seat", seat);
+                        seatBet.PutInt("bet", chipValue);
+                        seats.AddSFSObject(seatBet);
                     }
                 }
             }
@@ -172,7 +169,6 @@ public class GroupButtonJJ : MonoBehaviour
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    seat = null;
                     seat = tab + i.ToString();
                     if (GameController.Instance.seatBetDict.ContainsKey(seat))
                     {
@@ -185,11 +181,11 @@ public class GroupButtonJJ : MonoBehaviour
                             UpdateTotalAmount();
                         }
                         if (betBtn == null) continue;
-                        int ChipValue = betBtn.betHistory.LastOrDefault();
-                        var obj = new SFSObject();
-                        obj.PutText("seat", seat);
-                        obj.PutInt("bet", ChipValue);
-                        seats.AddSFSObject(obj);
+                        int chipValue = betBtn.betHistory.LastOrDefault();
+                        var seatBet = new SFSObject();
+                        seatBet.PutText("seat", seat);
+                        seatBet.PutInt("bet", chipValue);
+                        seats.AddSFSObject(seatBet);
                     }
                 }
             }
@@ -284,8 +280,7 @@ public class GroupButtonJJ : MonoBehaviour
             betButtonChipUpdate();
             if (!undo)
             {
-                int chipBet = chip - lastBet;
-                betHistory.AddLast(chipBet);
+                betHistory.AddLast(chip - lastBet);
                 lastBet = chip;
             }
 
