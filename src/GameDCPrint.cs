@@ -273,7 +273,7 @@ public class GameDCPrint : MonoBehaviour
             if(i%2 == 0)
                 color = color == "" ? "red" : "";
             //Creating a betslot for every bet
-            GameObject newBetSlot = GameObject.Instantiate(singleBetSlotPrefab) as GameObject;
+            GameObject newBetSlot = GameObject.Instantiate(singleBetSlotPrefab);
             newBetSlot.transform.SetParent(singleBetContainer.transform); //Setting newbetslot parent
             newBetSlot.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
@@ -323,7 +323,7 @@ public class GameDCPrint : MonoBehaviour
             if(i%10 == 0)
                 color = color == "" ? "red" : "";
             //Creating a betslot for every bet
-            GameObject newBetSlot = GameObject.Instantiate(doubleBetSlotPrefab) as GameObject;
+            GameObject newBetSlot = GameObject.Instantiate(doubleBetSlotPrefab);
             newBetSlot.transform.SetParent(doubleBetContainer.transform); //Setting newbetslot parent
             newBetSlot.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
