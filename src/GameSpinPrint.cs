@@ -366,7 +366,7 @@ public class GameSpinPrint : MonoBehaviour {
 					color = "";
 				}
 			}
-			var go = (GameObject)Instantiate(singleBetSlotPrefab);
+			var go = Instantiate(singleBetSlotPrefab);
 			var r = singleBetContainer.GetComponent<GridLayoutGroup>();
 			go.transform.SetParent(singleBetContainer.transform);
 			go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
@@ -376,7 +376,7 @@ public class GameSpinPrint : MonoBehaviour {
 			go.name = (i).ToString();
 		}
 		//Last cell
-		var go12 = (GameObject)Instantiate(singleBetSlotPrefab);
+		var go12 = Instantiate(singleBetSlotPrefab);
 		var r12 = singleBetContainer.GetComponent<GridLayoutGroup>();
 		go12.transform.SetParent(singleBetContainer.transform);
 		go12.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
