@@ -276,7 +276,7 @@ public class GameR2 : MonoBehaviour
         totalBetWinChips = totalWin;
         if (totalBetWinChips > 0)
         {
-            winText.text = ((int)totalBetWinChips).ToString();
+            winText.text = totalBetWinChips.ToString();
         }
         else
         {
