@@ -228,8 +228,7 @@ public class GameSpinPrint : MonoBehaviour {
 
     public void UpdateTimerBar(float time)
     {
-		float temp = 90 - time;
-		loadingBar.fillAmount = (temp / 90);
+		loadingBar.fillAmount = (90 - time) / 90;
 	
     }
 
