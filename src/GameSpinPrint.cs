@@ -731,10 +731,7 @@ public class GameSpinPrint : MonoBehaviour {
 	public void DoubleBtnPressed()
 	{
 
-		GameController controller = GameObject.Find("Main Camera").GetComponent<Aptitude.GameController>();
-
-
-		controller.SendDoubleRequest(OnError);
+		GameObject.Find("Main Camera").GetComponent<Aptitude.GameController>().SendDoubleRequest(OnError);
 
 	}
 
@@ -743,8 +740,7 @@ public class GameSpinPrint : MonoBehaviour {
 
 		Sfs2X.Entities.Data.SFSArray sfsArray = new Sfs2X.Entities.Data.SFSArray();
 
-		GameController controller = GameController.Instance;
-		controller.SendBetArrayRequest(1, true, 1, "O", OnError);
+		GameController.Instance.SendBetArrayRequest(1, true, 1, "O", OnError);
 		EnablePlayButton(UIManager.ButtonType.REPEAT, false);
 
 	}
@@ -753,10 +749,7 @@ public class GameSpinPrint : MonoBehaviour {
 	{
 
 		Sfs2X.Entities.Data.SFSArray sfsArray = new Sfs2X.Entities.Data.SFSArray();
-		GameController controller = GameController.Instance;
-
-
-		controller.SendBetArrayRequest(1, true, 1, "E", OnError);
+		GameController.Instance.SendBetArrayRequest(1, true, 1, "E", OnError);
 
 		EnablePlayButton(UIManager.ButtonType.REPEAT, false);
 
@@ -780,9 +773,7 @@ public class GameSpinPrint : MonoBehaviour {
 
 	public void BetBtnPressed()
 	{
-		GameController c = GameObject.Find("Main Camera").GetComponent<Aptitude.GameController>();
-
-		c.SendAllBetRequest(true);
+		GameObject.Find("Main Camera").GetComponent<Aptitude.GameController>().SendAllBetRequest(true);
 
 		EnablePlayButton(UIManager.ButtonType.CLEAR, false);
 		EnablePlayButton(UIManager.ButtonType.BET, false);
