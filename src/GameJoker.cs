@@ -764,8 +764,7 @@ public class GameJoker : MonoBehaviour
 
     public void UpdateImageTimer(float timer)
     {
-        float timed = 90 - timer;
-        timerBg.fillAmount = timed / 90;
+        timerBg.fillAmount = (90 - timer) / 90;
     }
 
     public void UpdateStatusMsg(string msg)
