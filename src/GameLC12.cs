@@ -163,8 +163,7 @@ public class GameLC12 : MonoBehaviour
     {
         Debug.Log("SendAutoClaimRequest: ");
         SFSObject obj = new SFSObject();
-        bool b = !UIManager.Instance.AutoClaim;
-        obj.PutBool("auto_claim", b); 
+        obj.PutBool("auto_claim", !UIManager.Instance.AutoClaim); 
         obj.PutUtfString("cmd", "auto_claim");
         SFSConnect.Instance.SendExtensionRequest("PRINTER_AUTO_CLAIM", obj);
         Debug.Log("end: ");
