@@ -147,10 +147,10 @@ public class GameR : MonoBehaviour
     public void AllClaimTicket()
     {
         GameController gameCon = GameController.Instance;
-        SFSObject OB = new SFSObject(); //Request Data Object
-        OB.PutUtfString("cmd", "claim_today_tickets");
+        SFSObject request = new SFSObject(); //Request Data Object
+        request.PutUtfString("cmd", "claim_today_tickets");
 
-        SFSConnect.Instance.SendExtensionRequest("PRINTER_CLAIM_TODAY_TICKETS", OB);
+        SFSConnect.Instance.SendExtensionRequest("PRINTER_CLAIM_TODAY_TICKETS", request);
     }
 
     public void BetbuttonPressed()
