@@ -294,7 +294,7 @@ public class GameR : MonoBehaviour
         EnablePlayButton(UIManager.ButtonType.REMOVE, false);
     }
 
-    private void OnError(System.Exception obj)
+    private void OnError(System.Exception e)
     {
         UpdateStatusMsg(Constants.NOT_ENOUGH_POINTS);
     }

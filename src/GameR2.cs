@@ -169,7 +169,7 @@ public class GameR2 : MonoBehaviour
         }
     }
 
-    private void OnError(Exception obj)
+    private void OnError(Exception e)
     {
         UpdateStatusMsg(Constants.NOT_ENOUGH_POINTS);
     }

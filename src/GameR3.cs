@@ -242,7 +242,7 @@ public class GameR3 : MonoBehaviour
         button.transform.GetChild(0).GetComponent<Image>().enabled = false;
 
     }
-    private void OnError(Exception obj)
+    private void OnError(Exception e)
     {
         UpdateStatusMsg(Constants.NOT_ENOUGH_POINTS);
     }
