@@ -270,7 +270,7 @@ public class GameR2 : MonoBehaviour
         totalBetWinChips = 0;
         Debug.Log("Highlight won Chips");
         exitBtn.gameObject.SetActive(true);
-        GameObject obj = GameObject.Find(number).gameObject;
+        GameObject winObj = GameObject.Find(number).gameObject;
         Result.text = number == "37" ? "00" : number;
         GameController gc = GameController.Instance;
         totalBetWinChips = totalWin;
