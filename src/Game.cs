@@ -524,7 +524,7 @@ public class Game : MonoBehaviour
         string number2 = number.Substring(1, 2); //The first number in the list is removed because it is always 0
         string number1 = number.Substring(2, 1);
 
-        GameObject tripleBet = doubleBetContainer.transform.Find(number2).gameObject;
+        GameObject doubleBet = doubleBetContainer.transform.Find(number2).gameObject;
         GameObject singleBet = singleBetContainer.transform.Find(number1).gameObject;
 
 
