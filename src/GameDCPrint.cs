@@ -372,10 +372,10 @@ public class GameDCPrint : MonoBehaviour
         totalBetWinChips = 0;
 
         string winNumber = number;
-        string losingNumber = number.Substring(1, 1);
+        string singleNumber = number.Substring(1, 1);
 
         GameObject doubleWon = doubleBetContainer.transform.Find(winNumber).gameObject;
-        GameObject lossed = singleBetContainer.transform.Find(losingNumber).gameObject;
+        GameObject singleWon = singleBetContainer.transform.Find(singleNumber).gameObject;
         
         totalBetWinChips = totalwin;
         singleBetWinChips = s;
