@@ -366,7 +366,7 @@ public class GameDCPrint : MonoBehaviour
 
     public void HighlightWonNumber(string number, int totalwin, int s, int d, int t)
     {
-        var currentGame = GameController.Instance;
+        var controller = GameController.Instance;
         singleBetWinChips = 0;
         doubleBetWinChips = 0;
         totalBetWinChips = 0;
