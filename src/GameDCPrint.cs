@@ -109,9 +109,9 @@ public class GameDCPrint : MonoBehaviour
         currentDate.text = DateTime.Now.ToString("dd-MM-yyyy");
         currentTime.text = DateTime.Now.ToString("hh:mm:ss tt");
     }
-    public void UpdateTimerBar(float f)
+    public void UpdateTimerBar(float fraction)
     {
-        timerBg.fillAmount = f;
+        timerBg.fillAmount = fraction;
     }
     public void Init(UIManager.GameType gameType)
     {
