@@ -493,8 +493,8 @@ public class GameJoker : MonoBehaviour
         singleBetWinChips = 0;
         totalBetWinChips = 0;
 
-        string sec = number.Substring(0, 1);
-        string fst = number.Substring(1, 1);
+        string value = number.Substring(0, 1);
+        string suit = number.Substring(1, 1);
 
         GameController gcs = GameController.Instance;
 
@@ -503,13 +503,13 @@ public class GameJoker : MonoBehaviour
 
         foreach (KeyValuePair<string, int> keyValue in gcs.seatBetDict)
         {
-            secondBet = secondBet | keyValue.Key.Equals(fst);
-            firstBet = firstBet | keyValue.Key.Equals(sec);
+            secondBet = secondBet | keyValue.Key.Equals(suit);
+            firstBet = firstBet | keyValue.Key.Equals(value);
         }
 
-        GameObject tmp = GameObject.Find(sec + fst + "W");
-        tmp.transform.GetChild(1).GetComponent<Image>().sprite = winSprite;
-        tmp.transform.GetChild(1).GetComponent<SpriteChangeJJ>().PlayAnimation();
+        GameObject wonCard = GameObject.Find(value + suit + "W");
+        wonCard.transform.GetChild(1).GetComponent<Image>().sprite = winSprite;
+        wonCard.transform.GetChild(1).GetComponent<SpriteChangeJJ>().PlayAnimation();
 
         totalBetWinChips = totalWin;
         singleBetWinChips = s;
