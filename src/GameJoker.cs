@@ -533,9 +533,9 @@ public class GameJoker : MonoBehaviour
 
     #region  winModal
 
-    public void SwitchSpritePlayWin(bool b)
+    public void SwitchSpritePlayWin(bool won)
     {
-        if (b)
+        if (won)
         {
             playWinWI0.sprite = wonPlayWinBG;
             playWinWI1.sprite = wonPlayWinBG;

@@ -475,7 +475,7 @@ public class GameLC12 : MonoBehaviour
         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLACE_BET);
     }
 
-    public void SwitchSpritePlayWin(bool b)
+    public void SwitchSpritePlayWin(bool won)
     {
     }
 
