@@ -312,9 +312,9 @@ public class GameLC12 : MonoBehaviour
     }
 
     private void initRandomBetUI(Button[] randButtons, int[] secRandBetChips, int section) {
-        for(int a=0; a<randButtons.Length; ++a) {
-            int randomChip = secRandBetChips[a];
-            randButtons[a].onClick.AddListener(() =>
+        for(int i=0; i<randButtons.Length; ++i) {
+            int randomChip = secRandBetChips[i];
+            randButtons[i].onClick.AddListener(() =>
             {
                 RandBet(section, randomChip);
             });
