@@ -352,26 +352,26 @@ public class GameLC12 : MonoBehaviour
     {
         AudioManager.Instance.PlayMusic(AudioManager.Music.BUTTON);
         var random = GameController.Instance.GenRandomBet(section, randomChip, OnError);
+        bool canSendBet = false;
         bool showWarning = false;
-        bool both = false;
 
         switch (random)
         {
             case GameController.RandomBet.FULL:
-                showWarning = true;
+                canSendBet = true;
                 break;
 
             case GameController.RandomBet.PARTIAL:
+                canSendBet = true;
                 showWarning = true;
-                both = true;
                 break;
 
             case GameController.RandomBet.NONE:
-                showWarning = false;
+                canSendBet = false;
                 break;
         }
 
-        if (!showWarning || both)
+        if (!canSendBet || showWarning)
         {
             Debug.Log("show warning");
             if ((UIManager.Instance.game) != null)
