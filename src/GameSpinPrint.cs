@@ -263,32 +263,32 @@ public class GameSpinPrint : MonoBehaviour {
 		AudioManager.Instance.PlayMusic(AudioManager.Music.BUTTON);
 
 		GameController.RandomBet RandBetCheck = GameController.Instance.GenRandomBet(section, randomChip, OnError);
-		bool isFullRandBet = false;
+		bool isRandBetPlaced = false;
 		bool isPartialRandBet = false;
 		switch (RandBetCheck)
 		{
 			case GameController.RandomBet.FULL:
 				{
-					isFullRandBet = true;
+					isRandBetPlaced = true;
 
 				}
 				break;
 			case GameController.RandomBet.PARTIAL:
 				{
-					isFullRandBet = true;
+					isRandBetPlaced = true;
 					isPartialRandBet = true;
 				}
 				break;
 			case GameController.RandomBet.NONE:
 				{
-					isFullRandBet = false;
+					isRandBetPlaced = false;
 				}
 
 
 				break;
 		}
 
-		if (!isFullRandBet | isPartialRandBet)
+		if (!isRandBetPlaced | isPartialRandBet)
 		{
 			if (UIManager.Instance.game != null)
 			{
