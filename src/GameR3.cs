@@ -281,9 +281,9 @@ public class GameR3 : MonoBehaviour
 	{
 		foreach (var item in BetButtons)
 		{
-            var betButton = item.GetComponent<RectTransform>();
-            betButton.transform.parent.GetChild(0).GetComponent<Image>().enabled = false;
-            LeanTween.cancel(betButton);
+            var buttonRect = item.GetComponent<RectTransform>();
+            buttonRect.transform.parent.GetChild(0).GetComponent<Image>().enabled = false;
+            LeanTween.cancel(buttonRect);
         }
 	}
 
