@@ -109,9 +109,9 @@ public class GameDCPrint : MonoBehaviour
         currentDate.text = DateTime.Now.ToString("dd-MM-yyyy");
         currentTime.text = DateTime.Now.ToString("hh:mm:ss tt");
     }
-    public void UpdateTimerBar(float f)
+    public void UpdateTimerBar(float fraction)
     {
-        timerBg.fillAmount = f;
+        timerBg.fillAmount = fraction;
     }
     public void Init(UIManager.GameType gameType)
     {
@@ -273,7 +273,7 @@ public class GameDCPrint : MonoBehaviour
             if(i%2 == 0)
                 color = color == "" ? "red" : "";
             //Creating a betslot for every bet
-            GameObject newBetSlot = GameObject.Instantiate(singleBetSlotPrefab) as GameObject;
+            GameObject newBetSlot = GameObject.Instantiate(singleBetSlotPrefab);
             newBetSlot.transform.SetParent(singleBetContainer.transform); //Setting newbetslot parent
             newBetSlot.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
@@ -323,7 +323,7 @@ public class GameDCPrint : MonoBehaviour
             if(i%10 == 0)
                 color = color == "" ? "red" : "";
             //Creating a betslot for every bet
-            GameObject newBetSlot = GameObject.Instantiate(doubleBetSlotPrefab) as GameObject;
+            GameObject newBetSlot = GameObject.Instantiate(doubleBetSlotPrefab);
             newBetSlot.transform.SetParent(doubleBetContainer.transform); //Setting newbetslot parent
             newBetSlot.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
@@ -366,16 +366,16 @@ public class GameDCPrint : MonoBehaviour
 
     public void HighlightWonNumber(string number, int totalwin, int s, int d, int t)
     {
-        var currentGame = GameController.Instance;
+        var controller = GameController.Instance;
         singleBetWinChips = 0;
         doubleBetWinChips = 0;
         totalBetWinChips = 0;
 
         string winNumber = number;
-        string losingNumber = number.Substring(1, 1);
+        string singleNumber = number.Substring(1, 1);
 
         GameObject doubleWon = doubleBetContainer.transform.Find(winNumber).gameObject;
-        GameObject lossed = singleBetContainer.transform.Find(losingNumber).gameObject;
+        GameObject singleWon = singleBetContainer.transform.Find(singleNumber).gameObject;
         
         totalBetWinChips = totalwin;
         singleBetWinChips = s;

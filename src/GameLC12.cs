@@ -163,8 +163,7 @@ public class GameLC12 : MonoBehaviour
     {
         Debug.Log("SendAutoClaimRequest: ");
         SFSObject obj = new SFSObject();
-        bool b = !UIManager.Instance.AutoClaim;
-        obj.PutBool("auto_claim", b); 
+        obj.PutBool("auto_claim", !UIManager.Instance.AutoClaim); 
         obj.PutUtfString("cmd", "auto_claim");
         SFSConnect.Instance.SendExtensionRequest("PRINTER_AUTO_CLAIM", obj);
         Debug.Log("end: ");
@@ -313,9 +312,9 @@ public class GameLC12 : MonoBehaviour
     }
 
     private void initRandomBetUI(Button[] randButtons, int[] secRandBetChips, int section) {
-        for(int a=0; a<randButtons.Length; ++a) {
-            int randomChip = secRandBetChips[a];
-            randButtons[a].onClick.AddListener(() =>
+        for(int i=0; i<randButtons.Length; ++i) {
+            int randomChip = secRandBetChips[i];
+            randButtons[i].onClick.AddListener(() =>
             {
                 RandBet(section, randomChip);
             });
@@ -353,26 +352,26 @@ public class GameLC12 : MonoBehaviour
     {
         AudioManager.Instance.PlayMusic(AudioManager.Music.BUTTON);
         var random = GameController.Instance.GenRandomBet(section, randomChip, OnError);
+        bool canSendBet = false;
         bool showWarning = false;
-        bool both = false;
 
         switch (random)
         {
             case GameController.RandomBet.FULL:
-                showWarning = true;
+                canSendBet = true;
                 break;
 
             case GameController.RandomBet.PARTIAL:
+                canSendBet = true;
                 showWarning = true;
-                both = true;
                 break;
 
             case GameController.RandomBet.NONE:
-                showWarning = false;
+                canSendBet = false;
                 break;
         }
 
-        if (!showWarning || both)
+        if (!canSendBet || showWarning)
         {
             Debug.Log("show warning");
             if ((UIManager.Instance.game) != null)
@@ -476,7 +475,7 @@ public class GameLC12 : MonoBehaviour
         AudioManager.Instance.PlayEffects(AudioManager.Effects.PLACE_BET);
     }
 
-    public void SwitchSpritePlayWin(bool b)
+    public void SwitchSpritePlayWin(bool won)
     {
     }
 

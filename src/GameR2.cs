@@ -169,7 +169,7 @@ public class GameR2 : MonoBehaviour
         }
     }
 
-    private void OnError(Exception obj)
+    private void OnError(Exception e)
     {
         UpdateStatusMsg(Constants.NOT_ENOUGH_POINTS);
     }
@@ -270,13 +270,13 @@ public class GameR2 : MonoBehaviour
         totalBetWinChips = 0;
         Debug.Log("Highlight won Chips");
         exitBtn.gameObject.SetActive(true);
-        GameObject obj = GameObject.Find(number).gameObject;
+        GameObject winObj = GameObject.Find(number).gameObject;
         Result.text = number == "37" ? "00" : number;
         GameController gc = GameController.Instance;
         totalBetWinChips = totalWin;
         if (totalBetWinChips > 0)
         {
-            winText.text = ((int)totalBetWinChips).ToString();
+            winText.text = totalBetWinChips.ToString();
         }
         else
         {

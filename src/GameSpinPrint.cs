@@ -228,8 +228,7 @@ public class GameSpinPrint : MonoBehaviour {
 
     public void UpdateTimerBar(float time)
     {
-		float temp = 90 - time;
-		loadingBar.fillAmount = (temp / 90);
+		loadingBar.fillAmount = (90 - time) / 90;
 	
     }
 
@@ -264,32 +263,32 @@ public class GameSpinPrint : MonoBehaviour {
 		AudioManager.Instance.PlayMusic(AudioManager.Music.BUTTON);
 
 		GameController.RandomBet RandBetCheck = GameController.Instance.GenRandomBet(section, randomChip, OnError);
-		bool isFullRandBet = false;
+		bool isRandBetPlaced = false;
 		bool isPartialRandBet = false;
 		switch (RandBetCheck)
 		{
 			case GameController.RandomBet.FULL:
 				{
-					isFullRandBet = true;
+					isRandBetPlaced = true;
 
 				}
 				break;
 			case GameController.RandomBet.PARTIAL:
 				{
-					isFullRandBet = true;
+					isRandBetPlaced = true;
 					isPartialRandBet = true;
 				}
 				break;
 			case GameController.RandomBet.NONE:
 				{
-					isFullRandBet = false;
+					isRandBetPlaced = false;
 				}
 
 
 				break;
 		}
 
-		if (!isFullRandBet | isPartialRandBet)
+		if (!isRandBetPlaced | isPartialRandBet)
 		{
 			if (UIManager.Instance.game != null)
 			{
@@ -366,7 +365,7 @@ public class GameSpinPrint : MonoBehaviour {
 					color = "";
 				}
 			}
-			var go = (GameObject)Instantiate(singleBetSlotPrefab);
+			var go = Instantiate(singleBetSlotPrefab);
 			var r = singleBetContainer.GetComponent<GridLayoutGroup>();
 			go.transform.SetParent(singleBetContainer.transform);
 			go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
@@ -376,7 +375,7 @@ public class GameSpinPrint : MonoBehaviour {
 			go.name = (i).ToString();
 		}
 		//Last cell
-		var go12 = (GameObject)Instantiate(singleBetSlotPrefab);
+		var go12 = Instantiate(singleBetSlotPrefab);
 		var r12 = singleBetContainer.GetComponent<GridLayoutGroup>();
 		go12.transform.SetParent(singleBetContainer.transform);
 		go12.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
@@ -732,10 +731,7 @@ public class GameSpinPrint : MonoBehaviour {
 	public void DoubleBtnPressed()
 	{
 
-		GameController controller = GameObject.Find("Main Camera").GetComponent<Aptitude.GameController>();
-
-
-		controller.SendDoubleRequest(OnError);
+		GameObject.Find("Main Camera").GetComponent<Aptitude.GameController>().SendDoubleRequest(OnError);
 
 	}
 
@@ -744,8 +740,7 @@ public class GameSpinPrint : MonoBehaviour {
 
 		Sfs2X.Entities.Data.SFSArray sfsArray = new Sfs2X.Entities.Data.SFSArray();
 
-		GameController controller = GameController.Instance;
-		controller.SendBetArrayRequest(1, true, 1, "O", OnError);
+		GameController.Instance.SendBetArrayRequest(1, true, 1, "O", OnError);
 		EnablePlayButton(UIManager.ButtonType.REPEAT, false);
 
 	}
@@ -754,10 +749,7 @@ public class GameSpinPrint : MonoBehaviour {
 	{
 
 		Sfs2X.Entities.Data.SFSArray sfsArray = new Sfs2X.Entities.Data.SFSArray();
-		GameController controller = GameController.Instance;
-
-
-		controller.SendBetArrayRequest(1, true, 1, "E", OnError);
+		GameController.Instance.SendBetArrayRequest(1, true, 1, "E", OnError);
 
 		EnablePlayButton(UIManager.ButtonType.REPEAT, false);
 
@@ -781,9 +773,7 @@ public class GameSpinPrint : MonoBehaviour {
 
 	public void BetBtnPressed()
 	{
-		GameController c = GameObject.Find("Main Camera").GetComponent<Aptitude.GameController>();
-
-		c.SendAllBetRequest(true);
+		GameObject.Find("Main Camera").GetComponent<Aptitude.GameController>().SendAllBetRequest(true);
 
 		EnablePlayButton(UIManager.ButtonType.CLEAR, false);
 		EnablePlayButton(UIManager.ButtonType.BET, false);
