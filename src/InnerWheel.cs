@@ -3,23 +3,23 @@ public class InnerWheel : MonoBehaviour
 {
     void OnXAnimComplete()
     {
-        var obj = Aptitude.GameController.Instance;
+        var controller = Aptitude.GameController.Instance;
         switch (UIManager.Instance.gameType)
         {
             case (UIManager.GameType.TRIPLE_CHANCE):
-                transform.parent.GetComponent<Wheel>().ShowPowerModeOnSpin(obj.powerSpinValue, obj.powerSpinMode);
+                transform.parent.GetComponent<Wheel>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode);
                 break;
             case (UIManager.GameType.GameS2W2):
-                transform.parent.parent.GetComponent<Wheel>().ShowPowerModeOnSpin(obj.powerSpinValue, obj.powerSpinMode);
+                transform.parent.parent.GetComponent<Wheel>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode);
                 break;
             case (UIManager.GameType.DOUBLE_CHANCE):
-                transform.parent.GetComponent<WheelDC>().ShowPowerModeOnSpin(obj.powerSpinValue, obj.powerSpinMode, (UIManager.GameType)UIManager.Instance.gameType);
+                transform.parent.GetComponent<WheelDC>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode, (UIManager.GameType)UIManager.Instance.gameType);
                 break;
             case (UIManager.GameType.GameS2W):
-                transform.parent.parent.GetComponent<WheelSTW>().ShowPowerModeOnSpin(obj.powerSpinValue, obj.powerSpinMode, (UIManager.GameType)UIManager.Instance.gameType);
+                transform.parent.parent.GetComponent<WheelSTW>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode, (UIManager.GameType)UIManager.Instance.gameType);
                 break;
             case (UIManager.GameType.GameJJ):
-                transform.parent.GetComponent<WheelJJ>().ShowPowerModeOnSpin(obj.powerSpinMode, obj.powerSpinValue);
+                transform.parent.GetComponent<WheelJJ>().ShowPowerModeOnSpin(controller.powerSpinMode, controller.powerSpinValue);
                 break;
         }
     }
