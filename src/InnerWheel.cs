@@ -13,10 +13,10 @@ public class InnerWheel : MonoBehaviour
                 transform.parent.parent.GetComponent<Wheel>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode);
                 break;
             case (UIManager.GameType.DOUBLE_CHANCE):
-                transform.parent.GetComponent<WheelDC>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode, (UIManager.GameType)UIManager.Instance.gameType);
+                transform.parent.GetComponent<WheelDC>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode, UIManager.Instance.gameType);
                 break;
             case (UIManager.GameType.GameS2W):
-                transform.parent.parent.GetComponent<WheelSTW>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode, (UIManager.GameType)UIManager.Instance.gameType);
+                transform.parent.parent.GetComponent<WheelSTW>().ShowPowerModeOnSpin(controller.powerSpinValue, controller.powerSpinMode, UIManager.Instance.gameType);
                 break;
             case (UIManager.GameType.GameJJ):
                 transform.parent.GetComponent<WheelJJ>().ShowPowerModeOnSpin(controller.powerSpinMode, controller.powerSpinValue);
