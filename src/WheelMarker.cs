@@ -13,13 +13,13 @@ public class WheelMarker : MonoBehaviour
         {
             GetComponent<ButtonConnecter>().enabled = false;
         }
-        GameObject chip1;
-        chip1 = Instantiate(UIManager.Instance.game.GetComponent<GameR>().wheelBetChipPrefab, transform);
-        chip1.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-        chip1.transform.localPosition = new Vector3(0f, 0f, 0f);
-        chip1.name = this.gameObject.name + "C";
-        chip = chip1;
-        chip1.SetActive(false);
+        GameObject wheelChip;
+        wheelChip = Instantiate(UIManager.Instance.game.GetComponent<GameR>().wheelBetChipPrefab, transform);
+        wheelChip.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+        wheelChip.transform.localPosition = new Vector3(0f, 0f, 0f);
+        wheelChip.name = this.gameObject.name + "C";
+        chip = wheelChip;
+        wheelChip.SetActive(false);
     }
 
 }
