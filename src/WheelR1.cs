@@ -155,26 +155,26 @@ public class WheelR1 : MonoBehaviour
         int index = int.Parse(lucky);
         pointssss.Clear();
         Transform target = placeHolders[index];
-        int count1 = 0;
+        int count = 0;
         if (index > 12)
         {
             for (int i = index - 12; i < index; i++)
             {
-                if (count1 == 4)
-                    count1 = 0;
-                if (count1 < 2)
+                if (count == 4)
+                    count = 0;
+                if (count < 2)
                 {
                     pointssss.Add(placeHolders[i]);
 
                     pathPoints.Add(placeHolders[i].localPosition);
 
-                    count1++;
+                    count++;
                 }
                 else
                 {
                     pointssss.Add(paths[i]);
                     pathPoints.Add(paths[i].localPosition);
-                    count1++;
+                    count++;
                 }
             }
         }
@@ -183,39 +183,39 @@ public class WheelR1 : MonoBehaviour
             for (int i = 26 + index; i < 37; i++)
             {
                 Debug.Log(i + " i");
-                if (count1 == 4)
-                    count1 = 0;
-                if (count1 < 2)
+                if (count == 4)
+                    count = 0;
+                if (count < 2)
                 {
                     pointssss.Add(placeHolders[i]);
                     pathPoints.Add(placeHolders[i].localPosition);
 
-                    count1++;
+                    count++;
                 }
                 else
                 {
                     pointssss.Add(paths[i]);
                     pathPoints.Add(paths[i].localPosition);
-                    count1++;
+                    count++;
                 }
             }
 
             for (int i = 0; i < index; i++)
             {
-                if (count1 == 4)
-                    count1 = 0;
-                if (count1 < 2)
+                if (count == 4)
+                    count = 0;
+                if (count < 2)
                 {
                     pointssss.Add(placeHolders[i]);
                     pathPoints.Add(placeHolders[i].localPosition);
 
-                    count1++;
+                    count++;
                 }
                 else
                 {
                     pointssss.Add(paths[i]);
                     pathPoints.Add(paths[i].localPosition);
-                    count1++;
+                    count++;
                 }
             }
         }

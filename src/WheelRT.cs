@@ -120,27 +120,27 @@ public class WheelRT : MonoBehaviour
             }
         }
 
-        int count1 = 0;
+        int count = 0;
         if (targetIndex > 12)
         {
             for (int i = targetIndex - 12; i < targetIndex; i++)
             {
                 int a = i;
-                if (count1 == 4)
+                if (count == 4)
                 {
-                    count1 = 0;
+                    count = 0;
                 }
-                if (count1 < 2)
+                if (count < 2)
                 {
                     pointssss.Add(reversePlaceHolder[a]);
                     path.Add(reversePlaceHolder[a].localPosition);
-                    count1++;
+                    count++;
                 }
                 else
                 {
                     pointssss.Add(reversePath[a]);
                     path.Add(reversePath[a].localPosition);
-                    count1++;
+                    count++;
                 }
             }
         }
@@ -149,41 +149,41 @@ public class WheelRT : MonoBehaviour
             for (int i = 26 + targetIndex; i < 38; i++)
             {
                 Debug.Log(i + " i");
-                if (count1 == 4)
+                if (count == 4)
                 {
-                    count1 = 0;
+                    count = 0;
                 }
-                if (count1 < 2)
+                if (count < 2)
                 {
 
                     pointssss.Add(reversePlaceHolder[i]);
                     path.Add(reversePlaceHolder[i].localPosition);
-                    count1++;
+                    count++;
                 }
                 else
                 {
                     pointssss.Add(reversePath[i]);
                     path.Add(reversePath[i].localPosition);
-                    count1++;
+                    count++;
                 }
             }
             for (int i = 0; i < targetIndex; i++)
             {
-                if (count1 == 4)
+                if (count == 4)
                 {
-                    count1 = 0;
+                    count = 0;
                 }
-                if (count1 < 2)
+                if (count < 2)
                 {
                     pointssss.Add(reversePlaceHolder[i]);
                     path.Add(reversePlaceHolder[i].localPosition);
-                    count1++;
+                    count++;
                 }
                 else
                 {
                     pointssss.Add(reversePath[i]);
                     path.Add(reversePath[i].localPosition);
-                    count1++;
+                    count++;
                 }
             }
         }
