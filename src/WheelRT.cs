@@ -125,21 +125,20 @@ public class WheelRT : MonoBehaviour
         {
             for (int i = targetIndex - 12; i < targetIndex; i++)
             {
-                int a = i;
                 if (count == 4)
                 {
                     count = 0;
                 }
                 if (count < 2)
                 {
-                    pointssss.Add(reversePlaceHolder[a]);
-                    path.Add(reversePlaceHolder[a].localPosition);
+                    pointssss.Add(reversePlaceHolder[i]);
+                    path.Add(reversePlaceHolder[i].localPosition);
                     count++;
                 }
                 else
                 {
-                    pointssss.Add(reversePath[a]);
-                    path.Add(reversePath[a].localPosition);
+                    pointssss.Add(reversePath[i]);
+                    path.Add(reversePath[i].localPosition);
                     count++;
                 }
             }
