@@ -24,10 +24,10 @@ public class WheelR2 : MonoBehaviour
         LeanTween.rotateAroundLocal(wheelImage, Vector3.back, 360, 8f).setLoopCount(-1);
 
         int i = 0;
-        Vector3[] pointss = new Vector3[paths.Length];
+        Vector3[] positions = new Vector3[paths.Length];
         foreach (Transform p in paths)
         {
-            pointss[i++] = p.position;
+            positions[i++] = p.position;
         }
         Reset();
     }

@@ -23,11 +23,11 @@ public class WheelRT : MonoBehaviour
         LeanTween.rotateAroundLocal(this.gameObject, Vector3.forward, 360, 10f).setLoopCount(-1);
         LeanTween.rotateAroundLocal(wheelImage, Vector3.forward, 360, 10f).setLoopCount(-1);
 
-        int v = 0;
-        Vector3[] p = new Vector3[paths.Length];
+        int index = 0;
+        Vector3[] positions = new Vector3[paths.Length];
         foreach (var item in paths)
         {
-            p[v++] = item.position;
+            positions[index++] = item.position;
         }
         Reset();
     }
