@@ -95,7 +95,7 @@ public class WheelRT : MonoBehaviour
         int targetIndex = Int32.Parse(lucky);
 
         pointssss.Clear();
-        Transform assPath = placeHolders[targetIndex];
+        Transform target = placeHolders[targetIndex];
 
         for (int i = 0; i < numbers.Length; i++)
         {
@@ -186,8 +186,8 @@ public class WheelRT : MonoBehaviour
                 }
             }
         }
-        pointssss.Add(assPath);
-        path.Add(assPath.localPosition);
+        pointssss.Add(target);
+        path.Add(target.localPosition);
         Ball1.position = placeHolders[Int32.Parse(lucky)].position;
         Ball1.LookAt(Ball1.parent, -Ball1.parent.forward);
 
