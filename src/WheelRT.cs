@@ -52,8 +52,7 @@ public class WheelRT : MonoBehaviour
         {
             pathPoints.Add(item.localPosition);
         }
-        Vector3[] path3 = pathPoints.ToArray();
-        LeanTween.moveSplineLocal(Ball.gameObject, path3, 1f).setOrientToPath(false).setRepeat(6).setOnComplete(() =>
+        LeanTween.moveSplineLocal(Ball.gameObject, pathPoints.ToArray(), 1f).setOrientToPath(false).setRepeat(6).setOnComplete(() =>
         {
             ResetWheel();
             LeanTween.rotateAroundLocal(this.gameObject, Vector3.forward, 360, 4f).setLoopCount(-1);
