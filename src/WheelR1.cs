@@ -224,9 +224,7 @@ public class WheelR1 : MonoBehaviour
 
 
         Ball1.localPosition = pointssss[0].localPosition;
-        Vector3[] points = pathPoints.ToArray();
 
-        Transform[] points1 = pointssss.ToArray();
         Ball1.gameObject.SetActive(true);
         Debug.Log("Lucky Number : " + lucky);
         LeanTween.cancel(Ball1.gameObject);

@@ -208,8 +208,6 @@ public class WheelR2 : MonoBehaviour
         pointssss.Add(target);
         path.Add(target.localPosition);
         Ball1.localPosition = pointssss[0].localPosition;
-        Vector3[] path1 = path.ToArray();
-        Transform[] pathss = pointssss.ToArray();
         Ball1.gameObject.SetActive(true);
         Debug.Log("Lucky Number : " + lucky);
         LeanTween.cancel(Ball1.gameObject);

@@ -190,8 +190,6 @@ public class WheelRT : MonoBehaviour
         Ball1.position = placeHolders[Int32.Parse(lucky)].position;
         Ball1.LookAt(Ball1.parent, -Ball1.parent.forward);
 
-        Vector3[] path3 = path.ToArray();
-        Transform[] pointsss = pointssss.ToArray();
         Ball1.gameObject.SetActive(true);
         LeanTween.cancel(Ball1.gameObject);
     }
