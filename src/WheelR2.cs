@@ -80,43 +80,43 @@ public class WheelR2 : MonoBehaviour
         Ball1.gameObject.SetActive(true);
         Debug.Log(lucky + " : lucky number");
         List<Vector3> pathPoints = new List<Vector3>();
-        List<Vector3> paths1 = new List<Vector3>();
-        int target = 0;
+        List<Vector3> finalPoints = new List<Vector3>();
+        int luckyIndex = 0;
         for (int i = 0; i < numbers.Length; i++)
         {
             if (int.Parse(numbers[i]) == int.Parse(lucky))
             {
-                target = i;
+                luckyIndex = i;
             }
         }
-        Debug.Log(target);
+        Debug.Log(luckyIndex);
 
-        for (int i = target; i < paths.Length; i++)
+        for (int i = luckyIndex; i < paths.Length; i++)
         {
-            if (paths1.Count < 36)
+            if (finalPoints.Count < 36)
             {
-                paths1.Add(paths[i].localPosition);
+                finalPoints.Add(paths[i].localPosition);
             }
         }
-        Debug.Log(paths1.Count);
-        for (int i = 0; i < target - 1; i++)
+        Debug.Log(finalPoints.Count);
+        for (int i = 0; i < luckyIndex - 1; i++)
         {
-            if (paths1.Count < 36)
+            if (finalPoints.Count < 36)
             {
-                paths1.Add(paths[i].localPosition);
+                finalPoints.Add(paths[i].localPosition);
             }
         }
 
-        if (paths1.Count > 0)
+        if (finalPoints.Count > 0)
         {
-            for (int i = (paths1.Count - 1); i > -1; i--)
+            for (int i = (finalPoints.Count - 1); i > -1; i--)
             {
-                pathPoints.Add(paths1[i]);
+                pathPoints.Add(finalPoints[i]);
             }
         }
-        Vector3[] path1 = pathPoints.ToArray();
-        Debug.Log(path1.Length + " points length");
-        LTBezierPath ltPath = new LTBezierPath(path1);
+        Vector3[] pathsToFollow = pathPoints.ToArray();
+        Debug.Log(pathsToFollow.Length + " points length");
+        LTBezierPath ltPath = new LTBezierPath(pathsToFollow);
 
         LeanTween.moveLocal(Ball1.gameObject, ltPath.pts, 2f).setOrientToPath(false).setRepeat(3).setOnComplete(() =>
         {
@@ -134,14 +134,14 @@ public class WheelR2 : MonoBehaviour
     private void SpinWheel1(string lucky)
     {
         List<Vector3> path = new List<Vector3>();
-        int targetPath = int.Parse(lucky);
+        int index = int.Parse(lucky);
         pointssss.Clear();
-        Transform target = placeHolders[targetPath];
+        Transform target = placeHolders[index];
         int count = 0;
 
-        if (targetPath > 12)
+        if (index > 12)
         {
-            for (int i = targetPath - 12; i < targetPath; i++)
+            for (int i = index - 12; i < index; i++)
             {
 
                 if (count == 4)
@@ -164,7 +164,7 @@ public class WheelR2 : MonoBehaviour
         }
         else
         {
-            for (int i = 26 + targetPath; i < 37; i++)
+            for (int i = 26 + index; i < 37; i++)
             {
                 Debug.Log(i + " i");
                 if (count == 4)
@@ -184,7 +184,7 @@ public class WheelR2 : MonoBehaviour
                     count++;
                 }
             }
-            for (int i = 0; i < targetPath; i++)
+            for (int i = 0; i < index; i++)
             {
                 if (count == 4)
                 {
