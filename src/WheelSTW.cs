@@ -52,9 +52,7 @@ public class WheelSTW : MonoBehaviour
 	public void StopCenterWheelRotation(string clip)
 	{
 		Debug.Log("Animation Stoppping");
-		Animator anim =  centerWheel.transform.GetComponent<Animator> ();
-	
-		anim.enabled = false;
+		centerWheel.transform.GetComponent<Animator> ().enabled = false;
 	}
 
 	public void Reset()
