@@ -234,8 +234,7 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 	{
         int pSize = 25;
         var uIManager = UIManager.Instance;
-        UIManager.GameType gametype = UIManager.Instance.gameType;
-        switch (gametype) {
+        switch (UIManager.Instance.gameType) {
             case UIManager.GameType.GameS2W:
                 {
                     if (this.gameObject.name.Length == 3) {

@@ -20,8 +20,7 @@ public class Wheel : MonoBehaviour
         coinPS.transform.SetParent(centerWheel.transform);
         coinPS.transform.localPosition = new Vector3(0, 0, 0);
         coinPS.transform.localScale = new Vector3(.66f, .66f, .66f);
-        UIManager.GameType gametype = UIManager.Instance.gameType;
-        switch (gametype) {
+        switch (UIManager.Instance.gameType) {
             default:
                 centerWheel.GetComponent<Animator>().Play("WheelIdle");
                 break;
@@ -34,8 +33,7 @@ public class Wheel : MonoBehaviour
 	
 	public void StartCenterWheelRotation(string clip)
 	{
-        UIManager.GameType gametype = UIManager.Instance.gameType;
-        switch (gametype) {
+        switch (UIManager.Instance.gameType) {
             default:
                 {
                     centerWheel.transform.GetChild(0).gameObject.SetActive(false);
@@ -60,8 +58,7 @@ public class Wheel : MonoBehaviour
 
 	public virtual void StopCenterWheelRotation(string clip)
 	{
-        UIManager.GameType gametype = UIManager.Instance.gameType;
-        switch (gametype) {
+        switch (UIManager.Instance.gameType) {
             default:
                 {
                     centerWheel.transform.GetComponent<Animator>().Play("WheelIdle");
@@ -97,8 +94,7 @@ public class Wheel : MonoBehaviour
 
 	public void ShowPowerModeAfterSpin(int powerSpinValue ,bool powerSpinMode)
 	{
-        UIManager.GameType gametype = UIManager.Instance.gameType;
-        switch (gametype) {
+        switch (UIManager.Instance.gameType) {
             default:
                 {
                     LeanTween.cancel(powerSpinImg.GetComponent<RectTransform>());
@@ -167,8 +163,7 @@ public class Wheel : MonoBehaviour
 
     public void ScalePowerModeOnSpin(int powerSpinValue, bool powerSpinMode)
 	{
-        UIManager.GameType gametype = UIManager.Instance.gameType;
-        switch (gametype)
+        switch (UIManager.Instance.gameType)
         {
             default:
                 {
