@@ -83,12 +83,11 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 
     public void OnError(System.Exception e) {
         if (UIManager.Instance.game != null) {
-            var ex = e;
-            if (ex is NotEnoughCoinsException) {
+            if (e is NotEnoughCoinsException) {
                 UIManager.Instance.UpdateStatusMsg(Constants.NOT_ENOUGH_POINTS);
                 UIManager.Instance.alertDialog.SetActive(true);
                 UIManager.Instance.alertDialog.GetComponent<AlertDialog>().SetText("NOT ENOUGH POINTS AND TOP UP YOUR ACCOUNT OR CONTACT ADMINISTATOR");
-            } else if (ex is MaxLimitReachedException) {
+            } else if (e is MaxLimitReachedException) {
                 UIManager.Instance.alertDialog.SetActive(true);
                 UIManager.Instance.alertDialog.GetComponent<AlertDialog>().SetText("MAXIMUN BET LIMIT REACHED");
                 UIManager.Instance.UpdateStatusMsg(Constants.MAX_LIMIT_REACHED);
