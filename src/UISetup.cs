@@ -187,15 +187,15 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 
                         if (name.Length == 3) {
                             int index = Convert.ToInt32(name) / 100;
-                            tripleNumberPanelSwitch tp = UIManager.Instance.game.GetComponent<Game>().rightPanel.GetComponent<tripleNumberPanelSwitch>();
-                            string str = "Panel/tab" + (index * 100).ToString("D3") + " triple tab name";
-                            for (int i = 0; i < tp.tripleBetTabHeader.Length; i++) {
-                                var temp = tp.tripleBetTabHeader[i].GetComponent<Tab>();
-                                if (temp.name == str) {
-                                    temp.tabState = tripleNumberPanelSwitch.TabState.BET;
+                            tripleNumberPanelSwitch triplePanel = UIManager.Instance.game.GetComponent<Game>().rightPanel.GetComponent<tripleNumberPanelSwitch>();
+                            string tabName = "Panel/tab" + (index * 100).ToString("D3") + " triple tab name";
+                            for (int i = 0; i < triplePanel.tripleBetTabHeader.Length; i++) {
+                                var tab = triplePanel.tripleBetTabHeader[i].GetComponent<Tab>();
+                                if (tab.name == tabName) {
+                                    tab.tabState = tripleNumberPanelSwitch.TabState.BET;
                                 }
                             }
-                            tp.ChangeTabSprite(index, tripleNumberPanelSwitch.TabState.BET);
+                            triplePanel.ChangeTabSprite(index, tripleNumberPanelSwitch.TabState.BET);
                         }
                         changeBtnBG();
                         UIManager.Instance.SwitchDouble(true);
