@@ -97,17 +97,17 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
     }
     
     public void valueUpdates(int chip, bool undo = false, bool initBet = false) {
-        int pSize = 25;
-        int pSize1 = 18;
+        int chipFontSize = 25;
+        int nameFontSize = 18;
         if (seat.Length == 3) {
-            pSize = 16;
-            pSize1 = 15;
+            chipFontSize = 16;
+            nameFontSize = 15;
         } else if (seat.Length == 2) {
-            pSize = 16;
-            pSize1 = 15;
+            chipFontSize = 16;
+            nameFontSize = 15;
         } else if (seat.Length == 1) {
-            pSize = 20;
-            pSize1 = 18;
+            chipFontSize = 20;
+            nameFontSize = 18;
         }
 
         switch (UIManager.Instance.gameType) {
@@ -174,10 +174,10 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 
                     gameObject.transform.GetChild(0).GetComponent<Text>().alignment = TextAnchor.LowerCenter;
                     gameObject.transform.GetChild(0).GetComponent<Text>().text = name;
-                    gameObject.transform.GetChild(0).GetComponent<Text>().fontSize = pSize1;
+                    gameObject.transform.GetChild(0).GetComponent<Text>().fontSize = nameFontSize;
                     gameObject.transform.GetChild(0).GetComponent<Text>().color = Color.white;
 
-                    gameObject.transform.GetChild(1).GetComponent<Text>().fontSize = pSize;
+                    gameObject.transform.GetChild(1).GetComponent<Text>().fontSize = chipFontSize;
                     gameObject.transform.GetChild(1).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
 
                     gameObject.transform.GetChild(1).GetComponent<Text>().text = chip.ToString();
@@ -231,17 +231,17 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 
 	public void clear()
 	{
-        int pSize = 25;
+        int nameFontSize = 25;
         var uIManager = UIManager.Instance;
         switch (UIManager.Instance.gameType) {
             case UIManager.GameType.GameS2W:
                 {
                     if (this.gameObject.name.Length == 3) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 2) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 1) {
-                        pSize = 25;
+                        nameFontSize = 25;
                     }
                     transform.GetChild(1).GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameSpinPrint>().normalBG;
                     gameObject.transform.GetChild(1).GetChild(0).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
@@ -269,11 +269,11 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
             case UIManager.GameType.GameS2W2:
                 {
                     if (this.gameObject.name.Length == 3) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 2) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 1) {
-                        pSize = 25;
+                        nameFontSize = 25;
                     }
                     gameObject.transform.GetChild(0).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
                     gameObject.transform.GetChild(0).GetComponent<Text>().text = this.gameObject.name;
@@ -302,14 +302,14 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
                 {
                     //reset Text
                     if (this.gameObject.name.Length == 3) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 2) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 1) {
-                        pSize = 25;
+                        nameFontSize = 25;
                     }
 
-                    gameObject.transform.GetChild(0).GetComponent<Text>().fontSize = pSize;
+                    gameObject.transform.GetChild(0).GetComponent<Text>().fontSize = nameFontSize;
                     gameObject.transform.GetChild(0).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
                     gameObject.transform.GetChild(0).GetComponent<Text>().text = this.gameObject.name;
                     gameObject.transform.GetChild(0).GetComponent<Text>().color = new Color32(0, 0, 0, 255);
