@@ -24,9 +24,9 @@ public class SpinPanelLC : MonoBehaviour
 
     public void StartSpin(string lucky,int totalWin,int powerSpin)
     {
-        foreach (GameObject suktiPanel in spinButtons)
+        foreach (GameObject spinButton in spinButtons)
         {
-            suktiPanel.SetActive(true);
+            spinButton.SetActive(true);
         }
         transform.GetChild(0).GetComponent<GridLayoutGroup>().enabled = false;
         List<string> tempList = new List<string>();
@@ -42,11 +42,11 @@ public class SpinPanelLC : MonoBehaviour
 
     IEnumerator StartSpinAnim(string lucky,int totalWin, List<string> tempList, int psv)
     {
-        foreach (GameObject suktiPanel in spinButtons)
+        foreach (GameObject spinButton in spinButtons)
         {
-            suktiPanel.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().betSprite;
-            LeanTween.cancel(suktiPanel);
-            suktiPanel.transform.localScale = new Vector3(1f,1f,1f);
+            spinButton.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().betSprite;
+            LeanTween.cancel(spinButton);
+            spinButton.transform.localScale = new Vector3(1f,1f,1f);
         }
        
         GameController.Instance.wheelSpinSound.Play();
@@ -58,11 +58,11 @@ public class SpinPanelLC : MonoBehaviour
         {
             int num = UnityEngine.Random.Range(0, tempList.Count);
             Debug.Log(num + " A " + tempList.Count);
-            foreach (GameObject suktiPanel in spinButtons)
+            foreach (GameObject spinButton in spinButtons)
             {
-                if(suktiPanel.name == "W" + tempList[num])
+                if(spinButton.name == "W" + tempList[num])
                 {
-                    suktiPanel.SetActive(false);
+                    spinButton.SetActive(false);
                     tempList.Remove(tempList[num]);
                     break;
                 }
@@ -71,15 +71,15 @@ public class SpinPanelLC : MonoBehaviour
         }
         
 
-        foreach (GameObject suktiPanel in spinButtons)
+        foreach (GameObject spinButton in spinButtons)
         {
-            if (suktiPanel.name == "W" + lucky)
+            if (spinButton.name == "W" + lucky)
             {
-                suktiPanel.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().winSprite;
-                LeanTween.scale(suktiPanel, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(()=> {
-                    LeanTween.scale(suktiPanel, new Vector3(1f, 1f, 1f), 0.5f).setOnComplete(() => {
-                        LeanTween.scale(suktiPanel, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(() => {
-                            LeanTween.scale(suktiPanel, new Vector3(1f, 1f, 1f), 0.5f);
+                spinButton.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().winSprite;
+                LeanTween.scale(spinButton, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(()=> {
+                    LeanTween.scale(spinButton, new Vector3(1f, 1f, 1f), 0.5f).setOnComplete(() => {
+                        LeanTween.scale(spinButton, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(() => {
+                            LeanTween.scale(spinButton, new Vector3(1f, 1f, 1f), 0.5f);
                         });
                     });
                 });
@@ -89,11 +89,11 @@ public class SpinPanelLC : MonoBehaviour
         yield return new WaitForSeconds(2f);
 
         GameController.Instance.wheelSpinSound.Stop();
-        foreach (GameObject suktibtn in spinButtons)
+        foreach (GameObject spinButton in spinButtons)
         {
-            if (suktibtn.name == "W" + lucky)
+            if (spinButton.name == "W" + lucky)
             {
-                Debug.Log(suktibtn.name);
+                Debug.Log(spinButton.name);
                 int order = 0;
                 switch (GameController.Instance.powerSpinValue)
                 {
@@ -118,7 +118,7 @@ public class SpinPanelLC : MonoBehaviour
 
                 AudioManager.Instance.PlayEffects(AudioManager.Effects.FINAL_NUMBER_LC);
 
-                UIManager.Instance.game.GetComponent<GameLC12>().HighlightWonNumber(lucky, totalWin, suktibtn,psv);
+                UIManager.Instance.game.GetComponent<GameLC12>().HighlightWonNumber(lucky, totalWin, spinButton,psv);
             }
         }
 
