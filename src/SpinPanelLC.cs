@@ -29,18 +29,18 @@ public class SpinPanelLC : MonoBehaviour
             spinButton.SetActive(true);
         }
         transform.GetChild(0).GetComponent<GridLayoutGroup>().enabled = false;
-        List<string> tempList = new List<string>();
+        List<string> otherKeys = new List<string>();
         foreach (string s in betButtonKeys)
         {
-            tempList.Add(s);
+            otherKeys.Add(s);
         }
 
-        tempList.Remove(lucky);
-        Debug.Log(tempList.Count+ " key list count");
-        StartCoroutine(StartSpinAnim(lucky, totalWin, tempList,powerSpin));
+        otherKeys.Remove(lucky);
+        Debug.Log(otherKeys.Count+ " key list count");
+        StartCoroutine(StartSpinAnim(lucky, totalWin, otherKeys,powerSpin));
     }
 
-    IEnumerator StartSpinAnim(string lucky,int totalWin, List<string> tempList, int psv)
+    IEnumerator StartSpinAnim(string lucky,int totalWin, List<string> otherKeys, int powerSpin)
     {
         foreach (GameObject spinButton in spinButtons)
         {
@@ -54,16 +54,16 @@ public class SpinPanelLC : MonoBehaviour
         powerSpinImage.gameObject.SetActive(false);
         yield return new WaitForSeconds(1f);
 
-        while (tempList.Count > 0)
+        while (otherKeys.Count > 0)
         {
-            int num = UnityEngine.Random.Range(0, tempList.Count);
-            Debug.Log(num + " A " + tempList.Count);
+            int keyIndex = UnityEngine.Random.Range(0, otherKeys.Count);
+            Debug.Log(keyIndex + " A " + otherKeys.Count);
             foreach (GameObject spinButton in spinButtons)
             {
-                if(spinButton.name == "W" + tempList[num])
+                if(spinButton.name == "W" + otherKeys[keyIndex])
                 {
                     spinButton.SetActive(false);
-                    tempList.Remove(tempList[num]);
+                    otherKeys.Remove(otherKeys[keyIndex]);
                     break;
                 }
             }
@@ -118,7 +118,7 @@ public class SpinPanelLC : MonoBehaviour
 
                 AudioManager.Instance.PlayEffects(AudioManager.Effects.FINAL_NUMBER_LC);
 
-                UIManager.Instance.game.GetComponent<GameLC12>().HighlightWonNumber(lucky, totalWin, spinButton,psv);
+                UIManager.Instance.game.GetComponent<GameLC12>().HighlightWonNumber(lucky, totalWin, spinButton,powerSpin);
             }
         }
 
