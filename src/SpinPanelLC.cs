@@ -24,29 +24,29 @@ public class SpinPanelLC : MonoBehaviour
 
     public void StartSpin(string lucky,int totalWin,int powerSpin)
     {
-        foreach (GameObject suktiPanel in spinButtons)
+        foreach (GameObject spinButton in spinButtons)
         {
-            suktiPanel.SetActive(true);
+            spinButton.SetActive(true);
         }
         transform.GetChild(0).GetComponent<GridLayoutGroup>().enabled = false;
-        List<string> tempList = new List<string>();
+        List<string> otherKeys = new List<string>();
         foreach (string s in betButtonKeys)
         {
-            tempList.Add(s);
+            otherKeys.Add(s);
         }
 
-        tempList.Remove(lucky);
-        Debug.Log(tempList.Count+ " key list count");
-        StartCoroutine(StartSpinAnim(lucky, totalWin, tempList,powerSpin));
+        otherKeys.Remove(lucky);
+        Debug.Log(otherKeys.Count+ " key list count");
+        StartCoroutine(StartSpinAnim(lucky, totalWin, otherKeys,powerSpin));
     }
 
-    IEnumerator StartSpinAnim(string lucky,int totalWin, List<string> tempList, int psv)
+    IEnumerator StartSpinAnim(string lucky,int totalWin, List<string> otherKeys, int powerSpin)
     {
-        foreach (GameObject suktiPanel in spinButtons)
+        foreach (GameObject spinButton in spinButtons)
         {
-            suktiPanel.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().betSprite;
-            LeanTween.cancel(suktiPanel);
-            suktiPanel.transform.localScale = new Vector3(1f,1f,1f);
+            spinButton.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().betSprite;
+            LeanTween.cancel(spinButton);
+            spinButton.transform.localScale = new Vector3(1f,1f,1f);
         }
        
         GameController.Instance.wheelSpinSound.Play();
@@ -54,16 +54,16 @@ public class SpinPanelLC : MonoBehaviour
         powerSpinImage.gameObject.SetActive(false);
         yield return new WaitForSeconds(1f);
 
-        while (tempList.Count > 0)
+        while (otherKeys.Count > 0)
         {
-            int num = UnityEngine.Random.Range(0, tempList.Count);
-            Debug.Log(num + " A " + tempList.Count);
-            foreach (GameObject suktiPanel in spinButtons)
+            int keyIndex = UnityEngine.Random.Range(0, otherKeys.Count);
+            Debug.Log(keyIndex + " A " + otherKeys.Count);
+            foreach (GameObject spinButton in spinButtons)
             {
-                if(suktiPanel.name == "W" + tempList[num])
+                if(spinButton.name == "W" + otherKeys[keyIndex])
                 {
-                    suktiPanel.SetActive(false);
-                    tempList.Remove(tempList[num]);
+                    spinButton.SetActive(false);
+                    otherKeys.Remove(otherKeys[keyIndex]);
                     break;
                 }
             }
@@ -71,15 +71,15 @@ public class SpinPanelLC : MonoBehaviour
         }
         
 
-        foreach (GameObject suktiPanel in spinButtons)
+        foreach (GameObject spinButton in spinButtons)
         {
-            if (suktiPanel.name == "W" + lucky)
+            if (spinButton.name == "W" + lucky)
             {
-                suktiPanel.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().winSprite;
-                LeanTween.scale(suktiPanel, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(()=> {
-                    LeanTween.scale(suktiPanel, new Vector3(1f, 1f, 1f), 0.5f).setOnComplete(() => {
-                        LeanTween.scale(suktiPanel, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(() => {
-                            LeanTween.scale(suktiPanel, new Vector3(1f, 1f, 1f), 0.5f);
+                spinButton.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameLC12>().winSprite;
+                LeanTween.scale(spinButton, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(()=> {
+                    LeanTween.scale(spinButton, new Vector3(1f, 1f, 1f), 0.5f).setOnComplete(() => {
+                        LeanTween.scale(spinButton, new Vector3(1.1f, 1.1f, 1.1f), 0.5f).setOnComplete(() => {
+                            LeanTween.scale(spinButton, new Vector3(1f, 1f, 1f), 0.5f);
                         });
                     });
                 });
@@ -89,11 +89,11 @@ public class SpinPanelLC : MonoBehaviour
         yield return new WaitForSeconds(2f);
 
         GameController.Instance.wheelSpinSound.Stop();
-        foreach (GameObject suktibtn in spinButtons)
+        foreach (GameObject spinButton in spinButtons)
         {
-            if (suktibtn.name == "W" + lucky)
+            if (spinButton.name == "W" + lucky)
             {
-                Debug.Log(suktibtn.name);
+                Debug.Log(spinButton.name);
                 int order = 0;
                 switch (GameController.Instance.powerSpinValue)
                 {
@@ -118,7 +118,7 @@ public class SpinPanelLC : MonoBehaviour
 
                 AudioManager.Instance.PlayEffects(AudioManager.Effects.FINAL_NUMBER_LC);
 
-                UIManager.Instance.game.GetComponent<GameLC12>().HighlightWonNumber(lucky, totalWin, suktibtn,psv);
+                UIManager.Instance.game.GetComponent<GameLC12>().HighlightWonNumber(lucky, totalWin, spinButton,powerSpin);
             }
         }
 

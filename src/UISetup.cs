@@ -83,12 +83,11 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 
     public void OnError(System.Exception e) {
         if (UIManager.Instance.game != null) {
-            var ex = e;
-            if (ex is NotEnoughCoinsException) {
+            if (e is NotEnoughCoinsException) {
                 UIManager.Instance.UpdateStatusMsg(Constants.NOT_ENOUGH_POINTS);
                 UIManager.Instance.alertDialog.SetActive(true);
                 UIManager.Instance.alertDialog.GetComponent<AlertDialog>().SetText("NOT ENOUGH POINTS AND TOP UP YOUR ACCOUNT OR CONTACT ADMINISTATOR");
-            } else if (ex is MaxLimitReachedException) {
+            } else if (e is MaxLimitReachedException) {
                 UIManager.Instance.alertDialog.SetActive(true);
                 UIManager.Instance.alertDialog.GetComponent<AlertDialog>().SetText("MAXIMUN BET LIMIT REACHED");
                 UIManager.Instance.UpdateStatusMsg(Constants.MAX_LIMIT_REACHED);
@@ -98,17 +97,17 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
     }
     
     public void valueUpdates(int chip, bool undo = false, bool initBet = false) {
-        int pSize = 25;
-        int pSize1 = 18;
+        int chipFontSize = 25;
+        int nameFontSize = 18;
         if (seat.Length == 3) {
-            pSize = 16;
-            pSize1 = 15;
+            chipFontSize = 16;
+            nameFontSize = 15;
         } else if (seat.Length == 2) {
-            pSize = 16;
-            pSize1 = 15;
+            chipFontSize = 16;
+            nameFontSize = 15;
         } else if (seat.Length == 1) {
-            pSize = 20;
-            pSize1 = 18;
+            chipFontSize = 20;
+            nameFontSize = 18;
         }
 
         switch (UIManager.Instance.gameType) {
@@ -175,10 +174,10 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 
                     gameObject.transform.GetChild(0).GetComponent<Text>().alignment = TextAnchor.LowerCenter;
                     gameObject.transform.GetChild(0).GetComponent<Text>().text = name;
-                    gameObject.transform.GetChild(0).GetComponent<Text>().fontSize = pSize1;
+                    gameObject.transform.GetChild(0).GetComponent<Text>().fontSize = nameFontSize;
                     gameObject.transform.GetChild(0).GetComponent<Text>().color = Color.white;
 
-                    gameObject.transform.GetChild(1).GetComponent<Text>().fontSize = pSize;
+                    gameObject.transform.GetChild(1).GetComponent<Text>().fontSize = chipFontSize;
                     gameObject.transform.GetChild(1).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
 
                     gameObject.transform.GetChild(1).GetComponent<Text>().text = chip.ToString();
@@ -188,15 +187,15 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 
                         if (name.Length == 3) {
                             int index = Convert.ToInt32(name) / 100;
-                            tripleNumberPanelSwitch tp = UIManager.Instance.game.GetComponent<Game>().rightPanel.GetComponent<tripleNumberPanelSwitch>();
-                            string str = "Panel/tab" + (index * 100).ToString("D3") + " triple tab name";
-                            for (int i = 0; i < tp.tripleBetTabHeader.Length; i++) {
-                                var temp = tp.tripleBetTabHeader[i].GetComponent<Tab>();
-                                if (temp.name == str) {
-                                    temp.tabState = tripleNumberPanelSwitch.TabState.BET;
+                            tripleNumberPanelSwitch triplePanel = UIManager.Instance.game.GetComponent<Game>().rightPanel.GetComponent<tripleNumberPanelSwitch>();
+                            string tabName = "Panel/tab" + (index * 100).ToString("D3") + " triple tab name";
+                            for (int i = 0; i < triplePanel.tripleBetTabHeader.Length; i++) {
+                                var tab = triplePanel.tripleBetTabHeader[i].GetComponent<Tab>();
+                                if (tab.name == tabName) {
+                                    tab.tabState = tripleNumberPanelSwitch.TabState.BET;
                                 }
                             }
-                            tp.ChangeTabSprite(index, tripleNumberPanelSwitch.TabState.BET);
+                            triplePanel.ChangeTabSprite(index, tripleNumberPanelSwitch.TabState.BET);
                         }
                         changeBtnBG();
                         UIManager.Instance.SwitchDouble(true);
@@ -232,18 +231,17 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
 
 	public void clear()
 	{
-        int pSize = 25;
+        int nameFontSize = 25;
         var uIManager = UIManager.Instance;
-        UIManager.GameType gametype = UIManager.Instance.gameType;
-        switch (gametype) {
+        switch (UIManager.Instance.gameType) {
             case UIManager.GameType.GameS2W:
                 {
                     if (this.gameObject.name.Length == 3) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 2) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 1) {
-                        pSize = 25;
+                        nameFontSize = 25;
                     }
                     transform.GetChild(1).GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameSpinPrint>().normalBG;
                     gameObject.transform.GetChild(1).GetChild(0).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
@@ -271,11 +269,11 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
             case UIManager.GameType.GameS2W2:
                 {
                     if (this.gameObject.name.Length == 3) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 2) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 1) {
-                        pSize = 25;
+                        nameFontSize = 25;
                     }
                     gameObject.transform.GetChild(0).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
                     gameObject.transform.GetChild(0).GetComponent<Text>().text = this.gameObject.name;
@@ -304,14 +302,14 @@ public class UISetup : MonoBehaviour, IPointerClickHandler {
                 {
                     //reset Text
                     if (this.gameObject.name.Length == 3) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 2) {
-                        pSize = 18;
+                        nameFontSize = 18;
                     } else if (this.gameObject.name.Length == 1) {
-                        pSize = 25;
+                        nameFontSize = 25;
                     }
 
-                    gameObject.transform.GetChild(0).GetComponent<Text>().fontSize = pSize;
+                    gameObject.transform.GetChild(0).GetComponent<Text>().fontSize = nameFontSize;
                     gameObject.transform.GetChild(0).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
                     gameObject.transform.GetChild(0).GetComponent<Text>().text = this.gameObject.name;
                     gameObject.transform.GetChild(0).GetComponent<Text>().color = new Color32(0, 0, 0, 255);

@@ -23,11 +23,11 @@ public class WheelRT : MonoBehaviour
         LeanTween.rotateAroundLocal(this.gameObject, Vector3.forward, 360, 10f).setLoopCount(-1);
         LeanTween.rotateAroundLocal(wheelImage, Vector3.forward, 360, 10f).setLoopCount(-1);
 
-        int v = 0;
-        Vector3[] p = new Vector3[paths.Length];
+        int index = 0;
+        Vector3[] positions = new Vector3[paths.Length];
         foreach (var item in paths)
         {
-            p[v++] = item.position;
+            positions[index++] = item.position;
         }
         Reset();
     }
@@ -52,8 +52,7 @@ public class WheelRT : MonoBehaviour
         {
             pathPoints.Add(item.localPosition);
         }
-        Vector3[] path3 = pathPoints.ToArray();
-        LeanTween.moveSplineLocal(Ball.gameObject, path3, 1f).setOrientToPath(false).setRepeat(6).setOnComplete(() =>
+        LeanTween.moveSplineLocal(Ball.gameObject, pathPoints.ToArray(), 1f).setOrientToPath(false).setRepeat(6).setOnComplete(() =>
         {
             ResetWheel();
             LeanTween.rotateAroundLocal(this.gameObject, Vector3.forward, 360, 4f).setLoopCount(-1);
@@ -95,7 +94,7 @@ public class WheelRT : MonoBehaviour
         int targetIndex = Int32.Parse(lucky);
 
         pointssss.Clear();
-        Transform assPath = placeHolders[targetIndex];
+        Transform target = placeHolders[targetIndex];
 
         for (int i = 0; i < numbers.Length; i++)
         {
@@ -120,27 +119,26 @@ public class WheelRT : MonoBehaviour
             }
         }
 
-        int count1 = 0;
+        int count = 0;
         if (targetIndex > 12)
         {
             for (int i = targetIndex - 12; i < targetIndex; i++)
             {
-                int a = i;
-                if (count1 == 4)
+                if (count == 4)
                 {
-                    count1 = 0;
+                    count = 0;
                 }
-                if (count1 < 2)
+                if (count < 2)
                 {
-                    pointssss.Add(reversePlaceHolder[a]);
-                    path.Add(reversePlaceHolder[a].localPosition);
-                    count1++;
+                    pointssss.Add(reversePlaceHolder[i]);
+                    path.Add(reversePlaceHolder[i].localPosition);
+                    count++;
                 }
                 else
                 {
-                    pointssss.Add(reversePath[a]);
-                    path.Add(reversePath[a].localPosition);
-                    count1++;
+                    pointssss.Add(reversePath[i]);
+                    path.Add(reversePath[i].localPosition);
+                    count++;
                 }
             }
         }
@@ -149,51 +147,49 @@ public class WheelRT : MonoBehaviour
             for (int i = 26 + targetIndex; i < 38; i++)
             {
                 Debug.Log(i + " i");
-                if (count1 == 4)
+                if (count == 4)
                 {
-                    count1 = 0;
+                    count = 0;
                 }
-                if (count1 < 2)
+                if (count < 2)
                 {
 
                     pointssss.Add(reversePlaceHolder[i]);
                     path.Add(reversePlaceHolder[i].localPosition);
-                    count1++;
+                    count++;
                 }
                 else
                 {
                     pointssss.Add(reversePath[i]);
                     path.Add(reversePath[i].localPosition);
-                    count1++;
+                    count++;
                 }
             }
             for (int i = 0; i < targetIndex; i++)
             {
-                if (count1 == 4)
+                if (count == 4)
                 {
-                    count1 = 0;
+                    count = 0;
                 }
-                if (count1 < 2)
+                if (count < 2)
                 {
                     pointssss.Add(reversePlaceHolder[i]);
                     path.Add(reversePlaceHolder[i].localPosition);
-                    count1++;
+                    count++;
                 }
                 else
                 {
                     pointssss.Add(reversePath[i]);
                     path.Add(reversePath[i].localPosition);
-                    count1++;
+                    count++;
                 }
             }
         }
-        pointssss.Add(assPath);
-        path.Add(assPath.localPosition);
+        pointssss.Add(target);
+        path.Add(target.localPosition);
         Ball1.position = placeHolders[Int32.Parse(lucky)].position;
         Ball1.LookAt(Ball1.parent, -Ball1.parent.forward);
 
-        Vector3[] path3 = path.ToArray();
-        Transform[] pointsss = pointssss.ToArray();
         Ball1.gameObject.SetActive(true);
         LeanTween.cancel(Ball1.gameObject);
     }
