@@ -821,7 +821,7 @@ public class InfoPanel : MonoBehaviour
             foreach (Bets x in gameHis.BetS)
             {
 
-                GameObject goHistory = Instantiate(BetDetailsItem) as GameObject;
+                GameObject goHistory = Instantiate(BetDetailsItem);
                 goHistory.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
                 string type = "";
                 if (x.seatNo.Length == 1)
@@ -852,7 +852,7 @@ public class InfoPanel : MonoBehaviour
             foreach (Bets x in gameHis.BetD)
             {
 
-                GameObject goHistory = Instantiate(BetDetailsItem) as GameObject;
+                GameObject goHistory = Instantiate(BetDetailsItem);
                 goHistory.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
                 string type = "";
                 if (x.seatNo.Length == 1)
@@ -883,7 +883,7 @@ public class InfoPanel : MonoBehaviour
             foreach (Bets x in gameHis.BetT)
             {
 
-                GameObject goHistory = Instantiate(BetDetailsItem) as GameObject;
+                GameObject goHistory = Instantiate(BetDetailsItem);
                 goHistory.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
                 string type = "";
                 if (x.seatNo.Length == 1)
@@ -914,7 +914,7 @@ public class InfoPanel : MonoBehaviour
 
             foreach (GroupBets x in gameHis.GroupBs)
             {
-                GameObject goHistory = Instantiate(BetDetailsItem) as GameObject;
+                GameObject goHistory = Instantiate(BetDetailsItem);
 
                 goHistory.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
 
@@ -1066,7 +1066,7 @@ public class InfoPanel : MonoBehaviour
         {
             if (x.gameId == Aptitude.GameController.Instance.spinID && !x.cancelled || (!x.claimed && !x.cancelled && x.winChips != 0) || showAllHistory)
             {
-                GameObject goHistory = Instantiate(gameHistoryPrefab) as GameObject;
+                GameObject goHistory = Instantiate(gameHistoryPrefab);
                 goHistory.transform.SetParent(gameHistoryCont.transform.GetChild(0).GetChild(0), false);
 
                 goHistory.transform.Find("TicketID").GetComponent<Text>().text = x.ticketId.ToString();
@@ -1633,7 +1633,7 @@ public class InfoPanel : MonoBehaviour
         resultCont.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
         foreach (ResultHistory x in resultHis)
         {
-            GameObject goHistory = Instantiate(resultPrefab) as GameObject;
+            GameObject goHistory = Instantiate(resultPrefab);
 
             goHistory.transform.SetParent(resultCont.transform.GetChild(0).GetChild(0), false);
 
