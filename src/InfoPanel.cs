@@ -979,7 +979,7 @@ public class InfoPanel : MonoBehaviour
             }
         }    
 
-        @singlesList.OrderBy(p=>Convert.ToInt32(p.seat)).ToList();
+        singlesList.OrderBy(p=>Convert.ToInt32(p.seat)).ToList();
         doublesList.OrderBy(p=>Convert.ToInt32(p.seat)).ToList();
         triplesList.OrderBy(p=>Convert.ToInt32(p.seat)).ToList();
 
