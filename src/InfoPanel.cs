@@ -308,24 +308,24 @@ public class InfoPanel : MonoBehaviour
 
     }
 
-    public List<Bets> sort(List<Bets> hello)
+    public List<Bets> sort(List<Bets> bets)
     {
-        Bets hi;
-        for (int i = 1; i <= hello.Count; i++)
+        Bets temp;
+        for (int i = 1; i <= bets.Count; i++)
         {
-            for (int j = 0; j < hello.Count - i; j++)
+            for (int j = 0; j < bets.Count - i; j++)
             {
-                int numI = int.Parse(hello[j].seatNo);
-                int numIplus = int.Parse(hello[j + 1].seatNo);
+                int numI = int.Parse(bets[j].seatNo);
+                int numIplus = int.Parse(bets[j + 1].seatNo);
                 if (numI > numIplus)
                 {
-                    hi = hello[j];
-                    hello[j] = hello[j + 1];
-                    hello[j + 1] = hi;
+                    temp = bets[j];
+                    bets[j] = bets[j + 1];
+                    bets[j + 1] = temp;
                 }
             }
         }
-        return hello;
+        return bets;
     }
 
     public void OnHistoryPressed()
