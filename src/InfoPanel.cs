@@ -331,27 +331,27 @@ public class InfoPanel : MonoBehaviour
     public void OnHistoryPressed()
     {
         System.DateTime epochStart = new System.DateTime(1970, 1, 1);
-        System.DateTime epochStart2 = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
-        System.TimeSpan s = epochStart2 - epochStart;
+        System.DateTime today = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
+        System.TimeSpan sinceEpoch = today - epochStart;
 
-        string t = s.TotalMilliseconds.ToString("####");
-        String u = s.TotalMilliseconds.ToString("####");
+        string fromDate = sinceEpoch.TotalMilliseconds.ToString("####");
+        String toDate = sinceEpoch.TotalMilliseconds.ToString("####");
 
-        if (t == "")
+        if (fromDate == "")
         { 
 
-            t = String.Format("{0:####}", s.TotalMilliseconds);
+            fromDate = String.Format("{0:####}", sinceEpoch.TotalMilliseconds);
 
         }
-        if (u == "")
+        if (toDate == "")
         {
-            u = String.Format("{0:####}", s.TotalMilliseconds);
+            toDate = String.Format("{0:####}", sinceEpoch.TotalMilliseconds);
 
         }
         
-        Debug.Log(t +" "+ u);
+        Debug.Log(fromDate +" "+ toDate);
        
-        String q = s.TotalMilliseconds.ToString("####");
+        String time = sinceEpoch.TotalMilliseconds.ToString("####");
         
         reportBtn.interactable = true;
         switch (UIManager.Instance.gameType)
@@ -360,7 +360,7 @@ public class InfoPanel : MonoBehaviour
                 historyLoadingPanel.SetActive(true);
 
 
-                string url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=TC1&fromDate=" + t + "&toDate="+ u + "&time="+q;
+                string url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=TC1&fromDate=" + fromDate + "&toDate="+ toDate + "&time="+time;
                 Debug.Log(url);
                 WWW www = new WWW(url);
 
@@ -381,7 +381,7 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.GameS2W:
                 historyLoadingPanel.SetActive(true);
 
-                string stw1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=STW1&fromDate="+t+"&toDate=" +u+"&time="+q;
+                string stw1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=STW1&fromDate="+fromDate+"&toDate=" +toDate+"&time="+time;
                 Debug.Log(stw1);
                 WWW www2 = new WWW(stw1);
 
@@ -398,7 +398,7 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.DOUBLE_CHANCE:
                 historyLoadingPanel.SetActive(true);
 
-                string dc1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=DC1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string dc1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=DC1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(dc1);
                 WWW www3 = new WWW(dc1);
 
@@ -420,7 +420,7 @@ public class InfoPanel : MonoBehaviour
                 reportBtn.GetComponent<Image>().sprite = NormalSprite;
                 AudioManager.Instance.PlayMusic(AudioManager.Music.CHIPS);
                 gameObject.SetActive(true);
-                string jj1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=JJ1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string jj1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=JJ1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(jj1);
                 WWW www4 = new WWW(jj1);
 
@@ -438,7 +438,7 @@ public class InfoPanel : MonoBehaviour
                 rulesTab.SetActive(false);
                 historyTab.SetActive(true);
 
-                string rt1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=RT1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string rt1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=RT1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(rt1);
                 WWW www5 = new WWW(rt1);
 
@@ -458,7 +458,7 @@ public class InfoPanel : MonoBehaviour
                 resultTab.SetActive(false);
                 reportTab.SetActive(false);
            
-                WWW www1 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=STW2&fromDate="+ t + "&toDate=" + u + "&time=" + q);
+                WWW www1 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=STW2&fromDate="+ fromDate + "&toDate=" + toDate + "&time=" + time);
                 
                 StartCoroutine(loadData(www1));
                 break;
@@ -476,7 +476,7 @@ public class InfoPanel : MonoBehaviour
                 resultTab.SetActive(false);
                 reportTab.SetActive(false);
 
-                WWW wwwLC12 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate="+ t + "&toDate=" + u + "&time=" + q);
+                WWW wwwLC12 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate="+ fromDate + "&toDate=" + toDate + "&time=" + time);
                 StartCoroutine(loadData(wwwLC12));
                 break;
             default:
