@@ -362,10 +362,8 @@ public class InfoPanel : MonoBehaviour
 
                 string url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=TC1&fromDate=" + fromDate + "&toDate="+ toDate + "&time="+time;
                 Debug.Log(url);
-                WWW www = new WWW(url);
 
-
-                StartCoroutine(loadData(www));
+                StartCoroutine(loadData(new WWW(url)));
 
 
                 historyBtn.GetComponent<Image>().sprite = PressedSprite;
@@ -383,9 +381,7 @@ public class InfoPanel : MonoBehaviour
 
                 string stw1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=STW1&fromDate="+fromDate+"&toDate=" +toDate+"&time="+time;
                 Debug.Log(stw1);
-                WWW www2 = new WWW(stw1);
-
-                StartCoroutine(loadData(www2));
+                StartCoroutine(loadData(new WWW(stw1)));
 
                 historyBtn.GetComponent<Image>().sprite = PressedSprite;
                 rulesBtn.GetComponent<Image>().sprite = NormalSprite;
@@ -400,9 +396,7 @@ public class InfoPanel : MonoBehaviour
 
                 string dc1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=DC1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(dc1);
-                WWW www3 = new WWW(dc1);
-
-                StartCoroutine(loadData(www3));
+                StartCoroutine(loadData(new WWW(dc1)));
 
                 historyBtn.GetComponent<Image>().sprite = PressedSprite;
                 rulesBtn.GetComponent<Image>().sprite = NormalSprite;
@@ -422,9 +416,7 @@ public class InfoPanel : MonoBehaviour
                 gameObject.SetActive(true);
                 string jj1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=JJ1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(jj1);
-                WWW www4 = new WWW(jj1);
-
-                StartCoroutine(loadData(www4));
+                StartCoroutine(loadData(new WWW(jj1)));
 
                 break;
             case UIManager.GameType.RT1:
@@ -440,9 +432,7 @@ public class InfoPanel : MonoBehaviour
 
                 string rt1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=RT1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(rt1);
-                WWW www5 = new WWW(rt1);
-
-                StartCoroutine(loadData(www5));
+                StartCoroutine(loadData(new WWW(rt1)));
                 break;
                 
         case UIManager.GameType.GameS2W2:
@@ -458,9 +448,7 @@ public class InfoPanel : MonoBehaviour
                 resultTab.SetActive(false);
                 reportTab.SetActive(false);
            
-                WWW www1 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=STW2&fromDate="+ fromDate + "&toDate=" + toDate + "&time=" + time);
-                
-                StartCoroutine(loadData(www1));
+                StartCoroutine(loadData(new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=STW2&fromDate="+ fromDate + "&toDate=" + toDate + "&time=" + time)));
                 break;
 
             case UIManager.GameType.LC12:
@@ -476,8 +464,7 @@ public class InfoPanel : MonoBehaviour
                 resultTab.SetActive(false);
                 reportTab.SetActive(false);
 
-                WWW wwwLC12 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate="+ fromDate + "&toDate=" + toDate + "&time=" + time);
-                StartCoroutine(loadData(wwwLC12));
+                StartCoroutine(loadData(new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate="+ fromDate + "&toDate=" + toDate + "&time=" + time)));
                 break;
             default:
                 break;
@@ -531,10 +518,8 @@ public class InfoPanel : MonoBehaviour
                     break;
             }
 
-            WWW www2 = new WWW(url);
 
-
-            StartCoroutine(loadData(www2));
+            StartCoroutine(loadData(new WWW(url)));
 
         }
         else {
@@ -577,8 +562,7 @@ public class InfoPanel : MonoBehaviour
                     break;
             }
 
-            WWW www = new WWW(url);
-            StartCoroutine(loadResult(www));
+            StartCoroutine(loadResult(new WWW(url)));
         }
     }
 
@@ -664,9 +648,7 @@ public class InfoPanel : MonoBehaviour
                 break;
         }
 
-        WWW www = new WWW(url);
-
-        StartCoroutine(loadResult(www));
+        StartCoroutine(loadResult(new WWW(url)));
         reportBtn.interactable = true;
         rulesBtn.GetComponent<Image>().sprite = NormalSprite;
         historyBtn.GetComponent<Image>().sprite = NormalSprite;
