@@ -484,37 +484,37 @@ public class InfoPanel : MonoBehaviour
             string datefrom = gameHistory1.date;
             string dateto = gameHistory2.date;
             System.DateTime epochStart = new System.DateTime(1970, 1, 1);
-            System.TimeSpan s = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) - epochStart;
+            System.TimeSpan sinceEpoch = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) - epochStart;
 
-            String x = s.TotalMilliseconds.ToString("####");
+            String time = sinceEpoch.TotalMilliseconds.ToString("####");
            
-            String w = serverUrl + "/gamedata/printerGameResultREST/";
+            String restUrl = serverUrl + "/gamedata/printerGameResultREST/";
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.LC12:
-                    url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + time;
                     break;
                 case UIManager.GameType.GameS2W2:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + time;
                     break;
 				case UIManager.GameType.RT1:
 				case UIManager.GameType.RT2:
 				case UIManager.GameType.RT3:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + time;
                     break;
                 case UIManager.GameType.TRIPLE_CHANCE:
                 default:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=TC1&fromDate="+ datefrom + "&toDate="+dateto+"&time="+x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=TC1&fromDate="+ datefrom + "&toDate="+dateto+"&time="+time;
                     break;
                 case UIManager.GameType.GameS2W:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=STW1&fromDate="+ datefrom + "&toDate="+dateto+"&time="+x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=STW1&fromDate="+ datefrom + "&toDate="+dateto+"&time="+time;
 
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + datefrom + "&toDate=" + dateto + "&time="+x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + datefrom + "&toDate=" + dateto + "&time="+time;
                     break;
                 case UIManager.GameType.GameJJ:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + time;
                     break;
             }
 
@@ -530,33 +530,33 @@ public class InfoPanel : MonoBehaviour
             resultCalendar.transform.GetChild(0).gameObject.SetActive(false);
             
             DateTime timeUtc = DateTime.UtcNow;
-            string x = timeUtc.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+            string time = timeUtc.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
                       
 
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.TRIPLE_CHANCE:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.GameS2W:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.GameS2W2:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.GameJJ:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.LC12:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + date + "&toDate=" + date + "&time=" + time;
                     break;
                 case UIManager.GameType.RT1:
                 case UIManager.GameType.RT2:
                 case UIManager.GameType.RT3:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + date + "&toDate=" + date + "&time=" + time;
                     break;
                 default:
                     break;
@@ -618,33 +618,33 @@ public class InfoPanel : MonoBehaviour
 
         String url;
         DateTime timeUtc = DateTime.UtcNow;
-        string x = timeUtc.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+        string time = timeUtc.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
         switch (UIManager.Instance.gameType)
         {
             case UIManager.GameType.RT1:
             case UIManager.GameType.RT2:
             case UIManager.GameType.RT3:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&time="+time;
                 break;
             case UIManager.GameType.TRIPLE_CHANCE:
             default:
                 buttonBG.transform.position = resultBtn.transform.position;
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&time="+time;
                 break;
             case UIManager.GameType.GameS2W:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&time="+time;
                 break;
             case UIManager.GameType.DOUBLE_CHANCE:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&time="+time;
                 break;
             case UIManager.GameType.GameJJ:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&time="+time;
                 break;
             case UIManager.GameType.GameS2W2:
                 url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2";
                 break;
             case UIManager.GameType.LC12:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&time="+time;
                 break;
         }
 
