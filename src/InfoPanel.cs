@@ -591,18 +591,18 @@ public class InfoPanel : MonoBehaviour
         for (int i = 0; i < load.Count; i++)
         {
             string time = (string)load[i]["spinTime"];
-            String num = (string)load[i]["luckyNo"];
+            String luckyNo = (string)load[i]["luckyNo"];
             int bonus = (int)load[i]["bonusSpinVal"];
-            String x = "";
+            String multiplier = "";
             if (bonus == 1)
             {
-                x = "N";
+                multiplier = "N";
             }
             else
             {
-                x = bonus + "X";
+                multiplier = bonus + "X";
             }
-            ResultHistory r = new ResultHistory(time,  num,x);
+            ResultHistory r = new ResultHistory(time,  luckyNo,multiplier);
             resulthistory.Add(r);
         }
         PrepareResultHistory();
