@@ -293,12 +293,10 @@ public class InfoPanel : MonoBehaviour
                 string seatNo = (string)load[i]["groupBets"][m]["seatNo"];
                 int chips = (int)load[i]["groupBets"][m]["chips"];
                 double prize = (double)load[i]["groupBets"][m]["prize"];
-                GroupBets groups = new GroupBets(group, seatNo, chips, prize);
-                g.Add(groups);
+                g.Add(new GroupBets(group, seatNo, chips, prize));
             }
 
-            GameHistory g1 = new GameHistory(id, playedChips, winChips, claimed, ticketId, betS, betD, betT, LuckyNo, bonusSpinVal, SpinTime, ticketTime, canceled, comm,g);
-            GameController.Instance.gameHistoryList.Add(g1);
+            GameController.Instance.gameHistoryList.Add(new GameHistory(id, playedChips, winChips, claimed, ticketId, betS, betD, betT, LuckyNo, bonusSpinVal, SpinTime, ticketTime, canceled, comm,g));
 
 
 
@@ -602,8 +600,7 @@ public class InfoPanel : MonoBehaviour
             {
                 multiplier = bonus + "X";
             }
-            ResultHistory r = new ResultHistory(time,  luckyNo,multiplier);
-            resulthistory.Add(r);
+            resulthistory.Add(new ResultHistory(time,  luckyNo,multiplier));
         }
         PrepareResultHistory();
 
