@@ -286,17 +286,17 @@ public class InfoPanel : MonoBehaviour
             sort(betS);
             sort(betD);
             sort(betT);
-            List<GroupBets> g = new List<GroupBets>();
+            List<GroupBets> groupBets = new List<GroupBets>();
             for (int m = 0; m < load[i]["groupBets"].Count; m++)
             {
                 string group = (string)load[i]["groupBets"][m]["group"];
                 string seatNo = (string)load[i]["groupBets"][m]["seatNo"];
                 int chips = (int)load[i]["groupBets"][m]["chips"];
                 double prize = (double)load[i]["groupBets"][m]["prize"];
-                g.Add(new GroupBets(group, seatNo, chips, prize));
+                groupBets.Add(new GroupBets(group, seatNo, chips, prize));
             }
 
-            GameController.Instance.gameHistoryList.Add(new GameHistory(id, playedChips, winChips, claimed, ticketId, betS, betD, betT, LuckyNo, bonusSpinVal, SpinTime, ticketTime, canceled, comm,g));
+            GameController.Instance.gameHistoryList.Add(new GameHistory(id, playedChips, winChips, claimed, ticketId, betS, betD, betT, LuckyNo, bonusSpinVal, SpinTime, ticketTime, canceled, comm,groupBets));
 
 
 
