@@ -170,10 +170,10 @@ public class InfoPanel : MonoBehaviour
 
     }
 
-    private string jsonData(WWW url)
+    private string jsonData(WWW www)
     {
-        if (url.isDone)
-            return url.text;
+        if (www.isDone)
+            return www.text;
         else
             return "not loaded";
     }
@@ -190,22 +190,22 @@ public class InfoPanel : MonoBehaviour
 
     }
 
-    IEnumerator loadData(WWW url)
+    IEnumerator loadData(WWW www)
     {
-        Debug.Log(url.url);
-        while (!url.isDone)
+        Debug.Log(www.url);
+        while (!www.isDone)
         {
             yield return null;
         }
 
-        if (!string.IsNullOrEmpty(url.error))
+        if (!string.IsNullOrEmpty(www.error))
         {
-            url.Dispose();
+            www.Dispose();
             historyLoadingPanel.SetActive(false);
             yield break;
         }
-        data = jsonData(url);
-        url.Dispose();
+        data = jsonData(www);
+        www.Dispose();
 
         JsonData load = JsonMapper.ToObject(data);
         GameController.Instance.gameHistoryList.Clear();
@@ -564,24 +564,24 @@ public class InfoPanel : MonoBehaviour
         }
     }
 
-    IEnumerator loadResult(WWW url)
+    IEnumerator loadResult(WWW www)
     {
-        while (!url.isDone)
+        while (!www.isDone)
         {
             yield return null;
         }
-        Debug.Log(url.url);
+        Debug.Log(www.url);
 
-        if (!string.IsNullOrEmpty(url.error))
+        if (!string.IsNullOrEmpty(www.error))
         {
-            url.Dispose();
+            www.Dispose();
             resultLoadingPanel.SetActive(false);
             yield break;
         }
         resulthistory.Clear();
 
-        data = jsonData(url);
-        url.Dispose();
+        data = jsonData(www);
+        www.Dispose();
 
         JsonData load = JsonMapper.ToObject(data);
 
