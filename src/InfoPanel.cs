@@ -776,9 +776,9 @@ public class InfoPanel : MonoBehaviour
 
             Vector2 prefabSize = new Vector2(644f, 50f);
             List<GameObject> betDetailsItems = new List<GameObject>();
-            List<GameHistory> l = GameController.Instance.gameHistoryList;
+            List<GameHistory> historyList = GameController.Instance.gameHistoryList;
             GameHistory gameHis = null;
-            foreach (GameHistory x in l)
+            foreach (GameHistory x in historyList)
             {
                 if (x.ticketId == int.Parse(selectedTicket))
                 {
