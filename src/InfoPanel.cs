@@ -1469,11 +1469,11 @@ public class InfoPanel : MonoBehaviour
         historyLoadingPanel.SetActive(false);
     }
 
-    private Sprite LC12ResultProcess(string data1)
+    private Sprite LC12ResultProcess(string result)
     {
         int number = 0;
 
-        switch (data1)
+        switch (result)
         {
 
 
@@ -1647,12 +1647,12 @@ public class InfoPanel : MonoBehaviour
 
     }
 
-    Sprite JJResultProcess(string d){
+    Sprite JJResultProcess(string result){
         string generatedD = "";
         string generatedS = "";
-        Sprite ss = null;
-        if(d.Length == 2){
-            string part1 = d.Substring(0,1);
+        Sprite sprite = null;
+        if(result.Length == 2){
+            string part1 = result.Substring(0,1);
             switch (part1)
             {
                 case "0":generatedD = "J"; break;
@@ -1660,7 +1660,7 @@ public class InfoPanel : MonoBehaviour
                 case "2":generatedD = "K"; break;
                 default: break;
             }
-            part1 = d.Substring(1, 1);
+            part1 = result.Substring(1, 1);
             switch (part1)
             {
                 case "0" : generatedS = "H"; break;
@@ -1673,11 +1673,11 @@ public class InfoPanel : MonoBehaviour
             foreach (Sprite x in resultImages)
             {
                 if (x.name == generatedD + generatedS)
-                    ss = x;
+                    sprite = x;
             }
 
         }
-        return ss;
+        return sprite;
     }
     void OnDestroy()
     {
