@@ -1523,10 +1523,9 @@ public class InfoPanel : MonoBehaviour
                     {
                         if ((x.winChips > 0) && !x.claimed && !x.cancelled)
                         {
-                            string s = x.ticketId.ToString();
                             SFSObject sfsO = new SFSObject();
                             sfsO.PutUtfString("cmd", "claim_ticket");
-                            sfsO.PutLong("ticket_id", Convert.ToInt64(s));
+                            sfsO.PutLong("ticket_id", Convert.ToInt64(x.ticketId.ToString()));
 
                             Aptitude.SFSConnect.Instance.SendExtensionRequest("PRINTER_CLAIM_TICKET", sfsO);
                         }
