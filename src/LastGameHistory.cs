@@ -12,8 +12,7 @@ public class LastGameHistory : MonoBehaviour
 
     public void SetData(string time, int betAmt, int winAmt, string spin)
     {
-        string format = "ddd MMM dd HH:mm:ss CEST yyyy";
-        timeTxt.text = DateTime.ParseExact(time, new[] { format, "ddd MMM dd HH:mm:ss CET yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None).ToString("MM/dd/yyyy HH:mm:ss");
+        timeTxt.text = DateTime.ParseExact(time, new[] { "ddd MMM dd HH:mm:ss CEST yyyy", "ddd MMM dd HH:mm:ss CET yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None).ToString("MM/dd/yyyy HH:mm:ss");
         betAmtTxt.text = betAmt.ToString();
         winAmtTxt.text = winAmt.ToString();
         spinTxt.text = spin;
