@@ -172,7 +172,7 @@ public class Report : MonoBehaviour
                     
                     gId = gameId.ToString();
 
-                    stockzPoint = (double)(double)tempList[i][j]["stokezPoints"];
+                    stockzPoint = (double)tempList[i][j]["stokezPoints"];
                     string agent = (string)tempList[i][j]["agent"];
                     switch (gameName)
                     {
@@ -256,7 +256,7 @@ public class Report : MonoBehaviour
                     deviceType = (string)tempList[i][j]["deviceType"];
 
                     gId = gameId.ToString();
-                    stockzPoint = (double)(double)tempList[i][j]["stokezPoints"];
+                    stockzPoint = (double)tempList[i][j]["stokezPoints"];
                     switch (gameName)
                     {
                         case "Play Jeeto":
