@@ -217,21 +217,21 @@ public class Report : MonoBehaviour
 
                     for (int k = 0; k < tempList[i][j]["bets"].Count; k++)
                     {
-                        string seatN = (string)tempList[i][j]["bets"][k]["seatNo"];
-                        int chIps = (int)tempList[i][j]["bets"][k]["chips"];
-                        int pRize = (int)tempList[i][j]["bets"][k]["prize"];
-                        Bets b = new Bets(seatN, chIps, pRize);
-                        if (seatN.Length == 1)
+                        string seatNo = (string)tempList[i][j]["bets"][k]["seatNo"];
+                        int chips = (int)tempList[i][j]["bets"][k]["chips"];
+                        int prize = (int)tempList[i][j]["bets"][k]["prize"];
+                        Bets seatBet = new Bets(seatNo, chips, prize);
+                        if (seatNo.Length == 1)
                         {
-                            BetS.Add(b);
+                            BetS.Add(seatBet);
                         }
-                        else if (seatN.Length == 2)
+                        else if (seatNo.Length == 2)
                         {
-                            BetD.Add(b);
+                            BetD.Add(seatBet);
                         }
-                        else if (seatN.Length == 3)
+                        else if (seatNo.Length == 3)
                         {
-                            BetT.Add(b);
+                            BetT.Add(seatBet);
                         }
 
                     }
