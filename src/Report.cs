@@ -488,21 +488,21 @@ public class Report : MonoBehaviour
                  "\n";
     }
 
-    public List<Bets> Sort(List<Bets> a)
+    public List<Bets> Sort(List<Bets> bets)
     {
-        for (int i = 1; i <= a.Count; i++)
+        for (int i = 1; i <= bets.Count; i++)
         {
-            for (int j = 0; j < (a.Count - i); j++)
+            for (int j = 0; j < (bets.Count - i); j++)
             {
-                if (ParseStrin(a[j].seatNo) > ParseStrin(a[j + 1].seatNo))
+                if (ParseStrin(bets[j].seatNo) > ParseStrin(bets[j + 1].seatNo))
                 {
-                    Bets temp = a[j];
-                    a[j] = a[j + 1];
-                    a[j + 1] = temp;
+                    Bets temp = bets[j];
+                    bets[j] = bets[j + 1];
+                    bets[j + 1] = temp;
                 }
             }
         }
-        return a;
+        return bets;
     }
 
 
