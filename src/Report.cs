@@ -92,10 +92,10 @@ public class Report : MonoBehaviour
         gameSummary.Clear();
         UIManager.Instance.infoPanel.GetComponent<InfoPanel>().reportBtn.interactable = false;
 
-        DateTime d = new DateTime(1970, 1, 1);
-        TimeSpan l = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) - d;
-        string fromDate = l.TotalMilliseconds.ToString("####");
-        string toDate = l.TotalMilliseconds.ToString("####");
+        DateTime epochStart = new DateTime(1970, 1, 1);
+        TimeSpan sinceEpoch = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) - epochStart;
+        string fromDate = sinceEpoch.TotalMilliseconds.ToString("####");
+        string toDate = sinceEpoch.TotalMilliseconds.ToString("####");
         
         string Url = InfoPanel.serverUrl + "/calsara/gameHistoryREST/playerGames?username=" + GameController.Instance.userName + "&fromDate=" + fromDate + "&toDate="+ toDate; 
 
