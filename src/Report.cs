@@ -104,8 +104,7 @@ public class Report : MonoBehaviour
             Url = InfoPanel.serverUrl + "/calsara/gameHistoryREST/playerGames?username=" + GameController.Instance.userName + "&fromDate=" + fromDate + "&toDate=" + toDate;
         }
 
-            WWW url = new WWW(Url);
-        StartCoroutine(loadData(url));
+        StartCoroutine(loadData(new WWW(Url)));
     }
 
     string jsonDataParse(WWW url)
@@ -468,8 +467,7 @@ public class Report : MonoBehaviour
         string fDate = gameHistory0.date;
         string tDate = gameHistory1.date;
 
-        WWW url = new WWW(Url + "playerGames?username=" + GameController.Instance.userName + "&fromDate="+ fDate + "&toDate="+tDate);
-        StartCoroutine(loadData(url));
+        StartCoroutine(loadData(new WWW(Url + "playerGames?username=" + GameController.Instance.userName + "&fromDate="+ fDate + "&toDate="+tDate)));
     }
 
     public void PrintReport()
