@@ -107,32 +107,32 @@ public class Report : MonoBehaviour
         StartCoroutine(loadData(new WWW(Url)));
     }
 
-    string jsonDataParse(WWW url)
+    string jsonDataParse(WWW www)
     {
-        if(url.isDone)
+        if(www.isDone)
         {
-            return url.text;
+            return www.text;
         }
         else
         {
             return "not loaded";
         }
     }
-    IEnumerator loadData(WWW url)
+    IEnumerator loadData(WWW www)
     {
-        while (!url.isDone)
+        while (!www.isDone)
         {
             yield return null;
         }
-        if (!string.IsNullOrEmpty(url.error))
+        if (!string.IsNullOrEmpty(www.error))
         {
-            url.Dispose();
+            www.Dispose();
             UIManager.Instance.infoPanel.GetComponent<InfoPanel>().reportBtn.interactable = true;
             yield break;
         }
-        data = jsonDataParse(url);
-        Debug.Log(url.url);
-        url.Dispose();
+        data = jsonDataParse(www);
+        Debug.Log(www.url);
+        www.Dispose();
 
         int playPoint;
         int winPoint;
@@ -346,21 +346,21 @@ public class Report : MonoBehaviour
 
             Debug.Log(URL);
 
-            WWW url = new WWW(URL);
+            WWW www = new WWW(URL);
 
-            while (!url.isDone)
+            while (!www.isDone)
             {
                 yield return null;
             }
 
-            if (!string.IsNullOrEmpty(url.error))
+            if (!string.IsNullOrEmpty(www.error))
             {
-                url.Dispose();
+                www.Dispose();
                 UIManager.Instance.infoPanel.GetComponent<InfoPanel>().reportBtn.interactable = true;
                 yield break;
             }
-            data = jsonDataParse(url);
-            url.Dispose();
+            data = jsonDataParse(www);
+            www.Dispose();
 
             JsonData tempList = JsonMapper.ToObject(data);
 
