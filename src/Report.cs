@@ -237,8 +237,7 @@ public class Report : MonoBehaviour
                     Sort(BetS);
                     Sort(BetD);
                     Sort(BetT);
-                    GameSummaryC currHistory = new GameSummaryC(gameName, deviceType, gId, playPoint, winPoint, claimed, ticketId, BetS, BetD, BetT, luckyNo, powerStar, spinTime, ticketTime,cancelled,stockzPoint);
-                    gameSummary.Add(currHistory);
+                    gameSummary.Add(new GameSummaryC(gameName, deviceType, gId, playPoint, winPoint, claimed, ticketId, BetS, BetD, BetT, luckyNo, powerStar, spinTime, ticketTime,cancelled,stockzPoint));
                 }
             }
             else if (i == 1)
@@ -300,8 +299,7 @@ public class Report : MonoBehaviour
                     Sort(BetS);
                     Sort(BetD);
                     Sort(BetT);
-                    GameSummaryC currHistory = new GameSummaryC(gameName, deviceType, gId, playPoint, winPoint, claimed, ticketId, BetS, BetD, BetT, luckyNo, powerStar, spinTime, ticketTime, cancelled, stockzPoint);
-                    gameSummary.Add(currHistory);
+                    gameSummary.Add(new GameSummaryC(gameName, deviceType, gId, playPoint, winPoint, claimed, ticketId, BetS, BetD, BetT, luckyNo, powerStar, spinTime, ticketTime, cancelled, stockzPoint));
                 }
             }
         }
@@ -400,8 +398,7 @@ public class Report : MonoBehaviour
                         gId = first1 + "JJ" + last1;
                         break;
                 }
-                GameSummaryC currHistory = new GameSummaryC("gameName", "deviceType", gId, playPoint, winPoint, false, 0, BetS, BetD, BetT, "LN", 1, "drawTime", "ticketTime", false, 0);
-                gameSummary.Add(currHistory);
+                gameSummary.Add(new GameSummaryC("gameName", "deviceType", gId, playPoint, winPoint, false, 0, BetS, BetD, BetT, "LN", 1, "drawTime", "ticketTime", false, 0));
 
             }
             repeat++;
