@@ -991,8 +991,7 @@ public class InfoPanel : MonoBehaviour
     void PrepareGameHistory()
     {
         ClearGameHistory(gameHistoryCont);
-        GameController gci = GameController.Instance;
-        PopulateGameHistory(gci.gameHistoryList.ToList<GameHistory>());
+        PopulateGameHistory(GameController.Instance.gameHistoryList.ToList<GameHistory>());
 
     }
 
