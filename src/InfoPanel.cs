@@ -170,10 +170,10 @@ public class InfoPanel : MonoBehaviour
 
     }
 
-    private string jsonData(WWW url)
+    private string jsonData(WWW www)
     {
-        if (url.isDone)
-            return url.text;
+        if (www.isDone)
+            return www.text;
         else
             return "not loaded";
     }
@@ -190,22 +190,22 @@ public class InfoPanel : MonoBehaviour
 
     }
 
-    IEnumerator loadData(WWW url)
+    IEnumerator loadData(WWW www)
     {
-        Debug.Log(url.url);
-        while (!url.isDone)
+        Debug.Log(www.url);
+        while (!www.isDone)
         {
             yield return null;
         }
 
-        if (!string.IsNullOrEmpty(url.error))
+        if (!string.IsNullOrEmpty(www.error))
         {
-            url.Dispose();
+            www.Dispose();
             historyLoadingPanel.SetActive(false);
             yield break;
         }
-        data = jsonData(url);
-        url.Dispose();
+        data = jsonData(www);
+        www.Dispose();
 
         JsonData load = JsonMapper.ToObject(data);
         GameController.Instance.gameHistoryList.Clear();
@@ -286,19 +286,17 @@ public class InfoPanel : MonoBehaviour
             sort(betS);
             sort(betD);
             sort(betT);
-            List<GroupBets> g = new List<GroupBets>();
+            List<GroupBets> groupBets = new List<GroupBets>();
             for (int m = 0; m < load[i]["groupBets"].Count; m++)
             {
                 string group = (string)load[i]["groupBets"][m]["group"];
                 string seatNo = (string)load[i]["groupBets"][m]["seatNo"];
                 int chips = (int)load[i]["groupBets"][m]["chips"];
                 double prize = (double)load[i]["groupBets"][m]["prize"];
-                GroupBets groups = new GroupBets(group, seatNo, chips, prize);
-                g.Add(groups);
+                groupBets.Add(new GroupBets(group, seatNo, chips, prize));
             }
 
-            GameHistory g1 = new GameHistory(id, playedChips, winChips, claimed, ticketId, betS, betD, betT, LuckyNo, bonusSpinVal, SpinTime, ticketTime, canceled, comm,g);
-            GameController.Instance.gameHistoryList.Add(g1);
+            GameController.Instance.gameHistoryList.Add(new GameHistory(id, playedChips, winChips, claimed, ticketId, betS, betD, betT, LuckyNo, bonusSpinVal, SpinTime, ticketTime, canceled, comm,groupBets));
 
 
 
@@ -308,50 +306,50 @@ public class InfoPanel : MonoBehaviour
 
     }
 
-    public List<Bets> sort(List<Bets> hello)
+    public List<Bets> sort(List<Bets> bets)
     {
-        Bets hi;
-        for (int i = 1; i <= hello.Count; i++)
+        Bets temp;
+        for (int i = 1; i <= bets.Count; i++)
         {
-            for (int j = 0; j < hello.Count - i; j++)
+            for (int j = 0; j < bets.Count - i; j++)
             {
-                int numI = int.Parse(hello[j].seatNo);
-                int numIplus = int.Parse(hello[j + 1].seatNo);
+                int numI = int.Parse(bets[j].seatNo);
+                int numIplus = int.Parse(bets[j + 1].seatNo);
                 if (numI > numIplus)
                 {
-                    hi = hello[j];
-                    hello[j] = hello[j + 1];
-                    hello[j + 1] = hi;
+                    temp = bets[j];
+                    bets[j] = bets[j + 1];
+                    bets[j + 1] = temp;
                 }
             }
         }
-        return hello;
+        return bets;
     }
 
     public void OnHistoryPressed()
     {
         System.DateTime epochStart = new System.DateTime(1970, 1, 1);
-        System.DateTime epochStart2 = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
-        System.TimeSpan s = epochStart2 - epochStart;
+        System.DateTime today = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
+        System.TimeSpan sinceEpoch = today - epochStart;
 
-        string t = s.TotalMilliseconds.ToString("####");
-        String u = s.TotalMilliseconds.ToString("####");
+        string fromDate = sinceEpoch.TotalMilliseconds.ToString("####");
+        String toDate = sinceEpoch.TotalMilliseconds.ToString("####");
 
-        if (t == "")
+        if (fromDate == "")
         { 
 
-            t = String.Format("{0:####}", s.TotalMilliseconds);
+            fromDate = String.Format("{0:####}", sinceEpoch.TotalMilliseconds);
 
         }
-        if (u == "")
+        if (toDate == "")
         {
-            u = String.Format("{0:####}", s.TotalMilliseconds);
+            toDate = String.Format("{0:####}", sinceEpoch.TotalMilliseconds);
 
         }
         
-        Debug.Log(t +" "+ u);
+        Debug.Log(fromDate +" "+ toDate);
        
-        String q = s.TotalMilliseconds.ToString("####");
+        String time = sinceEpoch.TotalMilliseconds.ToString("####");
         
         reportBtn.interactable = true;
         switch (UIManager.Instance.gameType)
@@ -360,12 +358,10 @@ public class InfoPanel : MonoBehaviour
                 historyLoadingPanel.SetActive(true);
 
 
-                string url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=TC1&fromDate=" + t + "&toDate="+ u + "&time="+q;
+                string url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=TC1&fromDate=" + fromDate + "&toDate="+ toDate + "&time="+time;
                 Debug.Log(url);
-                WWW www = new WWW(url);
 
-
-                StartCoroutine(loadData(www));
+                StartCoroutine(loadData(new WWW(url)));
 
 
                 historyBtn.GetComponent<Image>().sprite = PressedSprite;
@@ -381,11 +377,9 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.GameS2W:
                 historyLoadingPanel.SetActive(true);
 
-                string stw1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=STW1&fromDate="+t+"&toDate=" +u+"&time="+q;
+                string stw1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=STW1&fromDate="+fromDate+"&toDate=" +toDate+"&time="+time;
                 Debug.Log(stw1);
-                WWW www2 = new WWW(stw1);
-
-                StartCoroutine(loadData(www2));
+                StartCoroutine(loadData(new WWW(stw1)));
 
                 historyBtn.GetComponent<Image>().sprite = PressedSprite;
                 rulesBtn.GetComponent<Image>().sprite = NormalSprite;
@@ -398,11 +392,9 @@ public class InfoPanel : MonoBehaviour
             case UIManager.GameType.DOUBLE_CHANCE:
                 historyLoadingPanel.SetActive(true);
 
-                string dc1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=DC1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string dc1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=DC1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(dc1);
-                WWW www3 = new WWW(dc1);
-
-                StartCoroutine(loadData(www3));
+                StartCoroutine(loadData(new WWW(dc1)));
 
                 historyBtn.GetComponent<Image>().sprite = PressedSprite;
                 rulesBtn.GetComponent<Image>().sprite = NormalSprite;
@@ -420,11 +412,9 @@ public class InfoPanel : MonoBehaviour
                 reportBtn.GetComponent<Image>().sprite = NormalSprite;
                 AudioManager.Instance.PlayMusic(AudioManager.Music.CHIPS);
                 gameObject.SetActive(true);
-                string jj1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=JJ1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string jj1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=JJ1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(jj1);
-                WWW www4 = new WWW(jj1);
-
-                StartCoroutine(loadData(www4));
+                StartCoroutine(loadData(new WWW(jj1)));
 
                 break;
             case UIManager.GameType.RT1:
@@ -438,11 +428,9 @@ public class InfoPanel : MonoBehaviour
                 rulesTab.SetActive(false);
                 historyTab.SetActive(true);
 
-                string rt1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=RT1&fromDate=" + t + "&toDate=" + u + "&time=" + q;
+                string rt1 = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&gameName=RT1&fromDate=" + fromDate + "&toDate=" + toDate + "&time=" + time;
                 Debug.Log(rt1);
-                WWW www5 = new WWW(rt1);
-
-                StartCoroutine(loadData(www5));
+                StartCoroutine(loadData(new WWW(rt1)));
                 break;
                 
         case UIManager.GameType.GameS2W2:
@@ -458,9 +446,7 @@ public class InfoPanel : MonoBehaviour
                 resultTab.SetActive(false);
                 reportTab.SetActive(false);
            
-                WWW www1 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=STW2&fromDate="+ t + "&toDate=" + u + "&time=" + q);
-                
-                StartCoroutine(loadData(www1));
+                StartCoroutine(loadData(new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=STW2&fromDate="+ fromDate + "&toDate=" + toDate + "&time=" + time)));
                 break;
 
             case UIManager.GameType.LC12:
@@ -476,8 +462,7 @@ public class InfoPanel : MonoBehaviour
                 resultTab.SetActive(false);
                 reportTab.SetActive(false);
 
-                WWW wwwLC12 = new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate="+ t + "&toDate=" + u + "&time=" + q);
-                StartCoroutine(loadData(wwwLC12));
+                StartCoroutine(loadData(new WWW(serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate="+ fromDate + "&toDate=" + toDate + "&time=" + time)));
                 break;
             default:
                 break;
@@ -497,44 +482,42 @@ public class InfoPanel : MonoBehaviour
             string datefrom = gameHistory1.date;
             string dateto = gameHistory2.date;
             System.DateTime epochStart = new System.DateTime(1970, 1, 1);
-            System.TimeSpan s = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) - epochStart;
+            System.TimeSpan sinceEpoch = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) - epochStart;
 
-            String x = s.TotalMilliseconds.ToString("####");
+            String time = sinceEpoch.TotalMilliseconds.ToString("####");
            
-            String w = serverUrl + "/gamedata/printerGameResultREST/";
+            String restUrl = serverUrl + "/gamedata/printerGameResultREST/";
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.LC12:
-                    url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/index?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + time;
                     break;
                 case UIManager.GameType.GameS2W2:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + time;
                     break;
 				case UIManager.GameType.RT1:
 				case UIManager.GameType.RT2:
 				case UIManager.GameType.RT3:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + time;
                     break;
                 case UIManager.GameType.TRIPLE_CHANCE:
                 default:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=TC1&fromDate="+ datefrom + "&toDate="+dateto+"&time="+x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=TC1&fromDate="+ datefrom + "&toDate="+dateto+"&time="+time;
                     break;
                 case UIManager.GameType.GameS2W:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=STW1&fromDate="+ datefrom + "&toDate="+dateto+"&time="+x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=STW1&fromDate="+ datefrom + "&toDate="+dateto+"&time="+time;
 
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + datefrom + "&toDate=" + dateto + "&time="+x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + datefrom + "&toDate=" + dateto + "&time="+time;
                     break;
                 case UIManager.GameType.GameJJ:
-                    url = w + "index?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + x;
+                    url = restUrl + "index?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + datefrom + "&toDate=" + dateto + "&time=" + time;
                     break;
             }
 
-            WWW www2 = new WWW(url);
 
-
-            StartCoroutine(loadData(www2));
+            StartCoroutine(loadData(new WWW(url)));
 
         }
         else {
@@ -545,61 +528,60 @@ public class InfoPanel : MonoBehaviour
             resultCalendar.transform.GetChild(0).gameObject.SetActive(false);
             
             DateTime timeUtc = DateTime.UtcNow;
-            string x = timeUtc.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+            string time = timeUtc.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
                       
 
             switch (UIManager.Instance.gameType)
             {
                 case UIManager.GameType.TRIPLE_CHANCE:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.GameS2W:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.GameS2W2:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.DOUBLE_CHANCE:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.GameJJ:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + date + "&toDate=" + date + "&time="+x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&fromDate=" + date + "&toDate=" + date + "&time="+time;
                     break;
                 case UIManager.GameType.LC12:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&fromDate=" + date + "&toDate=" + date + "&time=" + time;
                     break;
                 case UIManager.GameType.RT1:
                 case UIManager.GameType.RT2:
                 case UIManager.GameType.RT3:
-                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + date + "&toDate=" + date + "&time=" + x;
+                    url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&fromDate=" + date + "&toDate=" + date + "&time=" + time;
                     break;
                 default:
                     break;
             }
 
-            WWW www = new WWW(url);
-            StartCoroutine(loadResult(www));
+            StartCoroutine(loadResult(new WWW(url)));
         }
     }
 
-    IEnumerator loadResult(WWW url)
+    IEnumerator loadResult(WWW www)
     {
-        while (!url.isDone)
+        while (!www.isDone)
         {
             yield return null;
         }
-        Debug.Log(url.url);
+        Debug.Log(www.url);
 
-        if (!string.IsNullOrEmpty(url.error))
+        if (!string.IsNullOrEmpty(www.error))
         {
-            url.Dispose();
+            www.Dispose();
             resultLoadingPanel.SetActive(false);
             yield break;
         }
         resulthistory.Clear();
 
-        data = jsonData(url);
-        url.Dispose();
+        data = jsonData(www);
+        www.Dispose();
 
         JsonData load = JsonMapper.ToObject(data);
 
@@ -607,19 +589,18 @@ public class InfoPanel : MonoBehaviour
         for (int i = 0; i < load.Count; i++)
         {
             string time = (string)load[i]["spinTime"];
-            String num = (string)load[i]["luckyNo"];
+            String luckyNo = (string)load[i]["luckyNo"];
             int bonus = (int)load[i]["bonusSpinVal"];
-            String x = "";
+            String multiplier = "";
             if (bonus == 1)
             {
-                x = "N";
+                multiplier = "N";
             }
             else
             {
-                x = bonus + "X";
+                multiplier = bonus + "X";
             }
-            ResultHistory r = new ResultHistory(time,  num,x);
-            resulthistory.Add(r);
+            resulthistory.Add(new ResultHistory(time,  luckyNo,multiplier));
         }
         PrepareResultHistory();
 
@@ -634,39 +615,37 @@ public class InfoPanel : MonoBehaviour
 
         String url;
         DateTime timeUtc = DateTime.UtcNow;
-        string x = timeUtc.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+        string time = timeUtc.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
         switch (UIManager.Instance.gameType)
         {
             case UIManager.GameType.RT1:
             case UIManager.GameType.RT2:
             case UIManager.GameType.RT3:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=RT1&time="+time;
                 break;
             case UIManager.GameType.TRIPLE_CHANCE:
             default:
                 buttonBG.transform.position = resultBtn.transform.position;
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&time="+time;
                 break;
             case UIManager.GameType.GameS2W:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW1&time="+time;
                 break;
             case UIManager.GameType.DOUBLE_CHANCE:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=DC1&time="+time;
                 break;
             case UIManager.GameType.GameJJ:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=JJ1&time="+time;
                 break;
             case UIManager.GameType.GameS2W2:
                 url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=STW2";
                 break;
             case UIManager.GameType.LC12:
-                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&time="+x;
+                url = serverUrl + "/gamedata/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=LC12_1&time="+time;
                 break;
         }
 
-        WWW www = new WWW(url);
-
-        StartCoroutine(loadResult(www));
+        StartCoroutine(loadResult(new WWW(url)));
         reportBtn.interactable = true;
         rulesBtn.GetComponent<Image>().sprite = NormalSprite;
         historyBtn.GetComponent<Image>().sprite = NormalSprite;
@@ -797,9 +776,9 @@ public class InfoPanel : MonoBehaviour
 
             Vector2 prefabSize = new Vector2(644f, 50f);
             List<GameObject> betDetailsItems = new List<GameObject>();
-            List<GameHistory> l = GameController.Instance.gameHistoryList;
+            List<GameHistory> historyList = GameController.Instance.gameHistoryList;
             GameHistory gameHis = null;
-            foreach (GameHistory x in l)
+            foreach (GameHistory x in historyList)
             {
                 if (x.ticketId == int.Parse(selectedTicket))
                 {
@@ -821,7 +800,7 @@ public class InfoPanel : MonoBehaviour
             foreach (Bets x in gameHis.BetS)
             {
 
-                GameObject goHistory = Instantiate(BetDetailsItem) as GameObject;
+                GameObject goHistory = Instantiate(BetDetailsItem);
                 goHistory.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
                 string type = "";
                 if (x.seatNo.Length == 1)
@@ -852,7 +831,7 @@ public class InfoPanel : MonoBehaviour
             foreach (Bets x in gameHis.BetD)
             {
 
-                GameObject goHistory = Instantiate(BetDetailsItem) as GameObject;
+                GameObject goHistory = Instantiate(BetDetailsItem);
                 goHistory.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
                 string type = "";
                 if (x.seatNo.Length == 1)
@@ -883,7 +862,7 @@ public class InfoPanel : MonoBehaviour
             foreach (Bets x in gameHis.BetT)
             {
 
-                GameObject goHistory = Instantiate(BetDetailsItem) as GameObject;
+                GameObject goHistory = Instantiate(BetDetailsItem);
                 goHistory.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
                 string type = "";
                 if (x.seatNo.Length == 1)
@@ -914,7 +893,7 @@ public class InfoPanel : MonoBehaviour
 
             foreach (GroupBets x in gameHis.GroupBs)
             {
-                GameObject goHistory = Instantiate(BetDetailsItem) as GameObject;
+                GameObject goHistory = Instantiate(BetDetailsItem);
 
                 goHistory.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
 
@@ -979,7 +958,7 @@ public class InfoPanel : MonoBehaviour
             }
         }    
 
-        @singlesList.OrderBy(p=>Convert.ToInt32(p.seat)).ToList();
+        singlesList.OrderBy(p=>Convert.ToInt32(p.seat)).ToList();
         doublesList.OrderBy(p=>Convert.ToInt32(p.seat)).ToList();
         triplesList.OrderBy(p=>Convert.ToInt32(p.seat)).ToList();
 
@@ -1012,8 +991,7 @@ public class InfoPanel : MonoBehaviour
     void PrepareGameHistory()
     {
         ClearGameHistory(gameHistoryCont);
-        GameController gci = GameController.Instance;
-        PopulateGameHistory(gci.gameHistoryList.ToList<GameHistory>());
+        PopulateGameHistory(GameController.Instance.gameHistoryList.ToList<GameHistory>());
 
     }
 
@@ -1066,7 +1044,7 @@ public class InfoPanel : MonoBehaviour
         {
             if (x.gameId == Aptitude.GameController.Instance.spinID && !x.cancelled || (!x.claimed && !x.cancelled && x.winChips != 0) || showAllHistory)
             {
-                GameObject goHistory = Instantiate(gameHistoryPrefab) as GameObject;
+                GameObject goHistory = Instantiate(gameHistoryPrefab);
                 goHistory.transform.SetParent(gameHistoryCont.transform.GetChild(0).GetChild(0), false);
 
                 goHistory.transform.Find("TicketID").GetComponent<Text>().text = x.ticketId.ToString();
@@ -1490,11 +1468,11 @@ public class InfoPanel : MonoBehaviour
         historyLoadingPanel.SetActive(false);
     }
 
-    private Sprite LC12ResultProcess(string data1)
+    private Sprite LC12ResultProcess(string result)
     {
         int number = 0;
 
-        switch (data1)
+        switch (result)
         {
 
 
@@ -1544,10 +1522,9 @@ public class InfoPanel : MonoBehaviour
                     {
                         if ((x.winChips > 0) && !x.claimed && !x.cancelled)
                         {
-                            string s = x.ticketId.ToString();
                             SFSObject sfsO = new SFSObject();
                             sfsO.PutUtfString("cmd", "claim_ticket");
-                            sfsO.PutLong("ticket_id", Convert.ToInt64(s));
+                            sfsO.PutLong("ticket_id", Convert.ToInt64(x.ticketId.ToString()));
 
                             Aptitude.SFSConnect.Instance.SendExtensionRequest("PRINTER_CLAIM_TICKET", sfsO);
                         }
@@ -1633,7 +1610,7 @@ public class InfoPanel : MonoBehaviour
         resultCont.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
         foreach (ResultHistory x in resultHis)
         {
-            GameObject goHistory = Instantiate(resultPrefab) as GameObject;
+            GameObject goHistory = Instantiate(resultPrefab);
 
             goHistory.transform.SetParent(resultCont.transform.GetChild(0).GetChild(0), false);
 
@@ -1668,12 +1645,12 @@ public class InfoPanel : MonoBehaviour
 
     }
 
-    Sprite JJResultProcess(string d){
+    Sprite JJResultProcess(string result){
         string generatedD = "";
         string generatedS = "";
-        Sprite ss = null;
-        if(d.Length == 2){
-            string part1 = d.Substring(0,1);
+        Sprite sprite = null;
+        if(result.Length == 2){
+            string part1 = result.Substring(0,1);
             switch (part1)
             {
                 case "0":generatedD = "J"; break;
@@ -1681,7 +1658,7 @@ public class InfoPanel : MonoBehaviour
                 case "2":generatedD = "K"; break;
                 default: break;
             }
-            part1 = d.Substring(1, 1);
+            part1 = result.Substring(1, 1);
             switch (part1)
             {
                 case "0" : generatedS = "H"; break;
@@ -1694,11 +1671,11 @@ public class InfoPanel : MonoBehaviour
             foreach (Sprite x in resultImages)
             {
                 if (x.name == generatedD + generatedS)
-                    ss = x;
+                    sprite = x;
             }
 
         }
-        return ss;
+        return sprite;
     }
     void OnDestroy()
     {

@@ -92,10 +92,10 @@ public class Report : MonoBehaviour
         gameSummary.Clear();
         UIManager.Instance.infoPanel.GetComponent<InfoPanel>().reportBtn.interactable = false;
 
-        DateTime d = new DateTime(1970, 1, 1);
-        TimeSpan l = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) - d;
-        string fromDate = l.TotalMilliseconds.ToString("####");
-        string toDate = l.TotalMilliseconds.ToString("####");
+        DateTime epochStart = new DateTime(1970, 1, 1);
+        TimeSpan sinceEpoch = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) - epochStart;
+        string fromDate = sinceEpoch.TotalMilliseconds.ToString("####");
+        string toDate = sinceEpoch.TotalMilliseconds.ToString("####");
         
         string Url = InfoPanel.serverUrl + "/calsara/gameHistoryREST/playerGames?username=" + GameController.Instance.userName + "&fromDate=" + fromDate + "&toDate="+ toDate; 
 
@@ -104,36 +104,35 @@ public class Report : MonoBehaviour
             Url = InfoPanel.serverUrl + "/calsara/gameHistoryREST/playerGames?username=" + GameController.Instance.userName + "&fromDate=" + fromDate + "&toDate=" + toDate;
         }
 
-            WWW url = new WWW(Url);
-        StartCoroutine(loadData(url));
+        StartCoroutine(loadData(new WWW(Url)));
     }
 
-    string jsonDataParse(WWW url)
+    string jsonDataParse(WWW www)
     {
-        if(url.isDone)
+        if(www.isDone)
         {
-            return url.text;
+            return www.text;
         }
         else
         {
             return "not loaded";
         }
     }
-    IEnumerator loadData(WWW url)
+    IEnumerator loadData(WWW www)
     {
-        while (!url.isDone)
+        while (!www.isDone)
         {
             yield return null;
         }
-        if (!string.IsNullOrEmpty(url.error))
+        if (!string.IsNullOrEmpty(www.error))
         {
-            url.Dispose();
+            www.Dispose();
             UIManager.Instance.infoPanel.GetComponent<InfoPanel>().reportBtn.interactable = true;
             yield break;
         }
-        data = jsonDataParse(url);
-        Debug.Log(url.url);
-        url.Dispose();
+        data = jsonDataParse(www);
+        Debug.Log(www.url);
+        www.Dispose();
 
         int playPoint;
         int winPoint;
@@ -172,7 +171,7 @@ public class Report : MonoBehaviour
                     
                     gId = gameId.ToString();
 
-                    stockzPoint = (double)(double)tempList[i][j]["stokezPoints"];
+                    stockzPoint = (double)tempList[i][j]["stokezPoints"];
                     string agent = (string)tempList[i][j]["agent"];
                     switch (gameName)
                     {
@@ -217,29 +216,28 @@ public class Report : MonoBehaviour
 
                     for (int k = 0; k < tempList[i][j]["bets"].Count; k++)
                     {
-                        string seatN = (string)tempList[i][j]["bets"][k]["seatNo"];
-                        int chIps = (int)tempList[i][j]["bets"][k]["chips"];
-                        int pRize = (int)tempList[i][j]["bets"][k]["prize"];
-                        Bets b = new Bets(seatN, chIps, pRize);
-                        if (seatN.Length == 1)
+                        string seatNo = (string)tempList[i][j]["bets"][k]["seatNo"];
+                        int chips = (int)tempList[i][j]["bets"][k]["chips"];
+                        int prize = (int)tempList[i][j]["bets"][k]["prize"];
+                        Bets seatBet = new Bets(seatNo, chips, prize);
+                        if (seatNo.Length == 1)
                         {
-                            BetS.Add(b);
+                            BetS.Add(seatBet);
                         }
-                        else if (seatN.Length == 2)
+                        else if (seatNo.Length == 2)
                         {
-                            BetD.Add(b);
+                            BetD.Add(seatBet);
                         }
-                        else if (seatN.Length == 3)
+                        else if (seatNo.Length == 3)
                         {
-                            BetT.Add(b);
+                            BetT.Add(seatBet);
                         }
 
                     }
                     Sort(BetS);
                     Sort(BetD);
                     Sort(BetT);
-                    GameSummaryC currHistory = new GameSummaryC(gameName, deviceType, gId, playPoint, winPoint, claimed, ticketId, BetS, BetD, BetT, luckyNo, powerStar, spinTime, ticketTime,cancelled,stockzPoint);
-                    gameSummary.Add(currHistory);
+                    gameSummary.Add(new GameSummaryC(gameName, deviceType, gId, playPoint, winPoint, claimed, ticketId, BetS, BetD, BetT, luckyNo, powerStar, spinTime, ticketTime,cancelled,stockzPoint));
                 }
             }
             else if (i == 1)
@@ -256,7 +254,7 @@ public class Report : MonoBehaviour
                     deviceType = (string)tempList[i][j]["deviceType"];
 
                     gId = gameId.ToString();
-                    stockzPoint = (double)(double)tempList[i][j]["stokezPoints"];
+                    stockzPoint = (double)tempList[i][j]["stokezPoints"];
                     switch (gameName)
                     {
                         case "Play Jeeto":
@@ -301,8 +299,7 @@ public class Report : MonoBehaviour
                     Sort(BetS);
                     Sort(BetD);
                     Sort(BetT);
-                    GameSummaryC currHistory = new GameSummaryC(gameName, deviceType, gId, playPoint, winPoint, claimed, ticketId, BetS, BetD, BetT, luckyNo, powerStar, spinTime, ticketTime, cancelled, stockzPoint);
-                    gameSummary.Add(currHistory);
+                    gameSummary.Add(new GameSummaryC(gameName, deviceType, gId, playPoint, winPoint, claimed, ticketId, BetS, BetD, BetT, luckyNo, powerStar, spinTime, ticketTime, cancelled, stockzPoint));
                 }
             }
         }
@@ -347,21 +344,21 @@ public class Report : MonoBehaviour
 
             Debug.Log(URL);
 
-            WWW url = new WWW(URL);
+            WWW www = new WWW(URL);
 
-            while (!url.isDone)
+            while (!www.isDone)
             {
                 yield return null;
             }
 
-            if (!string.IsNullOrEmpty(url.error))
+            if (!string.IsNullOrEmpty(www.error))
             {
-                url.Dispose();
+                www.Dispose();
                 UIManager.Instance.infoPanel.GetComponent<InfoPanel>().reportBtn.interactable = true;
                 yield break;
             }
-            data = jsonDataParse(url);
-            url.Dispose();
+            data = jsonDataParse(www);
+            www.Dispose();
 
             JsonData tempList = JsonMapper.ToObject(data);
 
@@ -401,8 +398,7 @@ public class Report : MonoBehaviour
                         gId = first1 + "JJ" + last1;
                         break;
                 }
-                GameSummaryC currHistory = new GameSummaryC("gameName", "deviceType", gId, playPoint, winPoint, false, 0, BetS, BetD, BetT, "LN", 1, "drawTime", "ticketTime", false, 0);
-                gameSummary.Add(currHistory);
+                gameSummary.Add(new GameSummaryC("gameName", "deviceType", gId, playPoint, winPoint, false, 0, BetS, BetD, BetT, "LN", 1, "drawTime", "ticketTime", false, 0));
 
             }
             repeat++;
@@ -468,8 +464,7 @@ public class Report : MonoBehaviour
         string fDate = gameHistory0.date;
         string tDate = gameHistory1.date;
 
-        WWW url = new WWW(Url + "playerGames?username=" + GameController.Instance.userName + "&fromDate="+ fDate + "&toDate="+tDate);
-        StartCoroutine(loadData(url));
+        StartCoroutine(loadData(new WWW(Url + "playerGames?username=" + GameController.Instance.userName + "&fromDate="+ fDate + "&toDate="+tDate)));
     }
 
     public void PrintReport()
@@ -488,21 +483,21 @@ public class Report : MonoBehaviour
                  "\n";
     }
 
-    public List<Bets> Sort(List<Bets> a)
+    public List<Bets> Sort(List<Bets> bets)
     {
-        for (int i = 1; i <= a.Count; i++)
+        for (int i = 1; i <= bets.Count; i++)
         {
-            for (int j = 0; j < (a.Count - i); j++)
+            for (int j = 0; j < (bets.Count - i); j++)
             {
-                if (ParseStrin(a[j].seatNo) > ParseStrin(a[j + 1].seatNo))
+                if (ParseStrin(bets[j].seatNo) > ParseStrin(bets[j + 1].seatNo))
                 {
-                    Bets temp = a[j];
-                    a[j] = a[j + 1];
-                    a[j + 1] = temp;
+                    Bets temp = bets[j];
+                    bets[j] = bets[j + 1];
+                    bets[j + 1] = temp;
                 }
             }
         }
-        return a;
+        return bets;
     }
 
 
