@@ -94,7 +94,7 @@ public class WheelRT : MonoBehaviour
         int targetIndex = Int32.Parse(lucky);
 
         pointssss.Clear();
-        Transform target = placeHolders[targetIndex];
+        Transform targetPlaceHolder = placeHolders[targetIndex];
 
         for (int i = 0; i < numbers.Length; i++)
         {
@@ -185,8 +185,8 @@ public class WheelRT : MonoBehaviour
                 }
             }
         }
-        pointssss.Add(target);
-        path.Add(target.localPosition);
+        pointssss.Add(targetPlaceHolder);
+        path.Add(targetPlaceHolder.localPosition);
         Ball1.position = placeHolders[Int32.Parse(lucky)].position;
         Ball1.LookAt(Ball1.parent, -Ball1.parent.forward);
 
